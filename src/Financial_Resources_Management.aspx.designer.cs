@@ -1,0 +1,8 @@
+namespace Project_Management_Information_System1._0
+{
+    public partial class Financial_Resources_Management
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Button Button1;
+    }
+}
