@@ -443,7 +443,7 @@ namespace Project_Management_Information_System1._0
                     Dss.Add(ds2);
                     Dss.Add(ds3);
                     Dss.Add(ds4);
-                    ChartJS_Class CG = new ChartJS_Class(Labels, Dss, Chart_Type.Bar, "options: {scales: {xAxes: [{stacked:true}],yAxes: [{stacked:true}]}}");
+                    CG = new ChartJS_Class(Labels, Dss, Chart_Type.Bar, "options: {scales: {xAxes: [{stacked:true}],yAxes: [{stacked:true}]}}");
                     ScriptOut = CG.GenerateChartJS();
                     NavContent = "<table align=\"center\" cellpadding=\"30px\" cellspacing=\"30px\"><tr><td style=\"padding:10px;\">PhD</td><td style=\"padding:10px;\">Master</td><td style=\"padding:10px;\">Bachelor</td><td style=\"padding:10px;\">Diploma</td><td style=\"padding:10px;\">Cycle</td></tr><tr><td style=\"background-color:#F7464A; height:10px;\"></td><td style=\"background-color:#46BFBD; height:10px;\"></td><td style=\"background-color:#64508C; height:10px;\"></td><td style=\"background-color:#FDB45C; height:10px;\"></td><td style=\"background-color:#9B9BFF; height:10px;\"></td></tr></table>";
                     break;
@@ -491,7 +491,7 @@ namespace Project_Management_Information_System1._0
                     Dss.Add(ds1);
                     Dss.Add(ds2);
                     Dss.Add(ds3);
-                    ChartJS_Class CG = new ChartJS_Class(Labels, Dss, Chart_Type.Bar, "options: {scales: {xAxes: [{stacked:true}],yAxes: [{stacked:true}]}}");
+                    CG = new ChartJS_Class(Labels, Dss, Chart_Type.Bar, "options: {scales: {xAxes: [{stacked:true}],yAxes: [{stacked:true}]}}");
                     ScriptOut = CG.GenerateChartJS();
                     NavContent = "<table align=\"center\" cellpadding=\"30px\" cellspacing=\"30px\"><tr><td style=\"padding:10px;\">رسمی</td><td style=\"padding:10px;\">قراردادی</td><td style=\"padding:10px;\">وظیفه</td><td style=\"padding:10px;\">ساعتی</td></tr><tr><td style=\"background-color:#F7464A; height:10px;\"></td><td style=\"background-color:#46BFBD; height:10px;\"></td><td style=\"background-color:#64508C; height:10px;\"></td><td style=\"background-color:#FDB45C; height:10px;\"></td></tr></table>";
                     break;

@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+
+namespace Project_Management_Information_System1._0
+{
+    public class Statement_Main
+    {
+        public string Code, Statement_Date, User_Code;
+        public string In_Progress_Date = "", In_Progress_Number = "";
+        public decimal In_Progress_Rial, In_Progress_Euro, In_Progress_Rial_C, In_Progress_Euro_C;
+        public string Consultant_Sent_Date = "", Consultant_Sent_Number = "";
+        public decimal Consultant_Sent_Rial, Consultant_Sent_Euro, Consultant_Sent_Rial_C, Consultant_Sent_Euro_C;
+        public string Consultant_Confirmed_Date = "", Consultant_Confirmed_Number = "";
+        public decimal Consultant_Confirmed_Rial, Consultant_Confirmed_Euro, Consultant_Confirmed_Rial_C, Consultant_Confirmed_Euro_C;
+        public string TaskMaster_Confirmed_Date = "", TaskMaster_Confirmed_Number = "";
+        public decimal TaskMaster_Confirmed_Rial, TaskMaster_Confirmed_Euro, TaskMaster_Confirmed_Rial_C, TaskMaster_Confirmed_Euro_C;
+        public Stm_Deductions STMD;
+        public static Statement_Main LoadStatement(string code) { throw new NotImplementedException(); }
+        public void AddUpdate() { throw new NotImplementedException(); }
+    }
+}
