@@ -8,3 +8,17 @@ function TToggle(iconId, panelId) {
     panel.style.display = hidden ? '' : 'none';
     if (icon) icon.className = icon.className.replace(hidden ? 'chevron-down' : 'chevron-up', hidden ? 'chevron-up' : 'chevron-down');
 }
+
+// Trial balances
+
+// Human resources
+
+// Statements: the "Overlay" chart type of Chart.js 1
+
+// WBS
+
+// Equipment
+
+// Project progress
+
+// Virtual tours
