@@ -30,9 +30,10 @@ public class DB_BaseClass
         return table == Table_Names.Virtual_Tours ? "VirtualTours" : table.ToString();
     }
 
-    /// <summary>Adds a row; returns the number of rows written.</summary>
+    /// <summary>Adds a row, in place of the row with the same key if there is one; returns the number of rows written.</summary>
     public int Insert(Table_Names table, string[] values)
     {
+        Delete(table, values[0]);
         string[] cols = Columns[table].Take(values.Length).ToArray();
         string sql = "INSERT INTO [dbo].[" + TableName(table) + "] (" + string.Join(",", cols.Select(c => "[" + c + "]"))
             + ") VALUES (" + string.Join(",", cols.Select((c, i) => "@p" + i)) + ")";

@@ -86,7 +86,10 @@ namespace ProjectManagementInformationSystem
 
         protected void btnFSave_Click(object sender, EventArgs e)
         {
-
+            Progress_Class Pc = new Progress_Class(dpFDates.SelectedValue);
+            Pc.FinAct = Convert.ToDouble(txtFActual.Text);
+            Pc.FinSch = Convert.ToDouble(txtFSch.Text);
+            Pc.AddUpdate();
         }
 
         protected void btnPhSave_Click(object sender, EventArgs e)
@@ -114,7 +117,9 @@ namespace ProjectManagementInformationSystem
 
         protected void dpFDates_Changed(object sender, EventArgs e)
         {
-
+            Progress_Class Pc = new Progress_Class(dpFDates.SelectedValue);
+            txtFActual.Text = Pc.FinAct.ToString();
+            txtFSch.Text = Pc.FinSch.ToString();
         }
 
 
