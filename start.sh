@@ -15,7 +15,9 @@ FCGI_PORT=$((PORT + 1000))
 trap 'kill $(jobs -p) 2>/dev/null; wait' EXIT INT TERM
 
 dotnet stubs/SqlServer/bin/SqlServer.dll "$DB_PORT" "$RUN/pmis.db" src/App_Data/PMIS.sql &
-MONO_IOMAP=all fastcgi-mono-server4 /applications=/:"$SITE"/ /socket=tcp:127.0.0.1:$FCGI_PORT > "$RUN/fastcgi.log" 2>&1 &
+# The server runs in $RUN: there Mono (MONO_IOMAP=all) finds the Windows paths the code names, such as
+# C:\Users\...\x.xlsx, as files of that literal name.
+(cd "$RUN" && MONO_IOMAP=all exec fastcgi-mono-server4 /applications=/:"$SITE"/ /socket=tcp:127.0.0.1:$FCGI_PORT > fastcgi.log 2>&1) &
 mkdir -p "$RUN/nginx"
 cat > "$RUN/nginx.conf" <<CONF
 daemon off;

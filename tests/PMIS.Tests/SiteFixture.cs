@@ -19,11 +19,12 @@ namespace PMIS.Tests
 
     /// <summary>
     /// Serves a copy of src/ with start.sh (SQL Server stand-in on a fresh database, fastcgi-mono-server4,
-    /// nginx) on free loopback ports, for every test class of the "site" collection.
+    /// nginx) on free loopback ports, for every test class of the "site" collection. The server runs in
+    /// Run, where it finds the workbooks that the code names by Windows paths.
     /// </summary>
     public class SiteFixture : IDisposable
     {
-        public readonly string Root, Site, BaseUrl, ConnectionString;
+        public readonly string Root, Site, Run, BaseUrl, ConnectionString;
         readonly Process Host;
 
         public SiteFixture()
@@ -31,8 +32,8 @@ namespace PMIS.Tests
             Root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(Root, "PMIS.sln")))
                 Root = Path.GetDirectoryName(Root);
-            string run = Path.Combine(Path.GetTempPath(), "pmis-test-" + Guid.NewGuid().ToString("N").Substring(0, 8));
-            Site = Path.Combine(run, "site");
+            Run = Path.Combine(Path.GetTempPath(), "pmis-test-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Site = Path.Combine(Run, "site");
             Copy(Path.Combine(Root, "src"), Site);
             int web = FreePort(), db = FreePort();
             string config = Path.Combine(Site, "Web.config");
@@ -42,7 +43,7 @@ namespace PMIS.Tests
             var psi = new ProcessStartInfo("bash", "start.sh") { WorkingDirectory = Root, UseShellExecute = false };
             psi.EnvironmentVariables["PMIS_PORT"] = web.ToString();
             psi.EnvironmentVariables["PMIS_SITE"] = Site;
-            psi.EnvironmentVariables["PMIS_RUN"] = run;
+            psi.EnvironmentVariables["PMIS_RUN"] = Run;
             psi.EnvironmentVariables["PMIS_NO_BUILD"] = "1";
             Host = Process.Start(psi);
             var deadline = DateTime.Now.AddMinutes(3);
