@@ -14,7 +14,7 @@ public class DB_BaseClass
     static readonly Dictionary<Table_Names, string[]> Columns = new Dictionary<Table_Names, string[]>
     {
         { Table_Names.WBS, new[] { "Code", "WBS_ID", "WBS_Level", "Description", "Parent_ID" } },
-        { Table_Names.Users, new[] { "User_Code", "User_Name", "Pass", "F_Name", "L_Name", "Department", "AccLvl", "TDate",
+        { Table_Names.Users, new[] { "User_Code", "User_Name", "Pass", "F_Name", "L_Name", "Department", "AccLvl", "Reg_Date",
             "CBS_Mng", "WBS_Mng", "Statements_Mng", "EQ_Mng", "HR_Mng", "Contracts_Mng", "Progress_Mng", "Financial_Mng",
             "User_Mng", "DashBoard_Mng", "TarazJari_Mng", "Setting_Mng", "DailyReport_Mng", "ExtraOptionAccess", "VirtualTour_Mng" } },
         { Table_Names.Human_Resource, new[] { "Code", "User_Code", "TDate", "Line3", "Line2", "Rasmi", "Gharardaadi", "Vazife",

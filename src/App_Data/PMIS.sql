@@ -9,7 +9,7 @@ CREATE TABLE [dbo].[Users] (
     [L_Name] NVARCHAR(50) NULL,
     [Department] INT NOT NULL,
     [AccLvl] INT NOT NULL,
-    [TDate] NVARCHAR(20) NULL,
+    [Reg_Date] NVARCHAR(20) NULL,
     [CBS_Mng] INT NOT NULL,
     [WBS_Mng] INT NOT NULL,
     [Statements_Mng] INT NOT NULL,
