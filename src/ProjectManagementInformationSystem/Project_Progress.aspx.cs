@@ -27,13 +27,13 @@ namespace ProjectManagementInformationSystem
         protected void Page_Load(object sender, EventArgs e)
         {
             if (Session["SI"] == null) { 
-                 Response.Redirect("Login.aspx?return=" + Request.RawUrl);
+                 Response.Redirect("~/Login.aspx?return=" + Request.RawUrl);
             }
             else
             {
                 SessionInfo = (SharedInfo)Session["SI"];
                 if (SessionInfo.Project_Progress == Access_Type.DisAccess) { 
-                    Response.Redirect("DashBoard.aspx");
+                    Response.Redirect("~/DashBoard.aspx");
                 }
             }
 
@@ -90,6 +90,7 @@ namespace ProjectManagementInformationSystem
             Pc.FinAct = Convert.ToDouble(txtFActual.Text);
             Pc.FinSch = Convert.ToDouble(txtFSch.Text);
             Pc.AddUpdate();
+            Page_Load(sender, e);
         }
 
         protected void btnPhSave_Click(object sender, EventArgs e)
@@ -101,6 +102,7 @@ namespace ProjectManagementInformationSystem
             Pc.PhysSch = Convert.ToDouble(txtPhSch.Text);
 
             Pc.AddUpdate();
+            Page_Load(sender, e);   // the curve, built before this handler ran, shows the saved values
 
 
 
