@@ -15,10 +15,10 @@ namespace Project_Management_Information_System1._0
         public List<WBS_Class> WBS_List;
         protected void Page_Load(object sender, EventArgs e)
         {
-
+            if (!IsPostBack) LoadTreeView();
         }
         /// <summary>
-        /// Builds a CBS record from the selected WBS item and the selected finance code. Any
+        /// Builds and stores a CBS record from the selected WBS item and the selected finance code. Any
         /// exception, including having nothing selected, only changes the label text.
         /// </summary>
         public void btnSave_Click(object sender, EventArgs e)
@@ -37,6 +37,7 @@ namespace Project_Management_Information_System1._0
                 C.WBS_ID = W.WBS_ID;
                 // The CBS level is taken from the WBS level.
                 C.CBS_Level = W.WBS_Level;
+                C.AddUpdate();
                 lblerr.Text = "ثبت شد";
             }
             catch (Exception)

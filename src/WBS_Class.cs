@@ -1,14 +1,42 @@
 using System;
-using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
 
 namespace Project_Management_Information_System1._0
 {
+    /// <summary>
+    /// An item of the work breakdown structure (table WBS).
+    /// </summary>
     public class WBS_Class : DB_BaseClass
     {
-        public string Code, WBS_ID, Description, Parent_ID, q;
+        public string WBS_ID, Description, q;
         public int WBS_Level;
+
         public WBS_Class() { }
-        public WBS_Class(string wbsId) { throw new NotImplementedException(); }
-        public WBS_Class(string code, string wbsId, int level, string description, string x, string parentId) { throw new NotImplementedException(); }
+
+        /// <summary>Loads the item with this WBS_ID.</summary>
+        public WBS_Class(string wbsId)
+        {
+            using (SqlConnection Con = new SqlConnection(ConnectionStringStr))
+            {
+                Con.Open();
+                SqlDataAdapter SDA = new SqlDataAdapter("SELECT TOP 1 * FROM [dbo].[WBS] WHERE WBS_ID = @WBS_ID", Con);
+                SDA.SelectCommand.Parameters.AddWithValue("@WBS_ID", wbsId);
+                DataTable DT = new DataTable();
+                SDA.Fill(DT);
+                DataRow R = DT.Rows[0];
+                WBS_ID = R["WBS_ID"].ToString();
+                WBS_Level = Convert.ToInt32(R["WBS_Level"]);
+                Description = R["Description"].ToString();
+            }
+        }
+
+        /// <summary>An item from the columns of a WBS row, in their order.</summary>
+        public WBS_Class(string code, string wbsId, int level, string description, string weight, string parentId)
+        {
+            WBS_ID = wbsId;
+            WBS_Level = level;
+            Description = description;
+        }
     }
 }
