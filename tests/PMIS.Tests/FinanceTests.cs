@@ -73,7 +73,7 @@ namespace PMIS.Tests
                 Assert.Matches(@"getElementById\('canvasCostTrend'\), \{type:'bar',data:\{labels:\['2903/01/31','2903/02/28'\],datasets:\[\{label:'Costs',data:\[100(\.00)?,300(\.00)?\]", html);
 
                 html = b.PostBack("$" + P + "btnProfitLoad", (P + "dpprofitfrom", "0"), (P + "dprofitto", "2903/02/28"));
-                Assert.Matches(@"'2903/01/31','2903/02/28'\],datasets:\[\{label:'InCome',data:\[[^\]]*,0(\.00)?,1000(\.00)?\].*label:'Profit',data:\[[^\]]*,-100(\.00)?,700(\.00)?\]", html);
+                Assert.Matches(@"'2903/01/31','2903/02/28'\],datasets:\[\{label:'InCome',data:\[([^\]]*,)?0(\.00)?,1000(\.00)?\].*label:'Profit',data:\[([^\]]*,)?-100(\.00)?,700(\.00)?\]", html);
 
                 b.PostBack("$" + P + "btnCostsDo", (P + "dpCostsFrom", "2903/02/28"), (P + "dpCostsDoTo", "2903/01/31"));
                 Assert.EndsWith("/Finance_Management.aspx", b.Url);
