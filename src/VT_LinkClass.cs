@@ -1,13 +1,47 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
 
 namespace Project_Management_Information_System1._0
 {
+    /// <summary>
+    /// A row of the VT_Link table: an area of a view (Coords "left!top!width!height") that leads to a
+    /// position (Target_ID holds its VT_PosID).
+    /// </summary>
     public class VT_LinkClass : DB_BaseClass
     {
         public string WVT_ID, VT_ID, Target_ID, Description;
         public decimal[] Coords;
-        public static List<VT_LinkClass> LoadLinksLatest(string vtId) { throw new NotImplementedException(); }
-        public static List<VT_LinkClass> LoadLinks(string vtId) { throw new NotImplementedException(); }
+
+        /// <summary>The view's links, each leading to the latest view of its target position.</summary>
+        public static List<VT_LinkClass> LoadLinksLatest(string vtId)
+        {
+            List<VT_LinkClass> Links = LoadLinks(vtId);
+            foreach (VT_LinkClass L in Links)
+                L.Target_ID = VirtualTourClass.LoadVTByPosID(L.Target_ID).Select(v => v.VT_ID).LastOrDefault() ?? L.Target_ID;
+            return Links;
+        }
+
+        public static List<VT_LinkClass> LoadLinks(string vtId)
+        {
+            using (SqlConnection Con = new SqlConnection(ConnectionStringStr))
+            {
+                Con.Open();
+                SqlDataAdapter SDA = new SqlDataAdapter("SELECT * FROM [dbo].[VT_Link] WHERE VT_ID = @VT_ID ORDER BY WVT_ID", Con);
+                SDA.SelectCommand.Parameters.AddWithValue("@VT_ID", vtId);
+                DataTable DT = new DataTable();
+                SDA.Fill(DT);
+                return DT.Rows.Cast<DataRow>().Select(R => new VT_LinkClass
+                {
+                    WVT_ID = R["WVT_ID"].ToString(),
+                    VT_ID = R["VT_ID"].ToString(),
+                    Target_ID = R["Target_ID"].ToString(),
+                    Description = R["Description"].ToString(),
+                    Coords = R["Coords"].ToString().Split('!').Select(Convert.ToDecimal).ToArray()
+                }).ToList();
+            }
+        }
     }
 }

@@ -1,8 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
 
 namespace Project_Management_Information_System1._0
 {
+    /// <summary>
+    /// A row of the VirtualTours table: one panorama view, taken at a position (VT_PosID) of a station's map.
+    /// </summary>
     public class VirtualTourClass : DB_BaseClass
     {
         public string VT_ID, FileName, Title, Description, VT_Date, VT_PosID;
@@ -11,10 +17,73 @@ namespace Project_Management_Information_System1._0
         public ENUM_VT_Status VT_Status;
         public int IsDefault, RN;
         public VirtualTourClass() { }
-        public VirtualTourClass(string id) { throw new NotImplementedException(); }
-        public static List<VirtualTourClass> LoadVTsLatest(Enum_Stations station) { throw new NotImplementedException(); }
-        public static List<VirtualTourClass> LoadVTByPosID(string posId) { throw new NotImplementedException(); }
-        public static List<VirtualTourClass> LoadVTs(string filter) { throw new NotImplementedException(); }
-        public static string GetDefaultPID(Enum_Stations station) { throw new NotImplementedException(); }
+
+        /// <summary>The view with this id; VT_ID stays null when there is none.</summary>
+        public VirtualTourClass(string id)
+        {
+            foreach (DataRow R in Rows("WHERE VT_ID = @p", id))
+                Read(R);
+        }
+
+        /// <summary>The latest view of each position of the station.</summary>
+        public static List<VirtualTourClass> LoadVTsLatest(Enum_Stations station)
+        {
+            return Load("WHERE Station_ID = @p", (int)station).GroupBy(v => v.VT_PosID).Select(g => g.Last()).ToList();
+        }
+
+        /// <summary>The views of a position, oldest first, numbered by RN from 1.</summary>
+        public static List<VirtualTourClass> LoadVTByPosID(string posId)
+        {
+            List<VirtualTourClass> VTs = Load("WHERE VT_PosID = @p", posId);
+            for (int i = 0; i < VTs.Count; i++)
+                VTs[i].RN = i + 1;
+            return VTs;
+        }
+
+        /// <summary>All views, or those of the station number given.</summary>
+        public static List<VirtualTourClass> LoadVTs(string station)
+        {
+            return Load(station == null ? "" : "WHERE Station_ID = @p", station);
+        }
+
+        /// <summary>The id of the station's default view (null when it has none).</summary>
+        public static string GetDefaultPID(Enum_Stations station)
+        {
+            return Load("WHERE IsDefault = 1 AND Station_ID = @p", (int)station).Select(v => v.VT_ID).FirstOrDefault();
+        }
+
+        static List<VirtualTourClass> Load(string where, object p)
+        {
+            return Rows(where, p).Select(R => { VirtualTourClass VT = new VirtualTourClass(); VT.Read(R); return VT; }).ToList();
+        }
+
+        static IEnumerable<DataRow> Rows(string where, object p)
+        {
+            using (SqlConnection Con = new SqlConnection(ConnectionStringStr))
+            {
+                Con.Open();
+                SqlDataAdapter SDA = new SqlDataAdapter("SELECT * FROM [dbo].[VirtualTours] " + where + " ORDER BY VT_Date, VT_ID", Con);
+                if (p != null)
+                    SDA.SelectCommand.Parameters.AddWithValue("@p", p);
+                DataTable DT = new DataTable();
+                SDA.Fill(DT);
+                return DT.Rows.Cast<DataRow>();
+            }
+        }
+
+        void Read(DataRow R)
+        {
+            VT_ID = R["VT_ID"].ToString();
+            FileName = R["FileName"].ToString();
+            Title = R["Title"].ToString();
+            Description = R["Description"].ToString();
+            VT_Station = (Enum_Stations)Convert.ToInt32(R["Station_ID"]);
+            VT_Date = R["VT_Date"].ToString();
+            VT_Position = R["VT_Position"].ToString().Split('!').Select(Convert.ToDecimal).ToArray();
+            VT_Status = (ENUM_VT_Status)Convert.ToInt32(R["VT_Status"]);
+            File_WH = R["File_WH"].ToString().Split('!').Select(Convert.ToDecimal).ToArray();
+            IsDefault = Convert.ToInt32(R["IsDefault"]);
+            VT_PosID = R["VT_PosID"].ToString();
+        }
     }
 }

@@ -22,3 +22,23 @@ function TToggle(iconId, panelId) {
 // Project progress
 
 // Virtual tours
+// The field of document d whose id ends with name (server controls get their container's prefix).
+function VT_Field(d, name) { return d.querySelector('[id$="' + name + '"]'); }
+
+// Settings of a tour: a position on the station map becomes the target of the new link.
+function VT_SetTarget(title, posId) {
+    VT_Field(document, 'txtlTarget').value = title;
+    VT_Field(document, 'txtlTargetID').value = posId;
+}
+
+// Station frame: an existing position becomes the position of the new tour (in the page holding the frame).
+function VT_SetTarget1(title, posId) {
+    VT_Field(parent.document, 'txtCreatTitle1').value = title;
+    VT_Field(parent.document, 'txtTargetPosID').value = posId;
+}
+
+// Station frame: a click on the map gives the new tour's position, relative to the map's size.
+function VT_MapClick(e, img) {
+    VT_Field(parent.document, 'txtmouseleft1').value = (e.offsetX / img.width).toFixed(4);
+    VT_Field(parent.document, 'txtmousetop1').value = (e.offsetY / img.height).toFixed(4);
+}
