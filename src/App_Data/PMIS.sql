@@ -42,7 +42,6 @@ GO
 
 -- Trial balances and imports
 CREATE TABLE [dbo].[TarazJari] (
-    [Code] NVARCHAR(50) NOT NULL PRIMARY KEY,
     [TDate] NVARCHAR(20) NOT NULL,
     [EDate] NVARCHAR(20) NOT NULL,
     [User_Code] NVARCHAR(50) NULL,
@@ -63,16 +62,15 @@ CREATE TABLE [dbo].[Debt_Items] (
 )
 GO
 CREATE TABLE [dbo].[Debts] (
-    [Code] NVARCHAR(50) NOT NULL PRIMARY KEY,
+    [Code] NVARCHAR(50) NOT NULL,
     [TDate] NVARCHAR(20) NOT NULL,
     [MCode] NVARCHAR(50) NULL,
     [Cost] DECIMAL(18,2) NULL
 )
 GO
 CREATE TABLE [dbo].[PeymanDarJaryan] (
-    [Code] NVARCHAR(50) NOT NULL PRIMARY KEY,
     [MCode] NVARCHAR(50) NOT NULL,
-    [TDate] NVARCHAR(20) NOT NULL
+    [TDate] INT NOT NULL
 )
 GO
 CREATE TABLE [dbo].[CostRepItems] (

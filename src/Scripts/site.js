@@ -11,6 +11,11 @@ function TToggle(iconId, panelId) {
 
 // Trial balances
 
+// Opens the rows of the trial balance entered at eDate.
+function TJ_Det(eDate) {
+    window.location = 'TJDescription.aspx?=' + encodeURIComponent(eDate);
+}
+
 // Human resources
 
 // Statements: the "Overlay" chart type of Chart.js 1
