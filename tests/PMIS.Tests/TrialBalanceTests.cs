@@ -25,13 +25,20 @@ namespace PMIS.Tests
             }
         }
 
-        /// <summary>Puts a workbook where the server finds the Windows path the code names.</summary>
-        string Place(string windowsPath, byte[] content)
+        /// <summary>
+        /// Puts a workbook where the server finds the Windows path the code names: Mono (MONO_IOMAP=all) opens
+        /// it as folders C:/Users/... of the server's folder, but checks that it exists by its literal name.
+        /// </summary>
+        string[] Place(string windowsPath, byte[] content)
         {
-            string file = Path.Combine(Site.Run, windowsPath);
-            File.WriteAllBytes(file, content);
-            return file;
+            var files = new[] { Path.Combine(Site.Run, windowsPath), Path.Combine(Site.Run, windowsPath.Replace('\\', '/')) };
+            Directory.CreateDirectory(Path.GetDirectoryName(files[1]));
+            foreach (string f in files)
+                File.WriteAllBytes(f, content);
+            return files;
         }
+
+        static void Remove(string[] files) { foreach (string f in files) File.Delete(f); }
 
         const string Upload = "ctl00$ContentPlaceHolder1$";
 
@@ -79,7 +86,7 @@ namespace PMIS.Tests
         [Fact]
         public void TarazMabnaImportsFromTheNamedPath()
         {
-            string file = Place(@"C:\Users\user1\Desktop\940331.xlsx", Workbook("S", null,
+            var file = Place(@"C:\Users\user1\Desktop\940331.xlsx", Workbook("S", null,
                 new object[] { "tm-1", "Title 1" }, new object[] { "tm-2", "Title 2" }));
             try
             {
@@ -90,7 +97,7 @@ namespace PMIS.Tests
                 Assert.Equal("Title 2", Site.Scalar("SELECT MTitle FROM TarazMabna WHERE MCode = 'tm-2'"));
                 Assert.Equal(2L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM TarazMabna WHERE MCode LIKE 'tm-%'")));
             }
-            finally { File.Delete(file); Site.Query("DELETE FROM TarazMabna WHERE MCode LIKE 'tm-%'"); }
+            finally { Remove(file); Site.Query("DELETE FROM TarazMabna WHERE MCode LIKE 'tm-%'"); }
         }
 
         [Fact]
@@ -104,7 +111,7 @@ namespace PMIS.Tests
                     rows[j - 1] = new object[] { null, "Debt " + j, j * 10 };
                     Site.Query("INSERT INTO Debt_Items (MCode, MTitle) VALUES (@p0, @p1)", "dt-" + j, "Debt " + j);
                 }
-            string file = Place(@"C:\Users\m.lanlavik\Desktop\m.xlsx", Workbook("بدهی ها ", rows));
+            var file = Place(@"C:\Users\m.lanlavik\Desktop\m.xlsx", Workbook("بدهی ها ", rows));
             try
             {
                 var b = new Browser(Site);
@@ -117,7 +124,7 @@ namespace PMIS.Tests
             }
             finally
             {
-                File.Delete(file);
+                Remove(file);
                 Site.Query("DELETE FROM Debts WHERE TDate = '1111/02/02'");
                 Site.Query("DELETE FROM Debt_Items WHERE MCode LIKE 'dt-%'");
             }
@@ -127,7 +134,7 @@ namespace PMIS.Tests
         public void PeymanDarJaryanImportListsTheYearsItems()
         {
             Site.Query("INSERT INTO TarazMabna (MCode, MTitle) VALUES ('pd-1', 'Contract A')");
-            string file = Place(@"C:\Users\m.lanlavik\Desktop\m.xlsx", Workbook("1388", null, new object[] { "pd-1" }, new object[] { "pd-2" }));
+            var file = Place(@"C:\Users\m.lanlavik\Desktop\m.xlsx", Workbook("1388", null, new object[] { "pd-1" }, new object[] { "pd-2" }));
             try
             {
                 var b = new Browser(Site);
@@ -139,7 +146,7 @@ namespace PMIS.Tests
             }
             finally
             {
-                File.Delete(file);
+                Remove(file);
                 Site.Query("DELETE FROM PeymanDarJaryan WHERE MCode LIKE 'pd-%'");
                 Site.Query("DELETE FROM TarazMabna WHERE MCode LIKE 'pd-%'");
             }
