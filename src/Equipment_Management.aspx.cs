@@ -892,6 +892,8 @@ namespace Project_Management_Information_System1._0
 
             txtFCount.Text = "";
 
+            txtEqItemCode1.Value = "";
+
             dpFName.SelectedValue = "0";
 
             dpFProject.SelectedValue = "0";

@@ -18,6 +18,14 @@ function TToggle(iconId, panelId) {
 // WBS
 
 // Equipment
+// Puts an item's code and values (the spans of its row) into the entry form, to save it under its code.
+function EditEqItem(code) {
+    $('[id$=txtEqItemCode1]').val(code);
+    $.each({ dpFName: 'E_Name', dpFProject: 'P_Name', dpFOwner: 'O_Name', dpFType: 'E_Type' }, function (dp, span) {
+        $('[id$=' + dp + ']').val($('#' + span + '_' + code).attr('val'));
+    });
+    $('[id$=txtFCount]').val($('#E_Count_' + code).text());
+}
 
 // Project progress
 
