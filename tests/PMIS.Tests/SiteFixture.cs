@@ -20,7 +20,7 @@ namespace PMIS.Tests
     /// <summary>
     /// Serves a copy of src/ with start.sh (SQL Server stand-in on a fresh database, fastcgi-mono-server4,
     /// nginx) on free loopback ports, for every test class of the "site" collection. The server runs in
-    /// Run, where it finds the workbooks that the code names by Windows paths.
+    /// Run, where it finds the workbooks that the code names by Windows paths (see Place).
     /// </summary>
     public class SiteFixture : IDisposable
     {
@@ -90,6 +90,19 @@ namespace PMIS.Tests
                 new SqlDataAdapter(cmd).Fill(dt);
                 return dt;
             }
+        }
+
+        /// <summary>
+        /// Puts a workbook where the server finds a Windows path such as C:\Users\x\y.xlsx: Mono checks that
+        /// it exists by its literal name and opens it as folders, so it goes in both places.
+        /// </summary>
+        public string[] Place(string windowsPath, byte[] content)
+        {
+            var files = new[] { Path.Combine(Run, windowsPath), Path.Combine(Run, windowsPath.Replace('\\', '/')) };
+            Directory.CreateDirectory(Path.GetDirectoryName(files[1]));
+            foreach (string f in files)
+                File.WriteAllBytes(f, content);
+            return files;
         }
 
         public object Scalar(string sql, params object[] args)

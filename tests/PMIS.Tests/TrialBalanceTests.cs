@@ -29,15 +29,6 @@ namespace PMIS.Tests
         /// Puts a workbook where the server finds the Windows path the code names: Mono (MONO_IOMAP=all) opens
         /// it as folders C:/Users/... of the server's folder, but checks that it exists by its literal name.
         /// </summary>
-        string[] Place(string windowsPath, byte[] content)
-        {
-            var files = new[] { Path.Combine(Site.Run, windowsPath), Path.Combine(Site.Run, windowsPath.Replace('\\', '/')) };
-            Directory.CreateDirectory(Path.GetDirectoryName(files[1]));
-            foreach (string f in files)
-                File.WriteAllBytes(f, content);
-            return files;
-        }
-
         static void Remove(string[] files) { foreach (string f in files) File.Delete(f); }
 
         const string Upload = "ctl00$ContentPlaceHolder1$";
@@ -86,7 +77,7 @@ namespace PMIS.Tests
         [Fact]
         public void TarazMabnaImportsFromTheNamedPath()
         {
-            var file = Place(@"C:\Users\user1\Desktop\940331.xlsx", Workbook("S", null,
+            var file = Site.Place(@"C:\Users\user1\Desktop\940331.xlsx", Workbook("S", null,
                 new object[] { "tm-1", "Title 1" }, new object[] { "tm-2", "Title 2" }));
             try
             {
@@ -111,7 +102,7 @@ namespace PMIS.Tests
                     rows[j - 1] = new object[] { null, "Debt " + j, j * 10 };
                     Site.Query("INSERT INTO Debt_Items (MCode, MTitle) VALUES (@p0, @p1)", "dt-" + j, "Debt " + j);
                 }
-            var file = Place(@"C:\Users\m.lanlavik\Desktop\m.xlsx", Workbook("بدهی ها ", rows));
+            var file = Site.Place(@"C:\Users\m.lanlavik\Desktop\m.xlsx", Workbook("بدهی ها ", rows));
             try
             {
                 var b = new Browser(Site);
@@ -134,7 +125,7 @@ namespace PMIS.Tests
         public void PeymanDarJaryanImportListsTheYearsItems()
         {
             Site.Query("INSERT INTO TarazMabna (MCode, MTitle) VALUES ('pd-1', 'Contract A')");
-            var file = Place(@"C:\Users\m.lanlavik\Desktop\m.xlsx", Workbook("1388", null, new object[] { "pd-1" }, new object[] { "pd-2" }));
+            var file = Site.Place(@"C:\Users\m.lanlavik\Desktop\m.xlsx", Workbook("1388", null, new object[] { "pd-1" }, new object[] { "pd-2" }));
             try
             {
                 var b = new Browser(Site);
