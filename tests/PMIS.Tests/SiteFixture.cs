@@ -47,15 +47,13 @@ namespace PMIS.Tests
             psi.EnvironmentVariables["PMIS_NO_BUILD"] = "1";
             Host = Process.Start(psi);
             var deadline = DateTime.Now.AddMinutes(3);
-            while (true)
+            string page = null;
+            while (page == null || !page.Contains("txtUserName"))
             {
-                try
-                {
-                    if (new Browser(this).Get("Login.aspx").Contains("txtUserName"))
-                        break;
-                }
-                catch (Exception) when (DateTime.Now < deadline) { }
+                if (DateTime.Now > deadline)
+                    throw new Exception("The site did not start: " + page);
                 Thread.Sleep(1000);
+                try { page = new Browser(this).Get("Login.aspx"); } catch (Exception) { }
             }
         }
 
