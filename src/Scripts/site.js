@@ -11,6 +11,11 @@ function TToggle(iconId, panelId) {
 
 // Trial balances
 
+// Opens the rows of the trial balance entered at eDate.
+function TJ_Det(eDate) {
+    window.location = 'TJDescription.aspx?=' + encodeURIComponent(eDate);
+}
+
 // Human resources
 
 // Statements: the "Overlay" chart type of Chart.js 1
@@ -33,7 +38,35 @@ function WBS_Generator(ids, parents, descs) {
 }
 
 // Equipment
+// Puts an item's code and values (the spans of its row) into the entry form, to save it under its code.
+function EditEqItem(code) {
+    $('[id$=txtEqItemCode1]').val(code);
+    $.each({ dpFName: 'E_Name', dpFProject: 'P_Name', dpFOwner: 'O_Name', dpFType: 'E_Type' }, function (dp, span) {
+        $('[id$=' + dp + ']').val($('#' + span + '_' + code).attr('val'));
+    });
+    $('[id$=txtFCount]').val($('#E_Count_' + code).text());
+}
 
 // Project progress
 
 // Virtual tours
+// The field of document d whose id ends with name (server controls get their container's prefix).
+function VT_Field(d, name) { return d.querySelector('[id$="' + name + '"]'); }
+
+// Settings of a tour: a position on the station map becomes the target of the new link.
+function VT_SetTarget(title, posId) {
+    VT_Field(document, 'txtlTarget').value = title;
+    VT_Field(document, 'txtlTargetID').value = posId;
+}
+
+// Station frame: an existing position becomes the position of the new tour (in the page holding the frame).
+function VT_SetTarget1(title, posId) {
+    VT_Field(parent.document, 'txtCreatTitle1').value = title;
+    VT_Field(parent.document, 'txtTargetPosID').value = posId;
+}
+
+// Station frame: a click on the map gives the new tour's position, relative to the map's size.
+function VT_MapClick(e, img) {
+    VT_Field(parent.document, 'txtmouseleft1').value = (e.offsetX / img.width).toFixed(4);
+    VT_Field(parent.document, 'txtmousetop1').value = (e.offsetY / img.height).toFixed(4);
+}
