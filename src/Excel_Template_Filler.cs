@@ -91,9 +91,9 @@ namespace Project_Management_Information_System1._0
             String[] files = Directory.GetFiles(HttpContext.Current.Server.MapPath(@"Reports//Download Excel"));
             foreach (string path in files)
             {
-                // Takes the text between the last backslash and the first dot. For example,
-                // "...\637000.xlsx" gives "637000".
-                string FN = path.Substring(path.LastIndexOf(@"\") + 1).Split('.')[0];
+                // Takes the text between the last backslash or slash and the first dot. For example,
+                // "...\637000.xlsx" or ".../637000.xlsx" gives "637000".
+                string FN = path.Substring(path.LastIndexOfAny(new[] { '\\', '/' }) + 1).Split('.')[0];
                 if (Convert.ToInt64(FN) < dt.Ticks)
                 {
                     File.Delete(HttpContext.Current.Server.MapPath(@"Reports//Download Excel//" + FN + ".xlsx"));

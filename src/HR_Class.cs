@@ -1,14 +1,69 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
 
 namespace Project_Management_Information_System1._0
 {
+    /// <summary>A row of the Human_Resource table: one periodic report of the staff counts.</summary>
     public class HR_Class : DB_BaseClass
     {
         public string Code, User_Code, TDate;
         public int Line2, Line3, Data1, Rasmi, Gharardaadi, Vazife, Saati, Edu_PhD, Edu_Master, Edu_Bachelor, Edu_Diploma, Edu_Cycle;
         public HR_Class() { }
-        public HR_Class(string code) { throw new NotImplementedException(); }
-        public static List<HR_Class> LoadHR(string fromTDate, string toTDate) { throw new NotImplementedException(); }
+
+        /// <summary>The report with this code; the counts stay 0 when there is none.</summary>
+        public HR_Class(string code)
+        {
+            DataTable DT = Load("WHERE Code = @P1", code, null);
+            if (DT.Rows.Count > 0)
+                Fill(DT.Rows[0]);
+        }
+
+        /// <summary>The reports dated from fromTDate to toTDate (both included), in date order.</summary>
+        public static List<HR_Class> LoadHR(string fromTDate, string toTDate)
+        {
+            List<HR_Class> L = new List<HR_Class>();
+            foreach (DataRow R in Load("WHERE TDate >= @P1 AND TDate <= @P2 ORDER BY TDate", fromTDate, toTDate).Rows)
+            {
+                HR_Class H = new HR_Class();
+                H.Fill(R);
+                L.Add(H);
+            }
+            return L;
+        }
+
+        static DataTable Load(string where, string p1, string p2)
+        {
+            using (SqlConnection Con = new SqlConnection(ConnectionStringStr))
+            {
+                Con.Open();
+                SqlDataAdapter SDA = new SqlDataAdapter("SELECT * FROM [dbo].[Human_Resource] " + where, Con);
+                SDA.SelectCommand.Parameters.AddWithValue("@P1", p1 ?? "");
+                SDA.SelectCommand.Parameters.AddWithValue("@P2", p2 ?? "");
+                DataTable DT = new DataTable();
+                SDA.Fill(DT);
+                return DT;
+            }
+        }
+
+        void Fill(DataRow R)
+        {
+            Code = R["Code"].ToString();
+            User_Code = R["User_Code"].ToString();
+            TDate = R["TDate"].ToString();
+            Line2 = Convert.ToInt32(R["Line2"]);
+            Line3 = Convert.ToInt32(R["Line3"]);
+            Data1 = Convert.ToInt32(R["Data1"]);
+            Rasmi = Convert.ToInt32(R["Rasmi"]);
+            Gharardaadi = Convert.ToInt32(R["Gharardaadi"]);
+            Vazife = Convert.ToInt32(R["Vazife"]);
+            Saati = Convert.ToInt32(R["Saati"]);
+            Edu_PhD = Convert.ToInt32(R["Edu_PhD"]);
+            Edu_Master = Convert.ToInt32(R["Edu_Master"]);
+            Edu_Bachelor = Convert.ToInt32(R["Edu_Bachelor"]);
+            Edu_Diploma = Convert.ToInt32(R["Edu_Diploma"]);
+            Edu_Cycle = Convert.ToInt32(R["Edu_Cycle"]);
+        }
     }
 }

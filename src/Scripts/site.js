@@ -13,6 +13,12 @@ function TToggle(iconId, panelId) {
 
 // Human resources
 
+// Shows the report with this code.
+function RP_Det(code) {
+    $('[id$=dpRPList1]').val(code);
+    $('[id$=btnMakeReport]').click();
+}
+
 // Statements: the "Overlay" chart type of Chart.js 1
 
 // WBS

@@ -1,0 +1,73 @@
+<%@ Page Title="منابع انسانی" Language="C#" MasterPageFile="~/UserMasterLayout.Master" AutoEventWireup="true" CodeBehind="Human_Resource.aspx.cs" Inherits="Project_Management_Information_System1._0.Human_Resource" %>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <h4>گزارش ها</h4>
+    <table class="table table-condensed" id="tblReports"><%= RPContent %></table>
+
+    <h4>گزارش جدید</h4>
+    <div id="ControlContainer01" runat="server" class="form-inline">
+        تاریخ <asp:TextBox ID="txtTDate" runat="server" CssClass="form-control" />
+        P1 <asp:TextBox ID="txtLine2" runat="server" CssClass="form-control" />
+        P2 <asp:TextBox ID="txtLine3" runat="server" CssClass="form-control" />
+        P3 <asp:TextBox ID="txtOtherP" runat="server" CssClass="form-control" />
+        رسمی <asp:TextBox ID="txtRasmi" runat="server" CssClass="form-control" />
+        قراردادی <asp:TextBox ID="txtGharardaadi" runat="server" CssClass="form-control" />
+        وظیفه <asp:TextBox ID="txtVazife" runat="server" CssClass="form-control" />
+        ساعتی <asp:TextBox ID="txtSaati" runat="server" CssClass="form-control" />
+        PhD <asp:TextBox ID="txtEdu_PhD" runat="server" CssClass="form-control" />
+        Master <asp:TextBox ID="txtEdu_Master" runat="server" CssClass="form-control" />
+        Bachelor <asp:TextBox ID="txtEdu_Bachelor" runat="server" CssClass="form-control" />
+        Diploma <asp:TextBox ID="txtEdu_Diploma" runat="server" CssClass="form-control" />
+        Cycle <asp:TextBox ID="txtEdu_Cycle" runat="server" CssClass="form-control" />
+    </div>
+    <asp:Button ID="btnSave" runat="server" Text="ذخیره" CssClass="btn btn-primary" OnClick="btnSave_Click" />
+
+    <h4>گزارش</h4>
+    <asp:DropDownList ID="dpRPList1" runat="server" />
+    <button id="btnMakeReport" runat="server" type="button" class="btn btn-default" onserverclick="btnMakeRep_Click">گزارش</button>
+    <a id="btnGotoExcel1" runat="server" class="btn btn-default" onserverclick="btnGotoExcel1_Click">Excel</a>
+    <div class="row">
+        <div class="col-md-4">
+            <table class="table table-bordered">
+                <tr><td id="CLine2" runat="server">P1</td><td><span id="lblLine2C" runat="server" /></td><td><span id="lblLine2R" runat="server" /></td></tr>
+                <tr><td id="CLine3" runat="server">P2</td><td><span id="lblLine3C" runat="server" /></td><td><span id="lblLine3R" runat="server" /></td></tr>
+                <tr><td id="CLineOther" runat="server">P3</td><td><span id="lblLineOtherC" runat="server" /></td><td><span id="lblLineOtherR" runat="server" /></td></tr>
+                <tr><td>جمع</td><td colspan="2"><span id="lblProjTC" runat="server" /></td></tr>
+            </table>
+            <canvas id="canvasProject" height="200"></canvas>
+        </div>
+        <div class="col-md-4">
+            <table class="table table-bordered">
+                <tr><td id="CRasmi" runat="server">رسمی</td><td><span id="lblRasC" runat="server" /></td><td><span id="lblRasR" runat="server" /></td></tr>
+                <tr><td id="CGharardadi" runat="server">قراردادی</td><td><span id="lblGharC" runat="server" /></td><td><span id="lblGharR" runat="server" /></td></tr>
+                <tr><td id="CVazife" runat="server">وظیفه</td><td><span id="lblVazC" runat="server" /></td><td><span id="lblVazR" runat="server" /></td></tr>
+                <tr><td id="CSati" runat="server">ساعتی</td><td><span id="lblSatC" runat="server" /></td><td><span id="lblSatR" runat="server" /></td></tr>
+                <tr><td>جمع</td><td colspan="2"><span id="lblOzvTC" runat="server" /></td></tr>
+            </table>
+            <canvas id="canvasOzv" height="200"></canvas>
+        </div>
+        <div class="col-md-4">
+            <table class="table table-bordered">
+                <tr><td id="CCycle" runat="server">Cycle</td><td><span id="lblCyclC" runat="server" /></td><td><span id="lblCyclR" runat="server" /></td></tr>
+                <tr><td id="CDiplom" runat="server">Diploma</td><td><span id="lblDipC" runat="server" /></td><td><span id="lblDipR" runat="server" /></td></tr>
+                <tr><td id="CBachelor" runat="server">Bachelor</td><td><span id="lblBachC" runat="server" /></td><td><span id="lblBachR" runat="server" /></td></tr>
+                <tr><td id="Cmaster" runat="server">Master</td><td><span id="lblMasterC" runat="server" /></td><td><span id="lblMasterR" runat="server" /></td></tr>
+                <tr><td id="CPhD" runat="server">PhD</td><td><span id="lblPhDC" runat="server" /></td><td><span id="lblPhDR" runat="server" /></td></tr>
+                <tr><td>جمع</td><td colspan="2"><span id="lblEduTC" runat="server" /></td></tr>
+            </table>
+            <canvas id="canvasEdu" height="200"></canvas>
+        </div>
+    </div>
+
+    <h4>نمودار دوره ای</h4>
+    از <asp:DropDownList ID="dpFromDate" runat="server" />
+    تا <asp:DropDownList ID="dpToList" runat="server" />
+    <asp:DropDownList ID="dpHRType" runat="server">
+        <asp:ListItem Value="0">Projects</asp:ListItem>
+        <asp:ListItem Value="1">Education</asp:ListItem>
+        <asp:ListItem Value="2">Position</asp:ListItem>
+    </asp:DropDownList>
+    <button id="btnDo01" runat="server" type="button" class="btn btn-default" onserverclick="btnDo01_Click">نمایش</button>
+    <div id="chartscript02" runat="server"></div>
+    <%= NavContent %>
+    <canvas id="canvas2" height="100"></canvas>
+</asp:Content>
