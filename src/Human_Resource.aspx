@@ -5,19 +5,19 @@
 
     <h4>گزارش جدید</h4>
     <div id="ControlContainer01" runat="server" class="form-inline">
-        تاریخ <asp:TextBox ID="txtTDate" runat="server" CssClass="form-control" />
-        P1 <asp:TextBox ID="txtLine2" runat="server" CssClass="form-control" />
-        P2 <asp:TextBox ID="txtLine3" runat="server" CssClass="form-control" />
-        P3 <asp:TextBox ID="txtOtherP" runat="server" CssClass="form-control" />
-        رسمی <asp:TextBox ID="txtRasmi" runat="server" CssClass="form-control" />
-        قراردادی <asp:TextBox ID="txtGharardaadi" runat="server" CssClass="form-control" />
-        وظیفه <asp:TextBox ID="txtVazife" runat="server" CssClass="form-control" />
-        ساعتی <asp:TextBox ID="txtSaati" runat="server" CssClass="form-control" />
-        PhD <asp:TextBox ID="txtEdu_PhD" runat="server" CssClass="form-control" />
-        Master <asp:TextBox ID="txtEdu_Master" runat="server" CssClass="form-control" />
-        Bachelor <asp:TextBox ID="txtEdu_Bachelor" runat="server" CssClass="form-control" />
-        Diploma <asp:TextBox ID="txtEdu_Diploma" runat="server" CssClass="form-control" />
-        Cycle <asp:TextBox ID="txtEdu_Cycle" runat="server" CssClass="form-control" />
+        <span class="form-group">تاریخ <asp:TextBox ID="txtTDate" runat="server" CssClass="form-control" /></span>
+        <span class="form-group">P1 <asp:TextBox ID="txtLine2" runat="server" CssClass="form-control" /></span>
+        <span class="form-group">P2 <asp:TextBox ID="txtLine3" runat="server" CssClass="form-control" /></span>
+        <span class="form-group">P3 <asp:TextBox ID="txtOtherP" runat="server" CssClass="form-control" /></span>
+        <span class="form-group">رسمی <asp:TextBox ID="txtRasmi" runat="server" CssClass="form-control" /></span>
+        <span class="form-group">قراردادی <asp:TextBox ID="txtGharardaadi" runat="server" CssClass="form-control" /></span>
+        <span class="form-group">وظیفه <asp:TextBox ID="txtVazife" runat="server" CssClass="form-control" /></span>
+        <span class="form-group">ساعتی <asp:TextBox ID="txtSaati" runat="server" CssClass="form-control" /></span>
+        <span class="form-group">PhD <asp:TextBox ID="txtEdu_PhD" runat="server" CssClass="form-control" /></span>
+        <span class="form-group">Master <asp:TextBox ID="txtEdu_Master" runat="server" CssClass="form-control" /></span>
+        <span class="form-group">Bachelor <asp:TextBox ID="txtEdu_Bachelor" runat="server" CssClass="form-control" /></span>
+        <span class="form-group">Diploma <asp:TextBox ID="txtEdu_Diploma" runat="server" CssClass="form-control" /></span>
+        <span class="form-group">Cycle <asp:TextBox ID="txtEdu_Cycle" runat="server" CssClass="form-control" /></span>
     </div>
     <asp:Button ID="btnSave" runat="server" Text="ذخیره" CssClass="btn btn-primary" OnClick="btnSave_Click" />
 
