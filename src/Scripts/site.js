@@ -18,6 +18,12 @@ function TJ_Det(eDate) {
 
 // Human resources
 
+// Shows the report with this code.
+function RP_Det(code) {
+    $('[id$=dpRPList1]').val(code);
+    $('[id$=btnMakeReport]').click();
+}
+
 // Statements: the "Overlay" chart type of Chart.js 1
 
 // WBS
