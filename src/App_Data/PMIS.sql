@@ -238,6 +238,42 @@ CREATE TABLE [dbo].[Progress] (
 GO
 
 -- Daily site reports
+-- A day (DR_ID = ticks of the date): its weather and temperatures, and whether the day is complete.
+CREATE TABLE [dbo].[DailyReport] (
+    [DR_ID] NVARCHAR(20) NOT NULL PRIMARY KEY,
+    [Weather] INT NOT NULL,
+    [TempMin] INT NOT NULL,
+    [TempMax] INT NOT NULL,
+    [Completion] INT NOT NULL
+)
+GO
+-- A station's report of a day: its status (1 registered, 2 confirmed) and work description.
+CREATE TABLE [dbo].[DR_Station] (
+    [DR_ID] NVARCHAR(20) NOT NULL,
+    [Station_ID] INT NOT NULL,
+    [DR_Status] INT NOT NULL,
+    [CreateDate] NVARCHAR(20) NULL,
+    [CreateUser] NVARCHAR(50) NULL,
+    [LastModifiedDate] NVARCHAR(20) NULL,
+    [LastModifiedUser] NVARCHAR(50) NULL,
+    [WD_ID] NVARCHAR(20) NULL,
+    [Description] NVARCHAR(MAX) NULL
+)
+GO
+-- The items of a station's report, one per part and type; Part: 0 HR, 1 materials, 2 equipment,
+-- 3 construction, 4 finishing, 5 mechanical, 6 electrical; Item_Unit holds the shift of HR items.
+CREATE TABLE [dbo].[DR_Items] (
+    [Item_ID] NVARCHAR(20) NOT NULL,
+    [DR_ID] NVARCHAR(20) NOT NULL,
+    [Station_ID] INT NOT NULL,
+    [Part] INT NOT NULL,
+    [Item_Type] INT NOT NULL,
+    [Item_Unit] INT NOT NULL,
+    [Today] FLOAT NOT NULL,
+    [Cum] FLOAT NOT NULL,
+    [Total] FLOAT NOT NULL
+)
+GO
 
 -- Virtual tours
 CREATE TABLE [dbo].[VirtualTours] (
