@@ -131,7 +131,7 @@ namespace Project_Management_Information_System1._0
                 dpStationList.Enabled = true;
             }
 
-            if (!string.IsNullOrEmpty(Request.QueryString["id"]))
+            if (!IsPostBack && !string.IsNullOrEmpty(Request.QueryString["id"]))
             {
                 string err = "";
                 if (SI.DailyReport > Access_Type.View || (SI.DailyReport == Access_Type.Station && SI.ExtraAccessOption != Request.QueryString["s"].ToString()) )
@@ -171,6 +171,7 @@ namespace Project_Management_Information_System1._0
                             txtDRMaxTemp.Value = mDRC.TempMax.ToString();
                             dpDRWeather.SelectedValue = ((int)mDRC.Weather).ToString();
                             dpStationList.SelectedValue = ((int)mDRS.myStations).ToString();
+                            txtDRDate.Value = newDT.ToString("yyyy/MM/dd");
                             err = " TToggle('ifa01','pb01'); noty({text:'گزارشی برای این تاریخ ثبت نشده است، اکنون می توانید برای این تاریخ گزارش ثبت کنید.',layout:'top', type:'warning'});";
                         }
                     }
@@ -707,7 +708,7 @@ namespace Project_Management_Information_System1._0
             txtDRMaxTemp.Value = mDRC.TempMax.ToString();
             dpStationList.SelectedValue = ((int)DRS.myStations).ToString();
             DateTime myDt = new DateTime(Convert.ToInt64(DRS.DR_ID));
-            txtDRDate.Value = myDt.ToShortDateString();
+            txtDRDate.Value = myDt.ToString("yyyy/MM/dd");
 
             txtHRGH.Value = DRS.myHR.HR_Today[DRS.myHR.HR_Types.IndexOf(HR_Type.Engineers)].ToString();
             txtHRP.Value = DRS.myHR.HR_Today[DRS.myHR.HR_Types.IndexOf(HR_Type.Paramedic)].ToString();

@@ -41,7 +41,7 @@ namespace PMIS.Tests
 
         static string Box(string html, string id)
         {
-            var m = System.Text.RegularExpressions.Regex.Match(html, "<input[^>]*id=\"ContentPlaceHolder1_" + id + "\"[^>]*>");
+            var m = System.Text.RegularExpressions.Regex.Match(html, "<input[^>]*id=\"ctl00_ContentPlaceHolder1_" + id + "\"[^>]*>");
             Assert.True(m.Success, id);
             return System.Text.RegularExpressions.Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value;
         }
@@ -65,7 +65,7 @@ namespace PMIS.Tests
                 Assert.Equal(new[] { "-4", "12", "7", "12.5", "3", "40", "1.25", "6", "8", "0" },
                     new[] { "txtDRMinTemp", "txtDRMaxTemp", "txtHRGH", "txtMatBeton", "txtEqGhaleb", "txtConHaffari", "txtNKRang",
                         "txtMechGutter", "txtElecCable", "txtHRP" }.Select(id => Box(html, id)).ToArray());
-                Assert.Matches("<option selected=\"selected\" value=\"2\">", html);
+                Assert.Contains("<option selected=\"selected\" value=\"2\">", html);
                 Assert.Contains("بتن ریزی</textarea>", html);
 
                 // A tunnel section keeps its own figures; saving again replaces the stored ones.
@@ -93,8 +93,8 @@ namespace PMIS.Tests
 
                 string html = b.Get(Url(day, 5));
                 Assert.Contains("گزارش توسط مدیر تائید شده است", html);
-                Assert.Matches("id=\"ContentPlaceHolder1_txtHRP\"[^>]*disabled", html);
-                Assert.Matches("id=\"ContentPlaceHolder1_btnSaveForm\"[^>]*disabled", html);
+                Assert.Matches("id=\"ctl00_ContentPlaceHolder1_txtHRP\"[^>]*disabled", html);
+                Assert.Matches("<button[^>]*btnSaveForm[^>]*disabled", html);
 
                 b.Get("DailyReport_Management.aspx");
                 html = b.PostBack("$" + P + "btnLoadReports", (P + "txtDateMng", day.ToString("yyyy/MM/dd")));
@@ -122,7 +122,8 @@ namespace PMIS.Tests
                 b = new Browser(Site).Login(code, "pw");
                 Assert.Contains("امکان نمایش این گزارش برای شما وجود ندارد", b.Get(Url(day, 7)));
                 Assert.Contains("گزارشی برای این تاریخ ثبت نشده است", b.Get(Url(day, 6)));
-                Assert.Matches("<select[^>]*dpStationList[^>]*disabled", b.Html);
+                Assert.Matches("<select[^>]*dpStationList[^>]*aspNetDisabled", b.Html);
+                Assert.Contains("<option selected=\"selected\" value=\"6\">", b.Html);
                 b.PostBack("$" + P + "btnSaveForm", (P + "txtHRGH", "2"));
                 Assert.Equal("1", Site.Scalar("SELECT DR_Status FROM DR_Station WHERE DR_ID = @p0 AND Station_ID = 6", day.Ticks.ToString()).ToString());
             }
