@@ -11,8 +11,8 @@ namespace PMIS.Tests
         public FinanceTests(SiteFixture site) { Site = site; }
 
         void TJ(string date, string code, string title, decimal cost) =>
-            Site.Query("INSERT INTO TarazJari (Code, TDate, EDate, MCode, MTitle, Mande_Bedehkar, Mande_Bestankar) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, 0)",
-                date + code, date, date.Replace("/", ""), code, title, cost);
+            Site.Query("INSERT INTO TarazJari (TDate, EDate, MCode, MTitle, Mande_Bedehkar, Mande_Bestankar) VALUES (@p0, @p1, @p2, @p3, @p4, 0)",
+                date, date.Replace("/", ""), code, title, cost);
 
         Browser Page()
         {
