@@ -34,9 +34,9 @@ namespace PMIS_Finance
                 decimal income = R == null || R[0] == DBNull.Value ? 0 : Convert.ToDecimal(R[0]);
                 R = Row(Con, "SELECT SUM(Mande_Bedehkar) FROM [dbo].[TarazJari] WHERE TDate = (SELECT MAX(TDate) FROM [dbo].[TarazJari])");
                 decimal outcome = R == null || R[0] == DBNull.Value ? 0 : Convert.ToDecimal(R[0]);
-                InCome = income.ToString("0,0");
-                OutCome = outcome.ToString("0,0");
-                Profit = (income - outcome).ToString("0,0");
+                InCome = income.ToString("#,0");
+                OutCome = outcome.ToString("#,0");
+                Profit = (income - outcome).ToString("#,0");
                 R = Row(Con, "SELECT TOP 1 PhysAct, PhysSch FROM [dbo].[Progress] ORDER BY TDate DESC");
                 double act = R == null ? 0 : Convert.ToDouble(R[0]) * 100, plan = R == null ? 0 : Convert.ToDouble(R[1]) * 100;
                 PPPAct = act.ToString("0.0");
@@ -66,7 +66,7 @@ namespace PMIS_Finance
                 + s + "Date != '' ORDER BY Statement_Date DESC");
             if (R == null)
                 return new[] { "-", "0", "0" };
-            return new[] { R[0].ToString(), Convert.ToDecimal(R[1]).ToString("0,0"), Convert.ToDecimal(R[2]).ToString("0,0") };
+            return new[] { R[0].ToString(), Convert.ToDecimal(R[1]).ToString("#,0"), Convert.ToDecimal(R[2]).ToString("#,0") };
         }
     }
 }
