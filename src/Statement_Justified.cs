@@ -1,8 +1,8 @@
 using System;
-using System.Collections.Generic;
 
 namespace Project_Management_Information_System1._0
 {
+    /// <summary>A row of Statement_Justified: a justified statement and its four stages, as Statement_Main.</summary>
     public class Statement_Justified
     {
         public string Code, Statement_Date, User_Code;
@@ -14,7 +14,18 @@ namespace Project_Management_Information_System1._0
         public decimal Consultant_Confirmed_Rial, Consultant_Confirmed_Euro, Consultant_Confirmed_Rial_C, Consultant_Confirmed_Euro_C;
         public string TaskMaster_Confirmed_Date = "", TaskMaster_Confirmed_Number = "";
         public decimal TaskMaster_Confirmed_Rial, TaskMaster_Confirmed_Euro, TaskMaster_Confirmed_Rial_C, TaskMaster_Confirmed_Euro_C;
-        public static Statement_Justified LoadStatement(string code) { throw new NotImplementedException(); }
-        public void AddUpdate() { throw new NotImplementedException(); }
+
+        /// <summary>The justified statement with this code; null when absent.</summary>
+        public static Statement_Justified LoadStatement(string code)
+        {
+            Statement_Justified S = new Statement_Justified();
+            return Statement_Main.Read("Statement_Justified", code, S) ? S : null;
+        }
+
+        /// <summary>Replaces the row of this code, or adds it.</summary>
+        public void AddUpdate()
+        {
+            Statement_Main.Write("Statement_Justified", this);
+        }
     }
 }

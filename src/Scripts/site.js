@@ -14,6 +14,14 @@ function TToggle(iconId, panelId) {
 // Human resources
 
 // Statements: the "Overlay" chart type of Chart.js 1
+// The statement pages load Chart.js 1 after this script: Overlay draws bars or lines, as its datasets' type says.
+document.addEventListener('DOMContentLoaded', function () {
+    if (window.Chart && Chart.types) Chart.prototype.Overlay = function (data, options) {
+        return this[data.datasets[0].type == 'bar' ? 'Bar' : 'Line'](data, options);
+    };
+});
+// Their chart options format figures with (value).format().
+Number.prototype.format = function () { return this.toLocaleString(); };
 
 // WBS
 

@@ -1,0 +1,43 @@
+<%@ Page Title="Justified statements" Language="C#" MasterPageFile="~/UserMasterLayout.Master" AutoEventWireup="true" CodeBehind="Statement_J.aspx.cs" Inherits="Project_Management_Information_System1._0.Statement_J" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="head" runat="server">
+    <script src="lib/Chart1.min.js"></script>
+</asp:Content>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <div class="panel panel-default">
+        <div class="panel-heading">Justified statements <button id="btnaddnewstatement" runat="server" onserverclick="btnaddnewstatement_Click" class="btn btn-default btn-sm">New</button></div>
+        <table class="table table-bordered" id="tblList">
+            <tr><th>No.</th><th>Status</th><th>Stage date</th><th>Statement date</th><th></th></tr>
+            <%= STMListContent %>
+        </table>
+    </div>
+    <div class="panel panel-default">
+        <div class="panel-heading" onclick="TToggle('ifa01','pb01')"><span id="ifa01" class="glyphicon glyphicon-chevron-down"></span> Statement</div>
+        <div class="panel-body" id="pb01" style="display:none">
+            No. <input id="txtSNumber" runat="server" type="text" /> Date <input id="txtEDate" runat="server" type="text" />
+            <table class="table table-bordered">
+                <tr><th>Stage</th><th>Number</th><th>Date</th><th>Rial</th><th>Euro</th><th>Rial (cumulative)</th><th>Euro (cumulative)</th></tr>
+                <tr><td>In progress</td><td><input id="txtIP_N" runat="server" type="text" /></td><td><input id="txtIP_Date1" runat="server" type="text" /></td><td><input id="txtIP_Rial1" runat="server" type="text" /></td><td><input id="txtIP_Euro1" runat="server" type="text" /></td><td><input id="txtIP_Rial_C" runat="server" type="text" /></td><td><input id="txtIP_Euro_C" runat="server" type="text" /></td></tr>
+                <tr><td>Sent to consultant</td><td><input id="txtCS_N" runat="server" type="text" /></td><td><input id="txtCS_Date1" runat="server" type="text" /></td><td><input id="txtCS_Rial1" runat="server" type="text" /></td><td><input id="txtCS_Euro1" runat="server" type="text" /></td><td><input id="txtCS_Rial_C" runat="server" type="text" /></td><td><input id="txtCS_Euro_C" runat="server" type="text" /></td></tr>
+                <tr><td>Confirmed by consultant</td><td><input id="txtCC_N" runat="server" type="text" /></td><td><input id="txtCC_Date1" runat="server" type="text" /></td><td><input id="txtCC_Rial1" runat="server" type="text" /></td><td><input id="txtCC_Euro1" runat="server" type="text" /></td><td><input id="txtCC_Rial_C" runat="server" type="text" /></td><td><input id="txtCC_Euro_C" runat="server" type="text" /></td></tr>
+                <tr><td>Confirmed by employer</td><td><input id="txtTC_N" runat="server" type="text" /></td><td><input id="txtTC_Date1" runat="server" type="text" /></td><td><input id="txtTC_Rial1" runat="server" type="text" /></td><td><input id="txtTC_Euro1" runat="server" type="text" /></td><td><input id="txtTC_Rial_C" runat="server" type="text" /></td><td><input id="txtTC_Euro_C" runat="server" type="text" /></td></tr>
+            </table>
+            <button id="btnSave1" runat="server" onserverclick="btnSave1_Click" class="btn btn-primary">Save</button>
+        </div>
+    </div>
+    <div class="panel panel-default">
+        <div class="panel-heading" onclick="TToggle('ifa02','pb02')"><span id="ifa02" class="glyphicon glyphicon-chevron-down"></span> Report</div>
+        <div class="panel-body" id="pb02" style="display:none">
+            <table class="table table-bordered" id="tblReport">
+                <tr><th>Latest</th><th>Statement</th><th>Number</th><th>Date</th><th>Rial</th><th>Euro</th><th>Rial (cumulative)</th><th>Euro (cumulative)</th></tr>
+                <tr><td>In progress</td><td id="txtIPC" runat="server"></td><td id="txtIPN" runat="server"></td><td id="txtIPD" runat="server"></td><td id="txtIPR" runat="server"></td><td id="txtIPE" runat="server"></td><td></td><td></td></tr>
+                <tr><td>Sent to consultant</td><td id="txtCSC" runat="server"></td><td id="txtCSN" runat="server"></td><td id="txtCSD" runat="server"></td><td id="txtCSR" runat="server"></td><td id="txtCSE" runat="server"></td><td id="txtCClaimRial" runat="server"></td><td id="txtCClaimEuro" runat="server"></td></tr>
+                <tr><td>Confirmed by consultant</td><td id="txtCCC" runat="server"></td><td id="txtCCN" runat="server"></td><td id="txtCCD" runat="server"></td><td id="txtCCR" runat="server"></td><td id="txtCCE" runat="server"></td><td id="txtCConConfirmRial" runat="server"></td><td id="txtCConConfirmEuro" runat="server"></td></tr>
+                <tr><td>Confirmed by employer</td><td id="txtTCC" runat="server"></td><td id="txtTCN" runat="server"></td><td id="txtTCD" runat="server"></td><td id="txtTCR" runat="server"></td><td id="txtTCE" runat="server"></td><td id="txtCTMConfirmRial" runat="server"></td><td id="txtCTMConfirmEuro" runat="server"></td></tr>
+            </table>
+            From <asp:DropDownList ID="dpStdFrom" runat="server"></asp:DropDownList> To <asp:DropDownList ID="dpStdTo" runat="server"></asp:DropDownList>
+            <button id="btnStdDo" runat="server" onserverclick="btnStdDo_Click" class="btn btn-default">Show</button>
+            <%= NavContent %>
+            <canvas id="canvasSTRC" width="600" height="300"></canvas> <canvas id="canvasSTRP" width="600" height="300"></canvas>
+        </div>
+    </div>
+</asp:Content>
