@@ -711,6 +711,7 @@ namespace Project_Management_Information_System1._0
 
             chartconfig += " var myBarRC = new Chart(ctxRC).Overlay(barChartDataRC, " + fillconfig + " );  var myBarRP = new Chart(ctxRP).Overlay(barChartDataRP," + barconfig + "); " + nScript + "};";
 
+            chartconfig = chartconfig.Replace("data: ]", "data: []").Replace("labels: ,", "labels: [,"); // an empty series or range keeps its brackets
             ClientScript.RegisterStartupScript(this.GetType(), "", chartconfig, true);
         }
     }

@@ -567,6 +567,7 @@ namespace Project_Management_Information_System1._0
                                     " var myBarRP = new Chart(ctxRP).Overlay(barChartDataRP," + Parameters2 + "); " +
                                     " var myBarEC = new Chart(ctxEC).Overlay(barChartDataEC, " + Parameters3 + " ); " +
                                     " var myBarEP = new Chart(ctxEP).Overlay(barChartDataEP," + Parameters3 + "); " + q3 + "};";
+            q2 = q2.Replace("data: ]", "data: []").Replace("labels: ,", "labels: [,"); // an empty series or range keeps its brackets
             ClientScript.RegisterStartupScript(this.GetType(), "", q2, true);
         }
     }
