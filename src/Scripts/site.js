@@ -11,7 +11,18 @@ function TToggle(iconId, panelId) {
 
 // Trial balances
 
+// Opens the rows of the trial balance entered at eDate.
+function TJ_Det(eDate) {
+    window.location = 'TJDescription.aspx?=' + encodeURIComponent(eDate);
+}
+
 // Human resources
+
+// Shows the report with this code.
+function RP_Det(code) {
+    $('[id$=dpRPList1]').val(code);
+    $('[id$=btnMakeReport]').click();
+}
 
 // Statements: the "Overlay" chart type of Chart.js 1
 // The statement pages load Chart.js 1 after this script: Overlay draws bars or lines, as its datasets' type says.
@@ -24,9 +35,52 @@ document.addEventListener('DOMContentLoaded', function () {
 Number.prototype.format = function () { return this.toLocaleString(); };
 
 // WBS
+// Draws the WBS as nested lists in #WBS_Tree; an item whose parent is not listed is a top item.
+function WBS_Generator(ids, parents, descs) {
+    var tree = document.getElementById('WBS_Tree'), lists = {};
+    function list(id, into) {
+        if (!lists[id]) { lists[id] = document.createElement('ul'); into.appendChild(lists[id]); }
+        return lists[id];
+    }
+    var items = {};
+    for (var i = 0; i < ids.length; i++) {
+        items[ids[i]] = document.createElement('li');
+        items[ids[i]].textContent = ids[i].replace(/_/g, '.') + ' ' + descs[i];
+    }
+    for (var j = 0; j < ids.length; j++)
+        list(items[parents[j]] ? parents[j] : '', items[parents[j]] || tree).appendChild(items[ids[j]]);
+}
 
 // Equipment
+// Puts an item's code and values (the spans of its row) into the entry form, to save it under its code.
+function EditEqItem(code) {
+    $('[id$=txtEqItemCode1]').val(code);
+    $.each({ dpFName: 'E_Name', dpFProject: 'P_Name', dpFOwner: 'O_Name', dpFType: 'E_Type' }, function (dp, span) {
+        $('[id$=' + dp + ']').val($('#' + span + '_' + code).attr('val'));
+    });
+    $('[id$=txtFCount]').val($('#E_Count_' + code).text());
+}
 
 // Project progress
 
 // Virtual tours
+// The field of document d whose id ends with name (server controls get their container's prefix).
+function VT_Field(d, name) { return d.querySelector('[id$="' + name + '"]'); }
+
+// Settings of a tour: a position on the station map becomes the target of the new link.
+function VT_SetTarget(title, posId) {
+    VT_Field(document, 'txtlTarget').value = title;
+    VT_Field(document, 'txtlTargetID').value = posId;
+}
+
+// Station frame: an existing position becomes the position of the new tour (in the page holding the frame).
+function VT_SetTarget1(title, posId) {
+    VT_Field(parent.document, 'txtCreatTitle1').value = title;
+    VT_Field(parent.document, 'txtTargetPosID').value = posId;
+}
+
+// Station frame: a click on the map gives the new tour's position, relative to the map's size.
+function VT_MapClick(e, img) {
+    VT_Field(parent.document, 'txtmouseleft1').value = (e.offsetX / img.width).toFixed(4);
+    VT_Field(parent.document, 'txtmousetop1').value = (e.offsetY / img.height).toFixed(4);
+}
