@@ -90,7 +90,6 @@ namespace ProjectManagementInformationSystem
             Pc.FinAct = Convert.ToDouble(txtFActual.Text);
             Pc.FinSch = Convert.ToDouble(txtFSch.Text);
             Pc.AddUpdate();
-            Page_Load(sender, e);
         }
 
         protected void btnPhSave_Click(object sender, EventArgs e)
@@ -102,7 +101,6 @@ namespace ProjectManagementInformationSystem
             Pc.PhysSch = Convert.ToDouble(txtPhSch.Text);
 
             Pc.AddUpdate();
-            Page_Load(sender, e);   // the curve, built before this handler ran, shows the saved values
 
 
 
