@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.Linq;
 
 namespace Project_Management_Information_System1._0
@@ -12,25 +11,10 @@ namespace Project_Management_Information_System1._0
     /// </summary>
     public class Costs_Class
     {
-        /// <summary>The first result set of the SQL; @p0, @p1... take the arguments.</summary>
-        public static DataTable Query(string sql, params object[] args)
-        {
-            using (SqlConnection Con = new SqlConnection(DB_BaseClass.ConnectionStringStr))
-            {
-                Con.Open();
-                SqlDataAdapter SDA = new SqlDataAdapter(sql, Con);
-                for (int i = 0; i < args.Length; i++)
-                    SDA.SelectCommand.Parameters.AddWithValue("@p" + i, args[i]);
-                DataTable DT = new DataTable();
-                SDA.Fill(DT);
-                return DT;
-            }
-        }
-
         /// <summary>The accounts of the trial balance of the date, then their total with ICode "T".</summary>
         public static List<Cost_Items> GetCosts(string tDate)
         {
-            List<Cost_Items> items = Query("SELECT MCode, MTitle, ISNULL(Mande_Bedehkar, 0) FROM [dbo].[TarazJari] WHERE TDate = @p0 ORDER BY MCode", tDate)
+            List<Cost_Items> items = DB_BaseClass.Query("SELECT MCode, MTitle, ISNULL(Mande_Bedehkar, 0) FROM [dbo].[TarazJari] WHERE TDate = @p0 ORDER BY MCode", tDate)
                 .Rows.Cast<DataRow>().Select((R, i) => new Cost_Items { ID = i, ICode = R[0].ToString(), ITitle = R[1].ToString(), ICost = Convert.ToDecimal(R[2]) }).ToList();
             items.Add(new Cost_Items { ID = items.Count, ICode = "T", ITitle = "Total", ICost = items.Sum(x => x.ICost) });
             return items;
@@ -39,7 +23,7 @@ namespace Project_Management_Information_System1._0
         /// <summary>Total cost of each trial-balance date from "from" to "to" ("0" = from the start).</summary>
         static DataTable CostsByDate(string from, string to)
         {
-            return Query("SELECT TDate, SUM(ISNULL(Mande_Bedehkar, 0)) FROM [dbo].[TarazJari] WHERE TDate >= @p0 AND TDate <= @p1 GROUP BY TDate ORDER BY TDate", from, to);
+            return DB_BaseClass.Query("SELECT TDate, SUM(ISNULL(Mande_Bedehkar, 0)) FROM [dbo].[TarazJari] WHERE TDate >= @p0 AND TDate <= @p1 GROUP BY TDate ORDER BY TDate", from, to);
         }
 
         /// <summary>A bar data set of one colour.</summary>
@@ -76,7 +60,7 @@ namespace Project_Management_Information_System1._0
         {
             DataTable DT = CostsByDate(from, to);
             if (DT.Rows.Count == 0) return null;
-            List<DataRow> fr = Query("SELECT TDate, ISNULL(E_Rial, 0) FROM [dbo].[Financial_Resources]").Rows.Cast<DataRow>().ToList();
+            List<DataRow> fr = DB_BaseClass.Query("SELECT TDate, ISNULL(E_Rial, 0) FROM [dbo].[Financial_Resources]").Rows.Cast<DataRow>().ToList();
             List<string> labels = new List<string>();
             List<decimal> income = new List<decimal>(), costs = new List<decimal>();
             foreach (DataRow R in DT.Rows)

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
@@ -28,6 +30,21 @@ public class DB_BaseClass
     static string TableName(Table_Names table)
     {
         return table == Table_Names.Virtual_Tours ? "VirtualTours" : table.ToString();
+    }
+
+    /// <summary>Runs SQL with the arguments as parameters @p0, @p1, ... and returns its first result set.</summary>
+    public static DataTable Query(string sql, params object[] args)
+    {
+        using (SqlConnection Con = new SqlConnection(ConnectionStringStr))
+        {
+            Con.Open();
+            SqlDataAdapter SDA = new SqlDataAdapter(sql, Con);
+            for (int i = 0; i < args.Length; i++)
+                SDA.SelectCommand.Parameters.AddWithValue("@p" + i, args[i] ?? DBNull.Value);
+            DataTable DT = new DataTable();
+            SDA.Fill(DT);
+            return DT;
+        }
     }
 
     /// <summary>Adds a row, in place of the row with the same key if there is one; returns the number of rows written.</summary>

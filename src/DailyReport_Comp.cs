@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 
 namespace Project_Management_Information_System1._0
 {
@@ -23,7 +22,7 @@ namespace Project_Management_Information_System1._0
         public DailyReport_Comp(string drId, out bool inDatabase)
         {
             DR_ID = drId;
-            DataTable DT = Run("SELECT * FROM [dbo].[DailyReport] WHERE DR_ID = @p0", drId);
+            DataTable DT = DB_BaseClass.Query("SELECT * FROM [dbo].[DailyReport] WHERE DR_ID = @p0", drId);
             if (DT.Rows.Count > 0)
             {
                 DataRow R = DT.Rows[0];
@@ -35,15 +34,15 @@ namespace Project_Management_Information_System1._0
             else
                 iAddUpdate();
             inDatabase = true;
-            if (Run("SELECT Station_ID FROM [dbo].[DR_Station] WHERE DR_ID = @p0", drId).Rows.Count > 0)
+            if (DB_BaseClass.Query("SELECT Station_ID FROM [dbo].[DR_Station] WHERE DR_ID = @p0", drId).Rows.Count > 0)
                 for (int i = 0; i < 20; i++)
                     DR_Station.Add(new DailyReport_Station(drId, (Enum_Stations)i));
         }
 
         public void iAddUpdate()
         {
-            Run("DELETE FROM [dbo].[DailyReport] WHERE DR_ID = @p0", DR_ID);
-            Run("INSERT INTO [dbo].[DailyReport] (DR_ID, Weather, TempMin, TempMax, Completion) VALUES (@p0, @p1, @p2, @p3, @p4)",
+            DB_BaseClass.Query("DELETE FROM [dbo].[DailyReport] WHERE DR_ID = @p0", DR_ID);
+            DB_BaseClass.Query("INSERT INTO [dbo].[DailyReport] (DR_ID, Weather, TempMin, TempMax, Completion) VALUES (@p0, @p1, @p2, @p3, @p4)",
                 DR_ID, (int)Weather, TempMin, TempMax, (int)Completion);
         }
 
@@ -70,21 +69,6 @@ namespace Project_Management_Information_System1._0
         public static decimal CheckNullityD(string value)
         {
             return string.IsNullOrEmpty(value) ? 0 : Convert.ToDecimal(value);
-        }
-
-        /// <summary>Runs SQL with the values as parameters @p0, @p1, ... and returns its rows.</summary>
-        internal static DataTable Run(string sql, params object[] values)
-        {
-            using (SqlConnection Con = new SqlConnection(DB_BaseClass.ConnectionStringStr))
-            {
-                Con.Open();
-                SqlDataAdapter SDA = new SqlDataAdapter(sql, Con);
-                for (int i = 0; i < values.Length; i++)
-                    SDA.SelectCommand.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);
-                DataTable DT = new DataTable();
-                SDA.Fill(DT);
-                return DT;
-            }
         }
     }
 }

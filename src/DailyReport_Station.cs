@@ -28,7 +28,7 @@ namespace Project_Management_Information_System1._0
             DR_ID = drId;
             myStations = station;
             myStation.Owner = this;
-            DataTable DT = DailyReport_Comp.Run("SELECT * FROM [dbo].[DR_Station] WHERE DR_ID = @p0 AND Station_ID = @p1", drId, (int)station);
+            DataTable DT = DB_BaseClass.Query("SELECT * FROM [dbo].[DR_Station] WHERE DR_ID = @p0 AND Station_ID = @p1", drId, (int)station);
             if (DT.Rows.Count > 0)
             {
                 DataRow R = DT.Rows[0];
@@ -40,7 +40,7 @@ namespace Project_Management_Information_System1._0
                 myWorkDescription.WD_ID = R["WD_ID"].ToString();
                 myWorkDescription.Description = R["Description"].ToString();
             }
-            foreach (DataRow R in DailyReport_Comp.Run("SELECT * FROM [dbo].[DR_Items] WHERE DR_ID = @p0 AND Station_ID = @p1", drId, (int)station).Rows)
+            foreach (DataRow R in DB_BaseClass.Query("SELECT * FROM [dbo].[DR_Items] WHERE DR_ID = @p0 AND Station_ID = @p1", drId, (int)station).Rows)
             {
                 string id = R["Item_ID"].ToString();
                 int type = Convert.ToInt32(R["Item_Type"]), unit = Convert.ToInt32(R["Item_Unit"]);
@@ -90,14 +90,14 @@ namespace Project_Management_Information_System1._0
                 values.AddRange(new object[] { r[1], DR_ID, (int)myStations, r[0], r[2], r[3], Convert.ToDouble(r[4]), Convert.ToDouble(r[5]), Convert.ToDouble(r[6]) });
             }
             if (rows.Count > 0)
-                DailyReport_Comp.Run("INSERT INTO [dbo].[DR_Items] (Item_ID, DR_ID, Station_ID, Part, Item_Type, Item_Unit, Today, Cum, Total) VALUES "
+                DB_BaseClass.Query("INSERT INTO [dbo].[DR_Items] (Item_ID, DR_ID, Station_ID, Part, Item_Type, Item_Unit, Today, Cum, Total) VALUES "
                     + string.Join(",", rows), values.ToArray());
         }
 
         public void DeleteAllParts()
         {
-            DailyReport_Comp.Run("DELETE FROM [dbo].[DR_Station] WHERE DR_ID = @p0 AND Station_ID = @p1", DR_ID, (int)myStations);
-            DailyReport_Comp.Run("DELETE FROM [dbo].[DR_Items] WHERE DR_ID = @p0 AND Station_ID = @p1", DR_ID, (int)myStations);
+            DB_BaseClass.Query("DELETE FROM [dbo].[DR_Station] WHERE DR_ID = @p0 AND Station_ID = @p1", DR_ID, (int)myStations);
+            DB_BaseClass.Query("DELETE FROM [dbo].[DR_Items] WHERE DR_ID = @p0 AND Station_ID = @p1", DR_ID, (int)myStations);
         }
     }
 
@@ -110,8 +110,8 @@ namespace Project_Management_Information_System1._0
 
         public void iAddUpdate()
         {
-            DailyReport_Comp.Run("DELETE FROM [dbo].[DR_Station] WHERE DR_ID = @p0 AND Station_ID = @p1", Owner.DR_ID, (int)Owner.myStations);
-            DailyReport_Comp.Run("INSERT INTO [dbo].[DR_Station] (DR_ID, Station_ID, DR_Status, CreateDate, CreateUser, LastModifiedDate, LastModifiedUser, WD_ID, Description) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8)",
+            DB_BaseClass.Query("DELETE FROM [dbo].[DR_Station] WHERE DR_ID = @p0 AND Station_ID = @p1", Owner.DR_ID, (int)Owner.myStations);
+            DB_BaseClass.Query("INSERT INTO [dbo].[DR_Station] (DR_ID, Station_ID, DR_Status, CreateDate, CreateUser, LastModifiedDate, LastModifiedUser, WD_ID, Description) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8)",
                 Owner.DR_ID, (int)Owner.myStations, (int)DR_Status, CreateDate, CreateUser, LastModifiedDate, LastModifiedUser, Owner.myWorkDescription.WD_ID, Owner.myWorkDescription.Description);
         }
     }

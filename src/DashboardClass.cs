@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.Globalization;
 
 namespace PMIS_Finance
@@ -17,52 +16,47 @@ namespace PMIS_Finance
 
         public DashboardClass()
         {
-            using (SqlConnection Con = new SqlConnection(DB_BaseClass.ConnectionStringStr))
-            {
-                Con.Open();
-                DataRow R = Row(Con, "SELECT TOP 1 Line2 + Line3 + Data1 FROM [dbo].[Human_Resource] ORDER BY TDate DESC");
-                HRTotal = R == null ? "0" : R[0].ToString();
-                R = Row(Con, "SELECT SUM(E_Count) FROM [dbo].[Eqs_Items] WHERE TDate = (SELECT MAX(TDate) FROM [dbo].[Eqs_Items])");
-                EQTotal = R == null || R[0] == DBNull.Value ? "0" : R[0].ToString();
-                string[] stage = Stage(Con, "Consultant_Sent_");
-                CSNumber = stage[0]; CSRial = stage[1]; CSEuro = stage[2];
-                stage = Stage(Con, "Consultant_Confirmed_");
-                CCNumber = stage[0]; CCRial = stage[1]; CCEuro = stage[2];
-                stage = Stage(Con, "TaskMaster_Confirmed_");
-                TCNumber = stage[0]; TCRial = stage[1]; TCEuro = stage[2];
-                R = Row(Con, "SELECT SUM(E_Rial) FROM [dbo].[Financial_Resources]");
-                decimal income = R == null || R[0] == DBNull.Value ? 0 : Convert.ToDecimal(R[0]);
-                R = Row(Con, "SELECT SUM(Mande_Bedehkar) FROM [dbo].[TarazJari] WHERE TDate = (SELECT MAX(TDate) FROM [dbo].[TarazJari])");
-                decimal outcome = R == null || R[0] == DBNull.Value ? 0 : Convert.ToDecimal(R[0]);
-                InCome = income.ToString("#,0");
-                OutCome = outcome.ToString("#,0");
-                Profit = (income - outcome).ToString("#,0");
-                R = Row(Con, "SELECT TOP 1 PhysAct, PhysSch FROM [dbo].[Progress] ORDER BY TDate DESC");
-                double act = R == null ? 0 : Convert.ToDouble(R[0]) * 100, plan = R == null ? 0 : Convert.ToDouble(R[1]) * 100;
-                PPPAct = act.ToString("0.0");
-                PPPPlan = plan.ToString("0.0");
-                PPPDiff = (act - plan).ToString("0.0");
-                JScript = "window.onload = function () {"
-                    + "new Chart(document.getElementById('canvasFinance'), {type:'doughnut',data:{labels:['InCome','OutCome'],datasets:[{data:["
-                    + income.ToString(CultureInfo.InvariantCulture) + "," + outcome.ToString(CultureInfo.InvariantCulture)
-                    + "],backgroundColor:['#46BFBD','#F7464A']}]}});"
-                    + "new Chart(document.getElementById('canvasProgress'), {type:'bar',data:{labels:['Plan','Actual'],datasets:[{label:'%',data:["
-                    + plan.ToString("0.0", CultureInfo.InvariantCulture) + "," + act.ToString("0.0", CultureInfo.InvariantCulture)
-                    + "],backgroundColor:['#FDB45C','#46BFBD']}]},options:{scales:{yAxes:[{ticks:{beginAtZero:true,max:100}}]}}});};";
-            }
+            DataRow R = Row("SELECT TOP 1 Line2 + Line3 + Data1 FROM [dbo].[Human_Resource] ORDER BY TDate DESC");
+            HRTotal = R == null ? "0" : R[0].ToString();
+            R = Row("SELECT SUM(E_Count) FROM [dbo].[Eqs_Items] WHERE TDate = (SELECT MAX(TDate) FROM [dbo].[Eqs_Items])");
+            EQTotal = R == null || R[0] == DBNull.Value ? "0" : R[0].ToString();
+            string[] stage = Stage("Consultant_Sent_");
+            CSNumber = stage[0]; CSRial = stage[1]; CSEuro = stage[2];
+            stage = Stage("Consultant_Confirmed_");
+            CCNumber = stage[0]; CCRial = stage[1]; CCEuro = stage[2];
+            stage = Stage("TaskMaster_Confirmed_");
+            TCNumber = stage[0]; TCRial = stage[1]; TCEuro = stage[2];
+            R = Row("SELECT SUM(E_Rial) FROM [dbo].[Financial_Resources]");
+            decimal income = R == null || R[0] == DBNull.Value ? 0 : Convert.ToDecimal(R[0]);
+            R = Row("SELECT SUM(Mande_Bedehkar) FROM [dbo].[TarazJari] WHERE TDate = (SELECT MAX(TDate) FROM [dbo].[TarazJari])");
+            decimal outcome = R == null || R[0] == DBNull.Value ? 0 : Convert.ToDecimal(R[0]);
+            InCome = income.ToString("#,0");
+            OutCome = outcome.ToString("#,0");
+            Profit = (income - outcome).ToString("#,0");
+            R = Row("SELECT TOP 1 PhysAct, PhysSch FROM [dbo].[Progress] ORDER BY TDate DESC");
+            double act = R == null ? 0 : Convert.ToDouble(R[0]) * 100, plan = R == null ? 0 : Convert.ToDouble(R[1]) * 100;
+            PPPAct = act.ToString("0.0");
+            PPPPlan = plan.ToString("0.0");
+            PPPDiff = (act - plan).ToString("0.0");
+            JScript = "window.onload = function () {"
+                + "new Chart(document.getElementById('canvasFinance'), {type:'doughnut',data:{labels:['InCome','OutCome'],datasets:[{data:["
+                + income.ToString(CultureInfo.InvariantCulture) + "," + outcome.ToString(CultureInfo.InvariantCulture)
+                + "],backgroundColor:['#46BFBD','#F7464A']}]}});"
+                + "new Chart(document.getElementById('canvasProgress'), {type:'bar',data:{labels:['Plan','Actual'],datasets:[{label:'%',data:["
+                + plan.ToString("0.0", CultureInfo.InvariantCulture) + "," + act.ToString("0.0", CultureInfo.InvariantCulture)
+                + "],backgroundColor:['#FDB45C','#46BFBD']}]},options:{scales:{yAxes:[{ticks:{beginAtZero:true,max:100}}]}}});};";
         }
 
-        static DataRow Row(SqlConnection Con, string sql)
+        static DataRow Row(string sql)
         {
-            DataTable DT = new DataTable();
-            new SqlDataAdapter(sql, Con).Fill(DT);
+            DataTable DT = DB_BaseClass.Query(sql);
             return DT.Rows.Count == 0 ? null : DT.Rows[0];
         }
 
         /// <summary>Number, rial and euro of the latest statement that reached the stage.</summary>
-        static string[] Stage(SqlConnection Con, string s)
+        static string[] Stage(string s)
         {
-            DataRow R = Row(Con, "SELECT TOP 1 " + s + "Number, " + s + "Rial, " + s + "Euro FROM [dbo].[Statement_Main] WHERE "
+            DataRow R = Row("SELECT TOP 1 " + s + "Number, " + s + "Rial, " + s + "Euro FROM [dbo].[Statement_Main] WHERE "
                 + s + "Date != '' ORDER BY Statement_Date DESC");
             if (R == null)
                 return new[] { "-", "0", "0" };

@@ -10,7 +10,7 @@ namespace Project_Management_Information_System1._0
     {
         public static List<Debt_Items> GetDebts(string tDate)
         {
-            return Costs_Class.Query(@"SELECT D.MCode, I.MTitle, ISNULL(D.Cost, 0) FROM [dbo].[Debts] D
+            return DB_BaseClass.Query(@"SELECT D.MCode, I.MTitle, ISNULL(D.Cost, 0) FROM [dbo].[Debts] D
                 LEFT JOIN [dbo].[Debt_Items] I ON I.MCode = D.MCode WHERE D.TDate = @p0 ORDER BY D.Code", tDate)
                 .Rows.Cast<DataRow>().Select(R => new Debt_Items { MCode = R[0].ToString(), MTitle = R[1].ToString(), Cost = Convert.ToDecimal(R[2]) }).ToList();
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.Globalization;
 
 namespace Project_Management_Information_System1._0
@@ -62,7 +61,7 @@ namespace Project_Management_Information_System1._0
         public static List<string> LoadReportDates()
         {
             List<string> L = new List<string>();
-            foreach (DataRow R in Select("SELECT DISTINCT TDate FROM [dbo].[Eqs_Items] ORDER BY TDate", null).Rows)
+            foreach (DataRow R in Query("SELECT DISTINCT TDate FROM [dbo].[Eqs_Items] ORDER BY TDate").Rows)
                 L.Add(new DateTime(Convert.ToInt64(R["TDate"])).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture));
             return L;
         }
@@ -71,25 +70,11 @@ namespace Project_Management_Information_System1._0
         public static List<Equipments_Class> LoadEq(string ticks)
         {
             List<Equipments_Class> L = new List<Equipments_Class>();
-            foreach (DataRow R in Select("SELECT * FROM [dbo].[Eqs_Items] WHERE TDate = @TDate ORDER BY Code", ticks).Rows)
+            foreach (DataRow R in Query("SELECT * FROM [dbo].[Eqs_Items] WHERE TDate = @p0 ORDER BY Code", ticks).Rows)
                 L.Add(new Equipments_Class(R["Code"].ToString(), R["User_Code"].ToString(), R["TDate"].ToString(),
                     (Project_Names)Convert.ToInt32(R["P_Name"]), (Eq_Names)Convert.ToInt32(R["E_Name"]),
                     (Eq_Types)Convert.ToInt32(R["E_Type"]), (Owner_Names)Convert.ToInt32(R["O_Name"]), Convert.ToInt32(R["E_Count"])));
             return L;
-        }
-
-        static DataTable Select(string sql, string tDate)
-        {
-            using (SqlConnection Con = new SqlConnection(ConnectionStringStr))
-            {
-                Con.Open();
-                SqlDataAdapter SDA = new SqlDataAdapter(sql, Con);
-                if (tDate != null)
-                    SDA.SelectCommand.Parameters.AddWithValue("@TDate", tDate);
-                DataTable DT = new DataTable();
-                SDA.Fill(DT);
-                return DT;
-            }
         }
 
         /// <summary>Writes this item under its Code: replaces the row when it exists, adds it otherwise.</summary>

@@ -41,7 +41,7 @@ namespace Project_Management_Information_System1._0
         /// <summary>Bar chart of the rial and euro income of each month from "yyyyMM" to "yyyyMM"; null when there is none.</summary>
         public static string DrawEarnedChart(string fromYYYYMM, string toYYYYMM)
         {
-            var months = Costs_Class.Query("SELECT TDate, ISNULL(E_Rial, 0), ISNULL(E_Euro, 0) FROM [dbo].[Financial_Resources] WHERE TDate >= @p0 AND TDate <= @p1",
+            var months = DB_BaseClass.Query("SELECT TDate, ISNULL(E_Rial, 0), ISNULL(E_Euro, 0) FROM [dbo].[Financial_Resources] WHERE TDate >= @p0 AND TDate <= @p1",
                 fromYYYYMM, toYYYYMM + "99").Rows.Cast<DataRow>().GroupBy(R => R[0].ToString().Substring(0, 6)).OrderBy(g => g.Key).ToList();
             if (months.Count == 0) return null;
             return Costs_Class.Script("canvasEarned", months.Select(g => g.Key.Substring(0, 4) + "/" + g.Key.Substring(4)).ToList(),

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 
 namespace Project_Management_Information_System1._0
 {
@@ -15,7 +14,7 @@ namespace Project_Management_Information_System1._0
         /// <summary>The report with this code; the counts stay 0 when there is none.</summary>
         public HR_Class(string code)
         {
-            DataTable DT = Load("WHERE Code = @P1", code, null);
+            DataTable DT = Query("SELECT * FROM [dbo].[Human_Resource] WHERE Code = @p0", code);
             if (DT.Rows.Count > 0)
                 Fill(DT.Rows[0]);
         }
@@ -24,27 +23,13 @@ namespace Project_Management_Information_System1._0
         public static List<HR_Class> LoadHR(string fromTDate, string toTDate)
         {
             List<HR_Class> L = new List<HR_Class>();
-            foreach (DataRow R in Load("WHERE TDate >= @P1 AND TDate <= @P2 ORDER BY TDate", fromTDate, toTDate).Rows)
+            foreach (DataRow R in Query("SELECT * FROM [dbo].[Human_Resource] WHERE TDate >= @p0 AND TDate <= @p1 ORDER BY TDate", fromTDate, toTDate).Rows)
             {
                 HR_Class H = new HR_Class();
                 H.Fill(R);
                 L.Add(H);
             }
             return L;
-        }
-
-        static DataTable Load(string where, string p1, string p2)
-        {
-            using (SqlConnection Con = new SqlConnection(ConnectionStringStr))
-            {
-                Con.Open();
-                SqlDataAdapter SDA = new SqlDataAdapter("SELECT * FROM [dbo].[Human_Resource] " + where, Con);
-                SDA.SelectCommand.Parameters.AddWithValue("@P1", p1 ?? "");
-                SDA.SelectCommand.Parameters.AddWithValue("@P2", p2 ?? "");
-                DataTable DT = new DataTable();
-                SDA.Fill(DT);
-                return DT;
-            }
         }
 
         void Fill(DataRow R)

@@ -13,21 +13,14 @@ public class Progress_Class
     public Progress_Class(string code)
     {
         Code = code;
-        using (SqlConnection Con = new SqlConnection(DB_BaseClass.ConnectionStringStr))
-        {
-            Con.Open();
-            SqlDataAdapter SDA = new SqlDataAdapter("SELECT PhysSch, PhysAct, FinSch, FinAct FROM [dbo].[Progress] WHERE Code = @Code", Con);
-            SDA.SelectCommand.Parameters.AddWithValue("@Code", code ?? "");
-            DataTable DT = new DataTable();
-            SDA.Fill(DT);
-            if (DT.Rows.Count == 0)
-                return;
-            DataRow R = DT.Rows[0];
-            PhysSch = Convert.ToDouble(R[0]);
-            PhysAct = Convert.ToDouble(R[1]);
-            FinSch = Convert.ToDouble(R[2]);
-            FinAct = Convert.ToDouble(R[3]);
-        }
+        DataTable DT = DB_BaseClass.Query("SELECT PhysSch, PhysAct, FinSch, FinAct FROM [dbo].[Progress] WHERE Code = @p0", code ?? "");
+        if (DT.Rows.Count == 0)
+            return;
+        DataRow R = DT.Rows[0];
+        PhysSch = Convert.ToDouble(R[0]);
+        PhysAct = Convert.ToDouble(R[1]);
+        FinSch = Convert.ToDouble(R[2]);
+        FinAct = Convert.ToDouble(R[3]);
     }
 
     /// <summary>Writes the four fractions to the month's row.</summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 
 namespace Project_Management_Information_System1._0
 {
@@ -32,28 +31,19 @@ namespace Project_Management_Information_System1._0
         /// <summary>The user with this name and password; User_Code stays null when there is none.</summary>
         public static Users_Class LoadUser(string userName, string password)
         {
-            return Load("User_Name = @User_Name AND Pass = @Pass", userName, password);
+            return Load(Query("SELECT TOP 1 * FROM [dbo].[Users] WHERE User_Name = @p0 AND Pass = @p1", userName ?? "", password));
         }
 
         public static Users_Class LoadUser(string userCode)
         {
-            return Load("User_Code = @User_Code", userCode, null);
+            return Load(Query("SELECT TOP 1 * FROM [dbo].[Users] WHERE User_Code = @p0", userCode ?? ""));
         }
 
-        static Users_Class Load(string where, string key, string password)
+        static Users_Class Load(DataTable DT)
         {
             Users_Class U = new Users_Class();
-            using (SqlConnection Con = new SqlConnection(ConnectionStringStr))
+            if (DT.Rows.Count > 0)
             {
-                Con.Open();
-                SqlDataAdapter SDA = new SqlDataAdapter("SELECT TOP 1 * FROM [dbo].[Users] WHERE " + where, Con);
-                SDA.SelectCommand.Parameters.AddWithValue(password == null ? "@User_Code" : "@User_Name", key ?? "");
-                if (password != null)
-                    SDA.SelectCommand.Parameters.AddWithValue("@Pass", password);
-                DataTable DT = new DataTable();
-                SDA.Fill(DT);
-                if (DT.Rows.Count == 0)
-                    return U;
                 DataRow R = DT.Rows[0];
                 U.User_Code = R["User_Code"].ToString();
                 U.User_Name = R["User_Name"].ToString();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.Linq;
 
 namespace Project_Management_Information_System1._0
@@ -26,22 +25,14 @@ namespace Project_Management_Information_System1._0
 
         public static List<VT_LinkClass> LoadLinks(string vtId)
         {
-            using (SqlConnection Con = new SqlConnection(ConnectionStringStr))
+            return Query("SELECT * FROM [dbo].[VT_Link] WHERE VT_ID = @p0 ORDER BY WVT_ID", vtId).Rows.Cast<DataRow>().Select(R => new VT_LinkClass
             {
-                Con.Open();
-                SqlDataAdapter SDA = new SqlDataAdapter("SELECT * FROM [dbo].[VT_Link] WHERE VT_ID = @VT_ID ORDER BY WVT_ID", Con);
-                SDA.SelectCommand.Parameters.AddWithValue("@VT_ID", vtId);
-                DataTable DT = new DataTable();
-                SDA.Fill(DT);
-                return DT.Rows.Cast<DataRow>().Select(R => new VT_LinkClass
-                {
-                    WVT_ID = R["WVT_ID"].ToString(),
-                    VT_ID = R["VT_ID"].ToString(),
-                    Target_ID = R["Target_ID"].ToString(),
-                    Description = R["Description"].ToString(),
-                    Coords = R["Coords"].ToString().Split('!').Select(Convert.ToDecimal).ToArray()
-                }).ToList();
-            }
+                WVT_ID = R["WVT_ID"].ToString(),
+                VT_ID = R["VT_ID"].ToString(),
+                Target_ID = R["Target_ID"].ToString(),
+                Description = R["Description"].ToString(),
+                Coords = R["Coords"].ToString().Split('!').Select(Convert.ToDecimal).ToArray()
+            }).ToList();
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.Linq;
 
 namespace Project_Management_Information_System1._0
@@ -21,20 +20,20 @@ namespace Project_Management_Information_System1._0
         /// <summary>The view with this id; VT_ID stays null when there is none.</summary>
         public VirtualTourClass(string id)
         {
-            foreach (DataRow R in Rows("WHERE VT_ID = @p", id))
+            foreach (DataRow R in Rows("WHERE VT_ID = @p0", id))
                 Read(R);
         }
 
         /// <summary>The latest view of each position of the station.</summary>
         public static List<VirtualTourClass> LoadVTsLatest(Enum_Stations station)
         {
-            return Load("WHERE Station_ID = @p", (int)station).GroupBy(v => v.VT_PosID).Select(g => g.Last()).ToList();
+            return Load("WHERE Station_ID = @p0", (int)station).GroupBy(v => v.VT_PosID).Select(g => g.Last()).ToList();
         }
 
         /// <summary>The views of a position, oldest first, numbered by RN from 1.</summary>
         public static List<VirtualTourClass> LoadVTByPosID(string posId)
         {
-            List<VirtualTourClass> VTs = Load("WHERE VT_PosID = @p", posId);
+            List<VirtualTourClass> VTs = Load("WHERE VT_PosID = @p0", posId);
             for (int i = 0; i < VTs.Count; i++)
                 VTs[i].RN = i + 1;
             return VTs;
@@ -43,32 +42,23 @@ namespace Project_Management_Information_System1._0
         /// <summary>All views, or those of the station number given.</summary>
         public static List<VirtualTourClass> LoadVTs(string station)
         {
-            return Load(station == null ? "" : "WHERE Station_ID = @p", station);
+            return station == null ? Load("") : Load("WHERE Station_ID = @p0", station);
         }
 
         /// <summary>The id of the station's default view (null when it has none).</summary>
         public static string GetDefaultPID(Enum_Stations station)
         {
-            return Load("WHERE IsDefault = 1 AND Station_ID = @p", (int)station).Select(v => v.VT_ID).FirstOrDefault();
+            return Load("WHERE IsDefault = 1 AND Station_ID = @p0", (int)station).Select(v => v.VT_ID).FirstOrDefault();
         }
 
-        static List<VirtualTourClass> Load(string where, object p)
+        static List<VirtualTourClass> Load(string where, params object[] p)
         {
             return Rows(where, p).Select(R => { VirtualTourClass VT = new VirtualTourClass(); VT.Read(R); return VT; }).ToList();
         }
 
-        static IEnumerable<DataRow> Rows(string where, object p)
+        static IEnumerable<DataRow> Rows(string where, params object[] p)
         {
-            using (SqlConnection Con = new SqlConnection(ConnectionStringStr))
-            {
-                Con.Open();
-                SqlDataAdapter SDA = new SqlDataAdapter("SELECT * FROM [dbo].[VirtualTours] " + where + " ORDER BY VT_Date, VT_ID", Con);
-                if (p != null)
-                    SDA.SelectCommand.Parameters.AddWithValue("@p", p);
-                DataTable DT = new DataTable();
-                SDA.Fill(DT);
-                return DT.Rows.Cast<DataRow>();
-            }
+            return Query("SELECT * FROM [dbo].[VirtualTours] " + where + " ORDER BY VT_Date, VT_ID", p).Rows.Cast<DataRow>();
         }
 
         void Read(DataRow R)

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 
 namespace Project_Management_Information_System1._0
 {
@@ -17,18 +16,10 @@ namespace Project_Management_Information_System1._0
         /// <summary>Loads the item with this WBS_ID.</summary>
         public WBS_Class(string wbsId)
         {
-            using (SqlConnection Con = new SqlConnection(ConnectionStringStr))
-            {
-                Con.Open();
-                SqlDataAdapter SDA = new SqlDataAdapter("SELECT TOP 1 * FROM [dbo].[WBS] WHERE WBS_ID = @WBS_ID", Con);
-                SDA.SelectCommand.Parameters.AddWithValue("@WBS_ID", wbsId);
-                DataTable DT = new DataTable();
-                SDA.Fill(DT);
-                DataRow R = DT.Rows[0];
-                WBS_ID = R["WBS_ID"].ToString();
-                WBS_Level = Convert.ToInt32(R["WBS_Level"]);
-                Description = R["Description"].ToString();
-            }
+            DataRow R = Query("SELECT TOP 1 * FROM [dbo].[WBS] WHERE WBS_ID = @p0", wbsId).Rows[0];
+            WBS_ID = R["WBS_ID"].ToString();
+            WBS_Level = Convert.ToInt32(R["WBS_Level"]);
+            Description = R["Description"].ToString();
         }
 
         /// <summary>An item from the columns of a WBS row, in their order.</summary>
