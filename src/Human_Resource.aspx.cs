@@ -93,6 +93,11 @@ namespace Project_Management_Information_System1._0
                     Response.Redirect("DashBoard.aspx");
                 }
             }
+            if (Request.QueryString["m"] == "del" && SI.Human_Resource < Access_Type.View)
+            {
+                new HR_Class().Delete(Table_Names.Human_Resource, Request.QueryString["id"]);
+                Response.Redirect("Human_Resource.aspx");
+            }
             if (!Page.IsPostBack)
             {
                 Log_Class.Log(SI.User_Name, DateTime.Now, Parts_enum.HumanResource,

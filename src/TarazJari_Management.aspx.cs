@@ -26,6 +26,11 @@ namespace Project_Management_Information_System1._0
                     Response.Redirect("Dashboard.aspx");
                 }
             }
+            if (Request.QueryString["m"] == "del" && SI.TarazJari < Access_Type.View)
+            {
+                DB_BaseClass.Query("DELETE FROM [dbo].[TarazJari] WHERE [TDate] = @p0", Request.QueryString["id"]);
+                Response.Redirect("TarazJari_Management.aspx");
+            }
             if (!Page.IsPostBack)
             {
                 Log_Class.Log(SI.User_Name, DateTime.Now, Parts_enum.TarazJari, Activity_enum.View);

@@ -16,12 +16,22 @@ function TJ_Det(eDate) {
     window.location = 'TJDescription.aspx?=' + encodeURIComponent(eDate);
 }
 
+// Deletes the trial balance of date tDate.
+function TJ_Del(tDate) {
+    window.location = 'TarazJari_Management.aspx?m=del&id=' + encodeURIComponent(tDate);
+}
+
 // Human resources
 
 // Shows the report with this code.
 function RP_Det(code) {
     $('[id$=dpRPList1]').val(code);
     $('[id$=btnMakeReport]').click();
+}
+
+// Deletes the report with this code.
+function RP_Del(code) {
+    window.location = 'Human_Resource.aspx?m=del&id=' + encodeURIComponent(code);
 }
 
 // Statements: the "Overlay" chart type of Chart.js 1

@@ -52,6 +52,23 @@ namespace PMIS.Tests
         }
 
         [Fact]
+        public void DeletedReportLeavesTheListAndTheDashboard()
+        {
+            string kept = AddReport("9999/99/98", DateTime.Now, 1), gone = AddReport("9999/99/99", DateTime.Now, 2);
+            try
+            {
+                var b = Open();
+                Assert.Contains("RP_Del('" + gone + "')", b.Html);
+                b.Get("Human_Resource.aspx?m=del&id=" + gone);
+                Assert.EndsWith("/Human_Resource.aspx", b.Url);
+                Assert.DoesNotContain(gone, b.Html);
+                Assert.Contains("RP_Del('" + kept + "')", b.Html);
+                Assert.Contains("<td id=\"HRTotal\">6</td>", b.Get("DashBoard.aspx"));
+            }
+            finally { Site.Query("DELETE FROM Human_Resource WHERE Code IN (@p0, @p1)", kept, gone); }
+        }
+
+        [Fact]
         public void AnEmptyFieldSavesNothing()
         {
             string tDate = "2990/" + new Random().Next(10000, 99999);

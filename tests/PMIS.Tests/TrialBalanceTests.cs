@@ -33,11 +33,11 @@ namespace PMIS.Tests
 
         const string Upload = "ctl00$ContentPlaceHolder1$";
 
-        string ImportTarazJari(Browser b, string sheet, byte[] book)
+        string ImportTarazJari(Browser b, string sheet, byte[] book, string date = "1111/01/01")
         {
             b.Get("TarazJari_Management.aspx");
             return b.PostFile(Upload + "btnLoadSave", Upload + "fu1", "tj.xlsx", book, ("__EVENTTARGET", Upload + "btnLoadSave"),
-                (Upload + "txtSheetName", sheet), (Upload + "txtDate", "1111/01/01"));
+                (Upload + "txtSheetName", sheet), (Upload + "txtDate", date));
         }
 
         [Fact]
@@ -59,6 +59,35 @@ namespace PMIS.Tests
                 Assert.Contains("<tr><td>tj-2</td><td>Bank</td><td>00</td><td>89</td></tr>", b.Html);
             }
             finally { Site.Query("DELETE FROM TarazJari WHERE MCode LIKE 'tj-%'"); }
+        }
+
+        [Fact]
+        public void TarazJariDeleteRemovesOneDateForAnEditorOnly()
+        {
+            var b = new Browser(Site).Login();
+            string viewer = "tjv" + new Random().Next(100000);
+            Site.Query("INSERT INTO Users VALUES (@p0, @p0, 'pw', 'F', 'L', 0, 3, '0', 3, 3, 3, 3, 3, 3, 3, 3, 3, 3, 2, 3, 3, '0', 3)", viewer);
+            try
+            {
+                foreach (string date in new[] { "1111/01/01", "1111/02/02" })
+                    ImportTarazJari(b, "T1", Workbook("T1", null, new object[] { "tj-" + date, "X", 1, 0 }), date);
+                string gone = Site.Scalar("SELECT EDate FROM TarazJari WHERE TDate = '1111/02/02'").ToString();
+                Assert.Contains("TJ_Del('1111/02/02')", b.Html);
+
+                new Browser(Site).Login(viewer, "pw").Get("TarazJari_Management.aspx?m=del&id=1111/02/02");
+                Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM TarazJari WHERE TDate = '1111/02/02'")));
+
+                b.Get("TarazJari_Management.aspx?m=del&id=1111/02/02");
+                Assert.EndsWith("/TarazJari_Management.aspx", b.Url);
+                Assert.DoesNotContain("1111/02/02", b.Html);
+                Assert.Contains("Current Account for Date 1111/01/01", b.Html);
+                Assert.DoesNotContain("tj-1111/02/02", b.Get("TJDescription.aspx?=" + gone));
+            }
+            finally
+            {
+                Site.Query("DELETE FROM TarazJari WHERE MCode LIKE 'tj-%'");
+                Site.Query("DELETE FROM Users WHERE User_Code = @p0", viewer);
+            }
         }
 
         [Fact]
