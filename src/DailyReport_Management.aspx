@@ -5,7 +5,7 @@
         <div class="panel-body">
             <div class="form-inline">
                 <input id="txtDateMng" runat="server" class="form-control" placeholder="yyyy/MM/dd" />
-                <button id="btnLoadReports" runat="server" class="btn btn-default" onserverclick="btnLoadReports_Click">نمایش</button>
+                <button id="btnLoadReports" runat="server" type="button" class="btn btn-default" onserverclick="btnLoadReports_Click">نمایش</button>
                 تاریخ گزارش: <span id="CurrentDate"><%= CurrentDate %></span> (دیروز: <%= TodayDate %>)
             </div>
             <p>وضعیت هوا: <span id="txtCWeather" runat="server"></span> دمای حداقل: <span id="txtCTempMin" runat="server"></span> دمای حداکثر: <span id="txtCTempMax" runat="server"></span></p>
@@ -22,7 +22,7 @@
         </div>
     </div>
     <div class="panel panel-default">
-        <div class="panel-heading" onclick="TToggle('ifa01','pb01')" style="cursor:pointer"><span id="ifa01" class="glyphicon glyphicon-chevron-down"></span> فرم گزارش روزانه ایستگاه</div>
+        <div class="panel-heading" onclick="TToggle('ifa01','pb01')" style="cursor:pointer"><span id="ifa01" class="fa fa-chevron-down"></span> فرم گزارش روزانه ایستگاه</div>
         <div class="panel-body" id="pb01" style="display:none">
             <div class="row">
                 <div class="col-md-2 form-group"><label>تاریخ</label><input id="txtDRDate" runat="server" class="form-control" />
@@ -49,7 +49,7 @@
                     <asp:ListItem Value="18">Tunnel3</asp:ListItem>
                     <asp:ListItem Value="19">Tunnel4</asp:ListItem>
                 </asp:DropDownList></div>
-                <div class="col-md-2 form-group"><label>&nbsp;</label><br /><button id="btnLoadDR" runat="server" class="btn btn-default" onserverclick="btnLoadDR_Click">بارگیری گزارش</button></div>
+                <div class="col-md-2 form-group"><label>&nbsp;</label><br /><button id="btnLoadDR" runat="server" type="button" class="btn btn-default" onserverclick="btnLoadDR_Click">بارگیری گزارش</button></div>
                 <div class="col-md-2 form-group"><label>وضعیت هوا</label><asp:DropDownList ID="dpDRWeather" runat="server" CssClass="form-control">
                     <asp:ListItem Value="0">آفتابی</asp:ListItem>
                     <asp:ListItem Value="1">ابری</asp:ListItem>
@@ -127,9 +127,9 @@
                 <div class="col-md-2 form-group"><label>بتن</label><input id="txtMBeton" runat="server" class="form-control" /></div>
             </div></fieldset>
             <div class="form-group"><label>شرح عملیات</label><asp:TextBox ID="txtDesc" runat="server" TextMode="MultiLine" Rows="4" CssClass="form-control" /></div>
-            <button id="btnSaveForm" runat="server" class="btn btn-primary" onserverclick="btnSaveForm_Click">ذخیره</button>
+            <button id="btnSaveForm" runat="server" type="button" class="btn btn-primary" onserverclick="btnSaveForm_Click">ذخیره</button>
             <button id="btnClearForm" runat="server" class="btn btn-default">پاک کردن</button>
-            <button id="btnVerify" runat="server" class="btn btn-success" onserverclick="btnVerify_Click">تائید گزارش</button>
+            <button id="btnVerify" runat="server" type="button" class="btn btn-success" onserverclick="btnVerify_Click">تائید گزارش</button>
         </div>
     </div>
 </asp:Content>

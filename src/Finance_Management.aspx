@@ -17,7 +17,7 @@
         </div>
     </div>
     <div class="panel panel-default">
-        <div class="panel-heading"><span id="ifa02" class="glyphicon glyphicon-chevron-up" onclick="TToggle('ifa02','pb02')"></span> روند هزینه ها</div>
+        <div class="panel-heading"><span id="ifa02" class="fa fa-chevron-up" onclick="TToggle('ifa02','pb02')"></span> روند هزینه ها</div>
         <div class="panel-body" id="pb02">
             <div class="form-inline">
                 <asp:DropDownList ID="dpCostsFrom" runat="server" CssClass="form-control" DataSourceID="dsTJDates" DataValueField="TDate" />
@@ -28,7 +28,7 @@
         </div>
     </div>
     <div class="panel panel-default">
-        <div class="panel-heading"><span id="ifa03" class="glyphicon glyphicon-chevron-up" onclick="TToggle('ifa03','pb03')"></span> سود</div>
+        <div class="panel-heading"><span id="ifa03" class="fa fa-chevron-up" onclick="TToggle('ifa03','pb03')"></span> سود</div>
         <div class="panel-body" id="pb03">
             <div class="form-inline">
                 <asp:DropDownList ID="dpprofitfrom" runat="server" CssClass="form-control" DataSourceID="dsTJDates" DataValueField="TDate" AppendDataBoundItems="true"><asp:ListItem Value="0">از ابتدا</asp:ListItem></asp:DropDownList>
@@ -39,7 +39,7 @@
         </div>
     </div>
     <div class="panel panel-default">
-        <div class="panel-heading"><span id="ifa04" class="glyphicon glyphicon-chevron-up" onclick="TToggle('ifa04','pb04')"></span> درآمد</div>
+        <div class="panel-heading"><span id="ifa04" class="fa fa-chevron-up" onclick="TToggle('ifa04','pb04')"></span> درآمد</div>
         <div class="panel-body" id="pb04">
             <div class="form-inline">
                 <asp:DropDownList ID="dpFromDate" runat="server" CssClass="form-control" DataSourceID="dsTJDates" DataValueField="TDate" />
@@ -50,7 +50,7 @@
         </div>
     </div>
     <div class="panel panel-default">
-        <div class="panel-heading"><span id="ifa05" class="glyphicon glyphicon-chevron-up" onclick="TToggle('ifa05','pb05')"></span> منبع مالی جدید</div>
+        <div class="panel-heading"><span id="ifa05" class="fa fa-chevron-up" onclick="TToggle('ifa05','pb05')"></span> منبع مالی جدید</div>
         <div class="panel-body form-inline" id="pb05">
             <asp:TextBox ID="txtNewFRDate" runat="server" CssClass="form-control" placeholder="yyyy/MM/dd" />
             <asp:DropDownList ID="dpFRUnit" runat="server" CssClass="form-control">

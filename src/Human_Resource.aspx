@@ -1,25 +1,32 @@
 <%@ Page Title="منابع انسانی" Language="C#" MasterPageFile="~/UserMasterLayout.Master" AutoEventWireup="true" CodeBehind="Human_Resource.aspx.cs" Inherits="Project_Management_Information_System1._0.Human_Resource" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
-    <h4>گزارش ها</h4>
-    <table class="table table-condensed" id="tblReports"><%= RPContent %></table>
-
-    <h4>گزارش جدید</h4>
-    <div id="ControlContainer01" runat="server" class="form-inline">
-        <span class="form-group">تاریخ <asp:TextBox ID="txtTDate" runat="server" CssClass="form-control" /></span>
-        <span class="form-group">P1 <asp:TextBox ID="txtLine2" runat="server" CssClass="form-control" /></span>
-        <span class="form-group">P2 <asp:TextBox ID="txtLine3" runat="server" CssClass="form-control" /></span>
-        <span class="form-group">P3 <asp:TextBox ID="txtOtherP" runat="server" CssClass="form-control" /></span>
-        <span class="form-group">رسمی <asp:TextBox ID="txtRasmi" runat="server" CssClass="form-control" /></span>
-        <span class="form-group">قراردادی <asp:TextBox ID="txtGharardaadi" runat="server" CssClass="form-control" /></span>
-        <span class="form-group">وظیفه <asp:TextBox ID="txtVazife" runat="server" CssClass="form-control" /></span>
-        <span class="form-group">ساعتی <asp:TextBox ID="txtSaati" runat="server" CssClass="form-control" /></span>
-        <span class="form-group">PhD <asp:TextBox ID="txtEdu_PhD" runat="server" CssClass="form-control" /></span>
-        <span class="form-group">Master <asp:TextBox ID="txtEdu_Master" runat="server" CssClass="form-control" /></span>
-        <span class="form-group">Bachelor <asp:TextBox ID="txtEdu_Bachelor" runat="server" CssClass="form-control" /></span>
-        <span class="form-group">Diploma <asp:TextBox ID="txtEdu_Diploma" runat="server" CssClass="form-control" /></span>
-        <span class="form-group">Cycle <asp:TextBox ID="txtEdu_Cycle" runat="server" CssClass="form-control" /></span>
+    <div class="panel panel-default">
+        <div class="panel-heading"><span id="ifa01" class="fa fa-chevron-up" onclick="TToggle('ifa01','pb01')"></span> گزارش ها</div>
+        <div class="panel-body" id="pb01">
+            <table class="table table-condensed" id="tblReports"><%= RPContent %></table>
+        </div>
     </div>
-    <asp:Button ID="btnSave" runat="server" Text="ذخیره" CssClass="btn btn-primary" OnClick="btnSave_Click" />
+    <div class="panel panel-default">
+        <div class="panel-heading"><span id="ifa02" class="fa fa-chevron-up" onclick="TToggle('ifa02','pb02')"></span> گزارش جدید</div>
+        <div class="panel-body" id="pb02">
+            <div id="ControlContainer01" runat="server" class="form-inline">
+                <span class="form-group">تاریخ <asp:TextBox ID="txtTDate" runat="server" CssClass="form-control" /></span>
+                <span class="form-group">P1 <asp:TextBox ID="txtLine2" runat="server" CssClass="form-control" /></span>
+                <span class="form-group">P2 <asp:TextBox ID="txtLine3" runat="server" CssClass="form-control" /></span>
+                <span class="form-group">P3 <asp:TextBox ID="txtOtherP" runat="server" CssClass="form-control" /></span>
+                <span class="form-group">رسمی <asp:TextBox ID="txtRasmi" runat="server" CssClass="form-control" /></span>
+                <span class="form-group">قراردادی <asp:TextBox ID="txtGharardaadi" runat="server" CssClass="form-control" /></span>
+                <span class="form-group">وظیفه <asp:TextBox ID="txtVazife" runat="server" CssClass="form-control" /></span>
+                <span class="form-group">ساعتی <asp:TextBox ID="txtSaati" runat="server" CssClass="form-control" /></span>
+                <span class="form-group">PhD <asp:TextBox ID="txtEdu_PhD" runat="server" CssClass="form-control" /></span>
+                <span class="form-group">Master <asp:TextBox ID="txtEdu_Master" runat="server" CssClass="form-control" /></span>
+                <span class="form-group">Bachelor <asp:TextBox ID="txtEdu_Bachelor" runat="server" CssClass="form-control" /></span>
+                <span class="form-group">Diploma <asp:TextBox ID="txtEdu_Diploma" runat="server" CssClass="form-control" /></span>
+                <span class="form-group">Cycle <asp:TextBox ID="txtEdu_Cycle" runat="server" CssClass="form-control" /></span>
+            </div>
+            <asp:Button ID="btnSave" runat="server" Text="ذخیره" CssClass="btn btn-primary" OnClick="btnSave_Click" />
+        </div>
+    </div>
 
     <h4>گزارش</h4>
     <asp:DropDownList ID="dpRPList1" runat="server" />

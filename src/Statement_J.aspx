@@ -11,7 +11,7 @@
         </table>
     </div>
     <div class="panel panel-default">
-        <div class="panel-heading" onclick="TToggle('ifa01','pb01')"><span id="ifa01" class="glyphicon glyphicon-chevron-down"></span> تعدیل</div>
+        <div class="panel-heading" onclick="TToggle('ifa01','pb01')"><span id="ifa01" class="fa fa-chevron-down"></span> تعدیل</div>
         <div class="panel-body" id="pb01" style="display:none">
             شماره <input id="txtSNumber" runat="server" type="text" /> تاریخ <input id="txtEDate" runat="server" type="text" />
             <table class="table table-bordered">
@@ -25,7 +25,7 @@
         </div>
     </div>
     <div class="panel panel-default">
-        <div class="panel-heading" onclick="TToggle('ifa02','pb02')"><span id="ifa02" class="glyphicon glyphicon-chevron-down"></span> گزارش</div>
+        <div class="panel-heading" onclick="TToggle('ifa02','pb02')"><span id="ifa02" class="fa fa-chevron-down"></span> گزارش</div>
         <div class="panel-body" id="pb02" style="display:none">
             <table class="table table-bordered" id="tblReport">
                 <tr><th>آخرین</th><th>تعدیل</th><th>شماره</th><th>تاریخ</th><th>ریالی</th><th>ارزی</th><th>ریالی (تجمعی)</th><th>ارزی (تجمعی)</th></tr>

@@ -13,7 +13,7 @@
         </table>
     </div>
     <div class="panel panel-default">
-        <div class="panel-heading" onclick="TToggle('ifa01','pb01')"><span id="ifa01" class="glyphicon glyphicon-chevron-down"></span> Statement</div>
+        <div class="panel-heading" onclick="TToggle('ifa01','pb01')"><span id="ifa01" class="fa fa-chevron-down"></span> Statement</div>
         <div class="panel-body" id="pb01" style="display:none">
             No. <input id="txtSNumber" runat="server" type="text" /> Date <input id="txtEDate" runat="server" type="text" />
             <table class="table table-bordered">
@@ -36,7 +36,7 @@
         </div>
     </div>
     <div class="panel panel-default">
-        <div class="panel-heading" onclick="TToggle('ifa02','pb02')"><span id="ifa02" class="glyphicon glyphicon-chevron-down"></span> Report</div>
+        <div class="panel-heading" onclick="TToggle('ifa02','pb02')"><span id="ifa02" class="fa fa-chevron-down"></span> Report</div>
         <div class="panel-body" id="pb02" style="display:none">
             <table class="table table-bordered" id="tblReport">
                 <tr><th>Latest</th><th>Statement</th><th>Number</th><th>Date</th><th>Rial</th><th>Euro</th><th>Rial (cumulative)</th><th>Euro (cumulative)</th></tr>

@@ -2,7 +2,7 @@
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <div id="lblErr" runat="server" visible="false"></div>
     <div class="panel panel-default">
-        <div class="panel-heading" onclick="TToggle('ifa01','pb01');">بارگذاری تراز <span id="ifa01" class="glyphicon glyphicon-chevron-up"></span></div>
+        <div class="panel-heading" onclick="TToggle('ifa01','pb01');">بارگذاری تراز <span id="ifa01" class="fa fa-chevron-up"></span></div>
         <div class="panel-body" id="pb01">
             <input type="text" id="txtFileAddress" runat="server" class="form-control" placeholder="فایل" />
             <asp:FileUpload ID="fu1" runat="server" />

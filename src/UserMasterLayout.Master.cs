@@ -35,7 +35,7 @@ namespace Project_Management_Information_System1._0
                 expiredCookie.Expires = DateTime.Now.AddDays(-1);
                 Response.Cookies.Add(expiredCookie);
             }
-            Response.Redirect("Login.aspx");
+            Response.Redirect("~/Login.aspx");
         }
     }
 }

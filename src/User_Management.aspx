@@ -4,7 +4,7 @@
         <tr><th>تعداد رکوردها</th><td id="AllRecordsCount"><%= AllRecordsCount %></td><th>فعال ترین کاربر</th><td id="BestUser"><%= BestUser %></td><th>پربازدیدترین بخش</th><td id="BestPart"><%= BestPart %></td></tr>
     </table>
     <div class="panel panel-default">
-        <div class="panel-heading" onclick="TToggle('ifa01','pb01')"><span id="ifa01" class="glyphicon glyphicon-chevron-up"></span> مشخصات کاربر</div>
+        <div class="panel-heading"><span id="ifa01" class="fa fa-chevron-up" onclick="TToggle('ifa01','pb01')"></span> مشخصات کاربر</div>
         <div class="panel-body form-inline" id="pb01">
             <p>
                 نام کاربری <input id="txtUserName" runat="server" type="text" class="form-control" />
@@ -36,7 +36,7 @@
         </div>
     </div>
     <div class="panel panel-default">
-        <div class="panel-heading" onclick="TToggle('ifa02','pb02')"><span id="ifa02" class="glyphicon glyphicon-chevron-up"></span> کاربران</div>
+        <div class="panel-heading"><span id="ifa02" class="fa fa-chevron-up" onclick="TToggle('ifa02','pb02')"></span> کاربران</div>
         <div class="panel-body" id="pb02">
             <table class="table table-striped" id="tblUsers">
                 <tr><th>#</th><th>نام</th><th>نام کاربری</th><th>واحد</th><th>سطح دسترسی</th><th></th><th></th></tr>
@@ -45,7 +45,7 @@
         </div>
     </div>
     <div class="panel panel-default">
-        <div class="panel-heading" onclick="TToggle('ifa03','pb03')"><span id="ifa03" class="glyphicon glyphicon-chevron-up"></span> سوابق فعالیت</div>
+        <div class="panel-heading"><span id="ifa03" class="fa fa-chevron-up" onclick="TToggle('ifa03','pb03')"></span> سوابق فعالیت</div>
         <div class="panel-body" id="pb03">
             <p class="form-inline">
                 کاربر <asp:TextBox ID="txtSUser_Name" runat="server" CssClass="form-control" />

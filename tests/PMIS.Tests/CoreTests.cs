@@ -61,8 +61,10 @@ namespace PMIS.Tests
             var cookie = b.Cookies.GetCookies(new Uri(Site.BaseUrl))["PMIS_Login"];
             Assert.Equal("1", cookie?.Value);
 
+            // Logout from a page in the subfolder reaches the login page of the site.
+            b.Get("ProjectManagementInformationSystem/Project_Progress.aspx");
             b.PostBack("$ctl00$btnLogout");
-            Assert.EndsWith("/Login.aspx", b.Url);
+            Assert.Equal("/Login.aspx", b.Url);
             Assert.Null(b.Cookies.GetCookies(new Uri(Site.BaseUrl))["PMIS_Login"]);
             b.Get("DashBoard.aspx");
             Assert.EndsWith("/Login.aspx", b.Url);

@@ -115,6 +115,7 @@ namespace PMIS.Tests
             Assert.Contains("امکان ثبت گزارش برای روزهای آتی وجود ندارد", b.Get(Url(DateTime.Now.AddDays(2), 3)));
 
             DateTime day = Day();
+            Save(b, day, 0, ("dpDRWeather", "1"));
             string code = "dr" + Rnd.Next(100000);
             Site.Query("INSERT INTO Users VALUES (@p0, @p0, 'pw', 'F', 'L', 0, 3, '0', 3, 3, 3, 3, 3, 3, 3, 3, 3, 3, 3, 3, 2, '6', 3)", code);
             try
@@ -122,10 +123,11 @@ namespace PMIS.Tests
                 b = new Browser(Site).Login(code, "pw");
                 Assert.Contains("امکان نمایش این گزارش برای شما وجود ندارد", b.Get(Url(day, 7)));
                 Assert.Contains("گزارشی برای این تاریخ ثبت نشده است", b.Get(Url(day, 6)));
-                Assert.Matches("<select[^>]*dpStationList[^>]*aspNetDisabled", b.Html);
                 Assert.Contains("<option selected=\"selected\" value=\"6\">", b.Html);
-                b.PostBack("$" + P + "btnSaveForm", (P + "txtHRGH", "2"));
+                // The weather of the day is not his to change: its list is disabled in the browser.
+                b.PostBack("$" + P + "btnSaveForm", (P + "txtHRGH", "2"), (P + "dpDRWeather", "4"), (P + "dpStationList", "7"));
                 Assert.Equal("1", Site.Scalar("SELECT DR_Status FROM DR_Station WHERE DR_ID = @p0 AND Station_ID = 6", day.Ticks.ToString()).ToString());
+                Assert.Equal("1", Site.Scalar("SELECT Weather FROM DailyReport WHERE DR_ID = @p0", day.Ticks.ToString()).ToString());
             }
             finally
             {

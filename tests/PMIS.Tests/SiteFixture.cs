@@ -174,7 +174,7 @@ namespace PMIS.Tests
         }
 
         /// <summary>
-        /// Posts the current page back, with the given fields changed; button is the name of the submit
+        /// Posts the current page back, with the given fields changed (unless disabled); button is the name of the submit
         /// button pressed, or, starting with "$", the __EVENTTARGET of a link button or server-side anchor.
         /// </summary>
         public string PostBack(string button, params (string name, string value)[] changes)
@@ -182,6 +182,9 @@ namespace PMIS.Tests
             var f = Fields(Html);
             foreach (var c in changes)
                 if (c.value == null) f.Remove(c.name); else f[c.name] = c.value;
+            // A field that the page disables can be neither changed nor sent.
+            foreach (Match m in Regex.Matches(Html, @"<(input|select|textarea)\b[^>]*\sdisabled=[^>]*>"))
+                f.Remove(Attr(m.Value, "name") ?? "");
             if (button.StartsWith("$"))
                 f["__EVENTTARGET"] = button.Substring(1);
             else

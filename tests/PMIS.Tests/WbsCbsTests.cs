@@ -55,8 +55,9 @@ namespace PMIS.Tests
 
             b.PostBack("btnSave", ("lstItems", "C1"), ("lstFin", "123456789"));
             Assert.Contains("ثبت شد", b.Html);
-            // The load counts this row (Mono renders a disabled list item without the attribute).
             Assert.Equal("123456789", Site.Scalar("SELECT Cost_Code FROM CBS WHERE WBS_ID = 'C1'"));
+            // An item with one CBS record is listed but cannot be chosen.
+            Assert.Contains("<option value=\"C1\" disabled=\"disabled\">", b.PostBack("btnload"));
         }
     }
 }
