@@ -570,7 +570,7 @@ namespace Project_Management_Information_System1._0
 
             DS13.Backgroundcolor.Add("#F7464A");
 
-            DS13.Backgroundcolor.Add("#FDB45C");
+            DS13.Backgroundcolor.Add("#46BFBD");
 
             DS13.Backgroundcolor.Add("#FDB45C");
 
@@ -608,7 +608,7 @@ namespace Project_Management_Information_System1._0
 
             DS13.Hovercolor.Add("#FF5A5E");
 
-            DS13.Hovercolor.Add("#FFC870");
+            DS13.Hovercolor.Add("#46BFBD");
 
             DS13.Hovercolor.Add("#FFC870");
 
@@ -762,7 +762,7 @@ namespace Project_Management_Information_System1._0
 
 
 
-            Log_Class.Log(SI.User_Name, DateTime.Now, Parts_enum.Resource, Activity_enum.گزار_ساز_);
+            Log_Class.Log(SI.User_Name, DateTime.Now, Parts_enum.Equipment, Activity_enum.گزار_ساز_);
 
 
 

@@ -101,12 +101,14 @@ namespace Project_Management_Information_System1._0
                     }
                     else if (mode == "default") {
                         VirtualTourClass VTC = new VirtualTourClass(id);
-                        SqlConnection sqlSQL008 = new SqlConnection(DB_BaseClass.ConnectionStringStr);
-                        sqlSQL008.Open();
-                        string SQLstring008 = "UPDATE [dbo].[VirtualTours] SET [IsDefault] = 0 WHERE Station_ID = " + ((int)VTC.VT_Station).ToString();
-                        SqlCommand sqlcmd008 = new SqlCommand(SQLstring008, sqlSQL008);
-                        int res008 = sqlcmd008.ExecuteNonQuery();
-                        sqlSQL008.Close();
+                        using (SqlConnection sqlSQL008 = new SqlConnection(DB_BaseClass.ConnectionStringStr))
+                        {
+                            sqlSQL008.Open();
+                            string SQLstring008 = "UPDATE [dbo].[VirtualTours] SET [IsDefault] = 0 WHERE Station_ID = " + ((int)VTC.VT_Station).ToString();
+                            SqlCommand sqlcmd008 = new SqlCommand(SQLstring008, sqlSQL008);
+                            int res008 = sqlcmd008.ExecuteNonQuery();
+                            sqlSQL008.Close();
+                        }
                         VTC.IsDefault = 1;
                         VTC.AddUpdate(Table_Names.Virtual_Tours, new string[]{
                                                                         VTC.VT_ID,
@@ -178,8 +180,8 @@ namespace Project_Management_Information_System1._0
                 VTC.VT_PosID = VTC.VT_ID;
             }
             else //init vtposition and vt_posID for a tour to make a new position
+            using (SqlConnection sqlSQL007 = new SqlConnection(DB_BaseClass.ConnectionStringStr))
             {
-                SqlConnection sqlSQL007 = new SqlConnection(DB_BaseClass.ConnectionStringStr);
                 sqlSQL007.Open();
                 string SQLString007 = "SELECT VT_Position FROM [dbo].[VirtualTours] WHERE VT_PosID = @VT_PosID";
                 SqlDataAdapter sqlcmd007 = new SqlDataAdapter(SQLString007, sqlSQL007);
@@ -197,6 +199,7 @@ namespace Project_Management_Information_System1._0
                 sqlSQL007.Close();
             }
             System.Drawing.Image image = System.Drawing.Image.FromStream(flFile.PostedFile.InputStream);
+            flFile.PostedFile.InputStream.Position = 0;
             System.Drawing.Image img = System.Drawing.Image.FromStream(flFile.PostedFile.InputStream);
             img = ResizeImage(img, 1000, (int)(1000 * image.PhysicalDimension.Height / image.PhysicalDimension.Width));
             VTC.File_WH = new decimal[2];
@@ -204,6 +207,7 @@ namespace Project_Management_Information_System1._0
             VTC.File_WH[1] = Convert.ToDecimal(image.PhysicalDimension.Height);
             flFile.SaveAs(MapPath("images/panorama/" + VTC.FileName));
             img.Save(MapPath("images/panorama/thumbnail/") + VTC.FileName);
+            image.Dispose(); img.Dispose();
             VTC.AddUpdate(Table_Names.Virtual_Tours, new string[]{
                                                             VTC.VT_ID,
                                                             VTC.FileName,

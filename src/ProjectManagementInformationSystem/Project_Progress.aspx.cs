@@ -47,6 +47,7 @@ namespace ProjectManagementInformationSystem
             DataTable dt = new DataTable();
             SqlDataAdapter da = new SqlDataAdapter(cmd);
             da.Fill(dt);
+            conn.Close();
 
             PPContent = "";
 
@@ -90,6 +91,7 @@ namespace ProjectManagementInformationSystem
             Pc.FinAct = Convert.ToDouble(txtFActual.Text);
             Pc.FinSch = Convert.ToDouble(txtFSch.Text);
             Pc.AddUpdate();
+            Page_Load(sender, e);   // the curve, built before this handler ran, shows the saved values
         }
 
         protected void btnPhSave_Click(object sender, EventArgs e)
@@ -101,6 +103,7 @@ namespace ProjectManagementInformationSystem
             Pc.PhysSch = Convert.ToDouble(txtPhSch.Text);
 
             Pc.AddUpdate();
+            Page_Load(sender, e);   // the curve, built before this handler ran, shows the saved values
 
 
 

@@ -52,7 +52,9 @@ namespace PMIS.Tests
                 Assert.Equal("0.75|1", f[P + "txtFSch"] + "|" + f[P + "txtFActual"]);
 
                 b.PostBack("$" + P + "btnPhSave", (P + "txtPhSch", "0.3"), (P + "txtPhActual", "0.2"));
+                Assert.Contains("\">مرداد 98$30$20$75$100</span>", b.Html);   // the page the save answers with
                 b.PostBack("$" + P + "btnFSave", (P + "txtFSch", "0.6"), (P + "txtFActual", "0.4"));
+                Assert.Contains("\">مرداد 98$30$20$60$40</span>", b.Html);
                 b.Get(Url);
                 Assert.Contains("\">مرداد 98$30$20$60$40</span>", b.Html);
                 Assert.Equal("0.3|0.2|0.6|0.4", string.Join("|", Site.Query("SELECT PhysSch, PhysAct, FinSch, FinAct FROM Progress WHERE Code = @p0", code).Rows[0].ItemArray));
