@@ -15,6 +15,7 @@ namespace Project_Management_Information_System1._0
         public List<WBS_Class> WBS_List;
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["SI"] == null) { Response.Redirect("Login.aspx?return=" + Request.RawUrl); }
             if (!IsPostBack) LoadTreeView();
         }
         /// <summary>
@@ -54,8 +55,10 @@ namespace Project_Management_Information_System1._0
         public void btnload_Click(object sender, EventArgs e)
         {
             WBS_List = new List<WBS_Class>();
+            lstItems.Items.Clear();
+            lstFin.Items.Clear();
             DataTable dt = new DataTable();
-            SqlConnection conn = new SqlConnection(DB_BaseClass.ConnectionStringStr);
+            using SqlConnection conn = new SqlConnection(DB_BaseClass.ConnectionStringStr);
             conn.Open();
             // The extra last column counts the CBS rows already linked to each WBS item. It is
             // read back as item[6].
@@ -82,20 +85,18 @@ namespace Project_Management_Information_System1._0
             }
 
             FileInfo existingFile = new FileInfo("C:\\Users\\jdoe\\Desktop\\940331.xlsx");
-            ExcelPackage ep = new ExcelPackage(existingFile);
+            using ExcelPackage ep = new ExcelPackage(existingFile);
             ExcelWorkbook wb = ep.Workbook;
             ExcelWorksheets wses = wb.Worksheets;
             ExcelWorksheet ws = wses["معین "];
             Dictionary<string, string> MoEn = new Dictionary<string, string>();
 
-            // Reads rows 3 through 1568 of column B. An empty cell has a null Value and throws on
-            // ToString.
+            // Reads rows 3 through 1568 of column B. An empty cell reads as an empty text.
             for (int i = 3; i < 1569; i++)
             {
-                string txt = ws.Cells["B" + i].Value.ToString();
+                string txt = Convert.ToString(ws.Cells["B" + i].Value);
                 // Only texts with the marker in their first five characters are treated as codes.
-                // A text shorter than five characters throws here.
-                if (txt.Substring(0, 5).Contains("کد"))
+                if (txt.Substring(0, Math.Min(5, txt.Length)).Contains("کد"))
                 {
                     txt = txt.Replace("کد", "");
                     txt = txt.TrimStart();
@@ -125,7 +126,7 @@ namespace Project_Management_Information_System1._0
         {
             TV1.Nodes.Clear();
             DataTable dt = new DataTable();
-            SqlConnection conn = new SqlConnection(DB_BaseClass.ConnectionStringStr);
+            using SqlConnection conn = new SqlConnection(DB_BaseClass.ConnectionStringStr);
             conn.Open();
             TV1.Nodes.Add(new TreeNode("پروژه نمونه","EPC"));
             string str;

@@ -12,18 +12,19 @@ namespace Project_Management_Information_System1._0
     {
         protected void Page_Load(object sender, EventArgs e)
         { 
-            
+            if (Session["SI"] == null) { Response.Redirect("Login.aspx?return=" + Request.RawUrl); }
+            else if (((SharedInfo)Session["SI"]).TarazJari == Access_Type.ReportOperator) { Response.Redirect("Dashboard.aspx"); }
         }
 
         protected void Button1_Click(object sender, EventArgs e)
         {
             string path = @"C:\Users\m.lanlavik\Desktop\m.xlsx";
             FileInfo fi = new FileInfo(path);
-            ExcelPackage ep = new ExcelPackage(fi);
+            using ExcelPackage ep = new ExcelPackage(fi);
             // The sheet is looked up by exact name, including the trailing space.
             ExcelWorksheet ews = ep.Workbook.Worksheets["بدهی ها "];
 
-            SqlConnection cs = new SqlConnection(DB_BaseClass.ConnectionStringStr);
+            using SqlConnection cs = new SqlConnection(DB_BaseClass.ConnectionStringStr);
 
             cs.Open();
             string str;
@@ -33,15 +34,15 @@ namespace Project_Management_Information_System1._0
                 if (j != 12 && j != 18 && j != 22 && j != 23)
                 {
                     // The MCode is taken from the first Debt_Items row whose MTitle matches column
-                    // B. If no title matches, the subquery yields NULL.
+                    // B. If no title matches, the subquery yields NULL. An empty amount in C is 0.
                     str = @"INSERT INTO [dbo].[Debts] ([Code],[TDate],[MCode],[Cost])
                              VALUES(@Code, @TDate, (SELECT TOP 1 F.MCode FROM  [dbo].Debt_Items F WHERE F.MTitle = @MTitle), @Cost)";
                     SqlCommand Ms = new SqlCommand(str, cs);
                     // Each row's Code is the current tick count as text.
                     Ms.Parameters.Add(new SqlParameter("@Code", DateTime.Now.Ticks.ToString()));
                     Ms.Parameters.Add(new SqlParameter("@TDate", ews.Cells["E1"].Value.ToString()));
-                    Ms.Parameters.Add(new SqlParameter("@MTitle", ews.Cells["B" + j].Value.ToString()));
-                    Ms.Parameters.Add(new SqlParameter("@Cost", ews.Cells["C" + j].Value.ToString()));
+                    Ms.Parameters.Add(new SqlParameter("@MTitle", Convert.ToString(ews.Cells["B" + j].Value)));
+                    Ms.Parameters.Add(new SqlParameter("@Cost", (ews.Cells["C" + j].Value ?? 0).ToString()));
                     Ms.ExecuteNonQuery();
                 }
             }

@@ -24,7 +24,7 @@ namespace Project_Management_Information_System1._0
             String PgLd = "";
             if (!Page.IsPostBack)
             {
-                System.Data.SqlClient.SqlConnection cnTarazJariDt = new System.Data.SqlClient.SqlConnection(DB_BaseClass.ConnectionStringStr);
+                using System.Data.SqlClient.SqlConnection cnTarazJariDt = new System.Data.SqlClient.SqlConnection(DB_BaseClass.ConnectionStringStr);
                 cnTarazJariDt.Open();
                 string SQLTarazJari = "SELECT DISTINCT TDate FROM [dbo].[TarazJari] ORDER BY TDate DESC";
                 System.Data.SqlClient.SqlCommand cmTarazJariDt = new System.Data.SqlClient.SqlCommand(SQLTarazJari, cnTarazJariDt);

@@ -18,7 +18,7 @@ namespace Project_Management_Information_System1._0
             {
                 string Str = Request.QueryString[""].ToString();
 
-                SqlConnection Con = new SqlConnection(DB_BaseClass.ConnectionStringStr);
+                using SqlConnection Con = new SqlConnection(DB_BaseClass.ConnectionStringStr);
                 Con.Open();
 
                 string SQLQ = "SELECT TDate, [MCode],[MTitle],[Mande_Bedehkar],[Mande_Bestankar] FROM [dbo].[TarazJari] T WHERE T.[EDate] = @EDate ORDER BY T.MCode";

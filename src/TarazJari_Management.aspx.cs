@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Web;
 using System.Web.UI;
 
@@ -42,7 +43,7 @@ namespace Project_Management_Information_System1._0
         {
             TJContent = "";
             
-            SqlConnection Con = new SqlConnection(DB_BaseClass.ConnectionStringStr);
+            using SqlConnection Con = new SqlConnection(DB_BaseClass.ConnectionStringStr);
             Con.Open();
 
             string SQLQ = "SELECT DISTINCT [TDate], EDate FROM [dbo].[TarazJari] T ORDER BY T.TDate";
@@ -62,11 +63,12 @@ namespace Project_Management_Information_System1._0
         }
         protected void btnLoadSave_Click(object sender, EventArgs e)
         {
-            fu1.SaveAs(Server.MapPath("TJ.xlsx"));
+            string TJPath = Path.GetTempFileName();
+            fu1.SaveAs(TJPath);
             
             
 
-            if (TarazJari_Class.AddBatchToDB(TarazJari_Class.LoadFromExcel(Server.MapPath("TJ.xlsx"), txtSheetName.Value, txtDate.Value), "22") == 1)
+            if (TarazJari_Class.AddBatchToDB(TarazJari_Class.LoadFromExcel(TJPath, txtSheetName.Value, txtDate.Value), "22") == 1)
             {
                 lblErr.InnerHtml = "Registered successfully.";
                 lblErr.Attributes["class"] = "text-center alert alert-success";
@@ -78,6 +80,7 @@ namespace Project_Management_Information_System1._0
                 lblErr.Attributes["class"] = "text-center alert alert-danger";
                 lblErr.Visible = true;
             }
+            File.Delete(TJPath);
 
             Log_Class.Log(SI.User_Name, DateTime.Now, Parts_enum.TarazJari, Activity_enum.Save);
         }

@@ -33,7 +33,7 @@ namespace Project_Management_Information_System1._0
                 SI = (SharedInfo)Session["SI"];
             }
             DataTable tblWBSTable = new DataTable();
-            SqlConnection PMIS_Connection = new SqlConnection(DB_BaseClass.ConnectionStringStr);
+            using SqlConnection PMIS_Connection = new SqlConnection(DB_BaseClass.ConnectionStringStr);
             PMIS_Connection.Open();
             string insertCommand = "SELECT * FROM [dbo].[WBS] M ORDER BY WBS_Level, WBS_ID";
             SqlCommand cmd = new SqlCommand(insertCommand, PMIS_Connection);
@@ -43,7 +43,7 @@ namespace Project_Management_Information_System1._0
             string WBS_Level = "var WBS_Level = new Array(";
             string WBS_ParentID = "var WBS_ParentID = new Array(";
             string WBS_Desc = "var WBS_Desc = new Array(";
-            for (int i = 1; i < tblWBSTable.Rows.Count; i++)
+            for (int i = 0; i < tblWBSTable.Rows.Count; i++)
             {
                 DataRow Wrow = tblWBSTable.Rows[i];
                 WBS_ID += "\"" + HttpUtility.JavaScriptStringEncode(Wrow[1].ToString().Replace('.', '_')) + "\", ";
@@ -51,10 +51,10 @@ namespace Project_Management_Information_System1._0
                 WBS_Desc += "\"" + HttpUtility.JavaScriptStringEncode(Wrow[3].ToString().Replace("\n", " ")) + "\", ";
                 WBS_ParentID += "\"" + HttpUtility.JavaScriptStringEncode(Wrow[5].ToString().Replace('.', '_')) + "\", ";
             }
-            WBS_ID = WBS_ID.Substring(0, WBS_ID.Length - 2) + "); ";
-            WBS_Level = WBS_Level.Substring(0, WBS_Level.Length - 2) + "); ";
-            WBS_ParentID = WBS_ParentID.Substring(0, WBS_ParentID.Length - 2) + "); ";
-            WBS_Desc = WBS_Desc.Substring(0, WBS_Desc.Length - 2) + "); ";
+            WBS_ID = WBS_ID.TrimEnd(',', ' ') + "); ";
+            WBS_Level = WBS_Level.TrimEnd(',', ' ') + "); ";
+            WBS_ParentID = WBS_ParentID.TrimEnd(',', ' ') + "); ";
+            WBS_Desc = WBS_Desc.TrimEnd(',', ' ') + "); ";
             string javascript = "window.onload = function () {" + WBS_ID + WBS_Level + WBS_ParentID + WBS_Desc + " WBS_Generator(WBS_ID, WBS_ParentID, WBS_Desc);} ";
             ClientScript.RegisterStartupScript(this.GetType(), "", javascript, true);
         }

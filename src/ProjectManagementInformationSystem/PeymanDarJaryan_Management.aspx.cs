@@ -23,7 +23,9 @@ namespace ProjectManagementInformationSystem
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            SqlConnection conn = new SqlConnection(DB_BaseClass.ConnectionStringStr);
+            if (Session["SI"] == null) { Response.Redirect("~/Login.aspx?return=" + Request.RawUrl); }
+            else if (((SharedInfo)Session["SI"]).TarazJari == Access_Type.ReportOperator) { Response.Redirect("~/Dashboard.aspx"); }
+            using SqlConnection conn = new SqlConnection(DB_BaseClass.ConnectionStringStr);
             conn.Open();
             string SQLStr = "SELECT T.[MCode], F.MTitle FROM [dbo].[PeymanDarJaryan] T\r\n" +
                                 "LEFT JOIN dbo.TarazMabna F ON F.MCode = T.MCode\r\n" +
@@ -84,14 +86,14 @@ namespace ProjectManagementInformationSystem
                 CheckBox chk = (CheckBox)tr.Cells[0].Controls[0];
                 if (chk.Checked)
                 {
-                    RepItems += chk.Text.Split('_')[1] + "!";
+                    RepItems += chk.Text.Substring(chk.Text.LastIndexOf('_') + 1) + "!";
                 }
             }
 
             if (RepItems.Length > 0)
                 RepItems = RepItems.Remove(RepItems.Length - 1, 1);
 
-            SqlConnection conn = new SqlConnection(DB_BaseClass.ConnectionStringStr);
+            using SqlConnection conn = new SqlConnection(DB_BaseClass.ConnectionStringStr);
             conn.Open();
             string SQLStr = @"INSERT INTO [dbo].[CostRepItems]([Code],[RepTitle],[RepItems]) 
                                 VALUES(@Code, @RepTitle, @RepItems)";

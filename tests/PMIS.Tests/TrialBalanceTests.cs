@@ -104,20 +104,21 @@ namespace PMIS.Tests
         }
 
         [Fact]
-        public void TarazMabnaImportsFromTheNamedPath()
+        public void TarazMabnaImportsTheUploadedWorkbookForSignedInUsers()
         {
-            var file = Site.Place(@"C:\Users\user1\Desktop\940331.xlsx", Workbook("S", null,
-                new object[] { "tm-1", "Title 1" }, new object[] { "tm-2", "Title 2" }));
+            byte[] book = Workbook("S", null, new object[] { "tm-1", "Title 1" }, new object[] { "tm-2", "Title 2" });
             try
             {
                 var b = new Browser(Site);
                 b.Get("TarazMabna_Management.aspx");
-                b.PostBack("btnLoad");
-                b.PostBack("btnLoad");
+                Assert.StartsWith("/Login.aspx", b.Url);
+                b.Login().Get("TarazMabna_Management.aspx");
+                b.PostFile("btnLoad", "fu1", "tm.xlsx", book);
+                b.PostFile("btnLoad", "fu1", "tm.xlsx", book);
                 Assert.Equal("Title 2", Site.Scalar("SELECT MTitle FROM TarazMabna WHERE MCode = 'tm-2'"));
                 Assert.Equal(2L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM TarazMabna WHERE MCode LIKE 'tm-%'")));
             }
-            finally { Remove(file); Site.Query("DELETE FROM TarazMabna WHERE MCode LIKE 'tm-%'"); }
+            finally { Site.Query("DELETE FROM TarazMabna WHERE MCode LIKE 'tm-%'"); }
         }
 
         [Fact]
@@ -128,7 +129,7 @@ namespace PMIS.Tests
             for (int j = 3; j <= 26; j++)
                 if (j != 12 && j != 18 && j != 22 && j != 23)
                 {
-                    rows[j - 1] = new object[] { null, "Debt " + j, j * 10 };
+                    rows[j - 1] = new object[] { null, "Debt " + j, j == 4 ? (object)null : j * 10 };
                     Site.Query("INSERT INTO Debt_Items (MCode, MTitle) VALUES (@p0, @p1)", "dt-" + j, "Debt " + j);
                 }
             var file = Site.Place(@"C:\Users\m.lanlavik\Desktop\m.xlsx", Workbook("بدهی ها ", rows));
@@ -136,9 +137,13 @@ namespace PMIS.Tests
             {
                 var b = new Browser(Site);
                 b.Get("Debt_Management.aspx");
+                Assert.StartsWith("/Login.aspx", b.Url);
+                b.Login().Get("Debt_Management.aspx");
                 b.PostBack("Button1");
                 var dt = Site.Query("SELECT MCode, Cost FROM Debts WHERE TDate = '1111/02/02' ORDER BY Cost");
                 Assert.Equal(20, dt.Rows.Count);
+                Assert.Equal("dt-4", dt.Rows[0][0]);
+                Assert.Equal(0m, Convert.ToDecimal(dt.Rows[0][1]));
                 Assert.Equal("dt-26", dt.Rows[19][0]);
                 Assert.Equal(260m, Convert.ToDecimal(dt.Rows[19][1]));
             }
@@ -159,6 +164,8 @@ namespace PMIS.Tests
             {
                 var b = new Browser(Site);
                 b.Get("ProjectManagementInformationSystem/PeymanDarJaryan_Management.aspx");
+                Assert.StartsWith("/Login.aspx", b.Url);
+                b.Login().Get("ProjectManagementInformationSystem/PeymanDarJaryan_Management.aspx");
                 b.PostBack("BtnImport", ("txtYear", "1388"));
                 b.Get("ProjectManagementInformationSystem/PeymanDarJaryan_Management.aspx");
                 Assert.Contains(">Contract A_pd-1</label>", b.Html);
@@ -179,7 +186,7 @@ namespace PMIS.Tests
                 Site.Query("INSERT INTO PeymanDarJaryan (MCode, TDate) VALUES (@p0, 1388)", c);
             try
             {
-                var b = new Browser(Site);
+                var b = new Browser(Site).Login();
                 b.Get("ProjectManagementInformationSystem/PeymanDarJaryan_Management.aspx");
                 string Box(string code) => Regex.Match(b.Html, @"name=""([^""]+)"" />\s*<label[^>]*>_" + code + "<").Groups[1].Value;
                 b.PostBack("btnSave", (Box("pr-1"), "on"), (Box("pr-3"), "on"), ("txtTitle", "Report pr"));

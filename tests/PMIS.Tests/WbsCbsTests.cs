@@ -20,10 +20,13 @@ namespace PMIS.Tests
         [Fact]
         public void AddedNodeIsStoredAndShownInTheTree()
         {
+            // The first row (here the only one) is drawn too, in a script that runs.
+            Site.Query("DELETE FROM WBS");
             AddWbs("w-root", "0", 0, "root item", "");
             var b = new Browser(Site).Login();
             b.Get("WBS_Management.aspx");
-            Assert.DoesNotContain("root item", b.Html);
+            Assert.Contains("var WBS_ID = new Array(\"0\"); ", b.Html);
+            Assert.Contains("var WBS_Desc = new Array(\"root item\"); ", b.Html);
             b.PostBack("ctl00$ContentPlaceHolder1$btnAdd", ("ctl00$ContentPlaceHolder1$txtWBS_ID", "7.1"),
                 ("ctl00$ContentPlaceHolder1$txtParent_ID", "7"), ("ctl00$ContentPlaceHolder1$txtWBS_Level", "2"),
                 ("ctl00$ContentPlaceHolder1$txtDescription", "new node"));
@@ -44,11 +47,13 @@ namespace PMIS.Tests
             {
                 var ws = p.Workbook.Worksheets.Add("معین ");
                 for (int i = 3; i < 1569; i++)
-                    ws.Cells["B" + i].Value = i == 5 ? "کد 123456789 Cash" : "title " + i;
+                    ws.Cells["B" + i].Value = i == 5 ? "کد 123456789 Cash" : i == 6 ? "ab" : i == 7 ? null : "title " + i;
                 Site.Place(@"C:\Users\jdoe\Desktop\940331.xlsx", p.GetAsByteArray());
             }
-            var b = new Browser(Site).Login();
+            var b = new Browser(Site);
             b.Get("CBS_Management.aspx");
+            Assert.StartsWith("/Login.aspx", b.Url);
+            b.Login().Get("CBS_Management.aspx");
             b.PostBack("btnload");
             Assert.Contains("<option value=\"123456789\">123456789 Cash</option>", b.Html);
             Assert.Contains("<option value=\"C1\">cbs item one--C1</option>", b.Html);
