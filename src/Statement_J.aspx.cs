@@ -106,7 +106,7 @@ namespace Project_Management_Information_System1._0
 
                     if (dr[1].ToString() == "")
                     {
-                        label = "-";
+                        label = "default\">-";
                         progress = "-";
                     }
                     else if (dr[2].ToString() == "")
@@ -134,9 +134,9 @@ namespace Project_Management_Information_System1._0
 
                     if (!(SI.Statement_J > Access_Type.ReadWrite))
                     {
-                        editContent = "<td><a class=\"glyphicon glyphicon-pencil\" href=\"Statement_J.aspx?=" + dr[0].ToString() + "\"></a></td>";
+                        editContent = "<td><a class=\"glyphicon glyphicon-pencil\" href=\"Statement_J.aspx?=" + HttpUtility.UrlEncode(dr[0].ToString()) + "\"></a></td>";
                     }
-		    STMListContent += "<tr><td valign=\"middle\">" + dr[0].ToString() + "</td><td><span style=\"font-size:12pt;\" class=\"label label-" + label + "</span></td><td>" + progress + "</td><td>" + dr[5].ToString() +"</td>" + editContent + "</tr>";
+		    STMListContent += "<tr><td valign=\"middle\">" + HttpUtility.HtmlEncode(dr[0].ToString()) + "</td><td><span style=\"font-size:12pt;\" class=\"label label-" + label + "</span></td><td>" + HttpUtility.HtmlEncode(progress) + "</td><td>" + HttpUtility.HtmlEncode(dr[5].ToString()) +"</td>" + editContent + "</tr>";
                 }
                 conn.Close();
             }
@@ -178,6 +178,7 @@ namespace Project_Management_Information_System1._0
 
         protected void btnSave1_Click(object sender, EventArgs e) //update 1
         {
+            if (SI.Statement_J > Access_Type.ReadWrite) return;
             Statement_Justified stm = new Statement_Justified();
             stm.Code = txtSNumber.Value;
 
@@ -232,8 +233,8 @@ namespace Project_Management_Information_System1._0
                     stm.TaskMaster_Confirmed_Date = stm.TaskMaster_Confirmed_Date == null ? "" : stm.TaskMaster_Confirmed_Date;
                     stm.TaskMaster_Confirmed_Number = stm.TaskMaster_Confirmed_Number == null ? "" : stm.TaskMaster_Confirmed_Number;
 
-                    ClearForm();
                     stm.AddUpdate();
+                    ClearForm();
 
                     Log_Class.Log(SI.User_Name, DateTime.Now, Parts_enum.Finance, Activity_enum.Add);
                     string nScript = "noty({text:'اطلاعات تعدیل شماره " + HttpUtility.JavaScriptStringEncode(txtSNumber.Value) + " با موفقیت ثبت شد.',layout:'top', type:'success'});";
@@ -268,7 +269,7 @@ namespace Project_Management_Information_System1._0
 
             int nextCode = 1;
             if(dt.Rows.Count>0)
-                nextCode = Convert.ToInt32(dt.Rows[0][0].ToString()) + 1;
+                nextCode = (int)Convert.ToDecimal(dt.Rows[0][0], System.Globalization.CultureInfo.InvariantCulture) + 1;
 
             conn.Close();
 
@@ -412,32 +413,32 @@ namespace Project_Management_Information_System1._0
             if (dt.Rows.Count > 0)
             {
                 System.Data.DataRow dr = dt.Rows[0];
-                txtIPC.InnerHtml = dr["IPC"].ToString();
-                txtIPD.InnerHtml = dr["IPD"].ToString();
-                txtIPN.InnerHtml = dr["IPN"].ToString();
+                txtIPC.InnerHtml = HttpUtility.HtmlEncode(dr["IPC"].ToString());
+                txtIPD.InnerHtml = HttpUtility.HtmlEncode(dr["IPD"].ToString());
+                txtIPN.InnerHtml = HttpUtility.HtmlEncode(dr["IPN"].ToString());
                 txtIPR.InnerHtml = Convert.ToDecimal(dr["IPR"]).ToString("0,0");
                 txtIPE.InnerHtml = Convert.ToDecimal(dr["IPE"]).ToString("0,0");
 
-                txtCSC.InnerHtml = dr["CSC"].ToString();
-                txtCSD.InnerHtml = dr["CSD"].ToString();
-                txtCSN.InnerHtml = dr["CSN"].ToString();
+                txtCSC.InnerHtml = HttpUtility.HtmlEncode(dr["CSC"].ToString());
+                txtCSD.InnerHtml = HttpUtility.HtmlEncode(dr["CSD"].ToString());
+                txtCSN.InnerHtml = HttpUtility.HtmlEncode(dr["CSN"].ToString());
                 txtCSR.InnerHtml = Convert.ToDecimal(dr["CSR"]).ToString("0,0");
                 txtCSE.InnerHtml = Convert.ToDecimal(dr["CSE"]).ToString("0,0");
                 txtCClaimRial.InnerHtml = Convert.ToDecimal(dr["CSRC"]).ToString("0,0");
                 txtCClaimEuro.InnerHtml = Convert.ToDecimal(dr["CSEC"]).ToString("0,0");
 
 
-                txtCCC.InnerHtml = dr["CCC"].ToString();
-                txtCCD.InnerHtml = dr["CCD"].ToString();
-                txtCCN.InnerHtml = dr["CCN"].ToString();
+                txtCCC.InnerHtml = HttpUtility.HtmlEncode(dr["CCC"].ToString());
+                txtCCD.InnerHtml = HttpUtility.HtmlEncode(dr["CCD"].ToString());
+                txtCCN.InnerHtml = HttpUtility.HtmlEncode(dr["CCN"].ToString());
                 txtCCR.InnerHtml = Convert.ToDecimal(dr["CCR"]).ToString("0,0");
                 txtCCE.InnerHtml = Convert.ToDecimal(dr["CCE"]).ToString("0,0");
                 txtCConConfirmRial.InnerHtml = Convert.ToDecimal(dr["CCRC"]).ToString("0,0");
                 txtCConConfirmEuro.InnerHtml = Convert.ToDecimal(dr["CCEC"]).ToString("0,0");
 
-                txtTCC.InnerHtml = dr["TCC"].ToString();
-                txtTCD.InnerHtml = dr["TCD"].ToString();
-                txtTCN.InnerHtml = dr["TCN"].ToString();
+                txtTCC.InnerHtml = HttpUtility.HtmlEncode(dr["TCC"].ToString());
+                txtTCD.InnerHtml = HttpUtility.HtmlEncode(dr["TCD"].ToString());
+                txtTCN.InnerHtml = HttpUtility.HtmlEncode(dr["TCN"].ToString());
                 txtTCR.InnerHtml = Convert.ToDecimal(dr["TCR"]).ToString("0,0");
                 txtTCE.InnerHtml = Convert.ToDecimal(dr["TCE"]).ToString("0,0");
                 txtCTMConfirmRial.InnerHtml = Convert.ToDecimal(dr["TCRC"]).ToString("0,0");
@@ -515,6 +516,7 @@ namespace Project_Management_Information_System1._0
 
             dt = new System.Data.DataTable();
             adapt.Fill(dt);
+            conn.Close();
 
             System.Random r = new System.Random(Convert.ToInt32(DateTime.Now.Ticks.ToString().Substring(6, 9)));
 
@@ -627,7 +629,7 @@ namespace Project_Management_Information_System1._0
             {
                 System.Data.DataRow dr = dt.Rows[i];
 
-                labels += '"' + dr[0].ToString() + "\",";
+                labels += '"' + HttpUtility.JavaScriptStringEncode(dr[0].ToString()) + "\",";
 
                 //fill charts
                 CSBN += dr[6].ToString() + ", ";

@@ -38,15 +38,15 @@ namespace Project_Management_Information_System1._0
             {
                 string Status = "";
                 string Zmn = "";
-                if (ds[1].ToString()==""){Status = "-"; Zmn = "-";}
+                if (ds[1].ToString()==""){Status = "default\">-"; Zmn = "-";}
                 else if (ds[2].ToString() == "") { Status = "default\">In progress"; Zmn = ds[1].ToString(); }
                 else if (ds[3].ToString() == "") { Status = "primary\">Sent to Consultant"; Zmn = ds[2].ToString(); }
                 else if (ds[4].ToString() == "") { Status = "info\">Confirmed by Consultant"; Zmn = ds[3].ToString(); }
                 else { Status = "success\">Confirmed by Employer"; Zmn = ds[4].ToString(); }
-                STMListContent += "<tr><td valign=\"middle\">" + ds[0].ToString()+ 
+                STMListContent += "<tr><td valign=\"middle\">" + HttpUtility.HtmlEncode(ds[0].ToString())+ 
                                 "</td><td><span style=\"font-size:12pt;\" class=\"label label-" + Status+ "</span></td>" + 
-                                "<td>" + Zmn + "</td><td>" + ds[5].ToString() + "</td>" + 
-                                ( SI.Statement_M > Access_Type.Reader_Group ? "" : "<td><a class=\"glyphicon glyphicon-pencil\" href=\"Statement_M.aspx?=" + ds[0].ToString() + "\"></a></td>" ) +  "</tr>";
+                                "<td>" + HttpUtility.HtmlEncode(Zmn) + "</td><td>" + HttpUtility.HtmlEncode(ds[5].ToString()) + "</td>" + 
+                                ( SI.Statement_M > Access_Type.Reader_Group ? "" : "<td><a class=\"glyphicon glyphicon-pencil\" href=\"Statement_M.aspx?=" + HttpUtility.UrlEncode(ds[0].ToString()) + "\"></a></td>" ) +  "</tr>";
             }
             C.Close();
 
@@ -80,6 +80,7 @@ namespace Project_Management_Information_System1._0
 
         protected void btnSave_Click(object sender, EventArgs e)
         {
+            if (SI.Statement_M > Access_Type.Reader_Group) return;
             Statement_Main S = new Statement_Main();
 
             S.Code = txtSNumber.Value;
@@ -146,9 +147,9 @@ namespace Project_Management_Information_System1._0
                     S.STMD.Resolution_Rial = txtResolutionRial.Value != "" ? Convert.ToDecimal(txtResolutionRial.Value.Replace(",", "")) : 0;
                     S.STMD.Resolution_Euro = txtResolutionEuro.Value != "" ? Convert.ToDecimal(txtResolutionEuro.Value.Replace(",", "")) : 0;
 
-                    ClearForm();
                     S.STMD.AddUpdate(); 
                     S.AddUpdate(); // Actually does Add or Update        
+                    ClearForm();
                     Log_Class.Log(SI.User_Name, DateTime.Now, Parts_enum.Statements, Activity_enum.Add);
                     string q = "noty({text:'اطلاعات صورت وضعیت شماره " + HttpUtility.JavaScriptStringEncode(txtSNumber.Value) + " با موفقیت ثبت شد.',layout:'top', type:'success'});";
                     ClientScript.RegisterStartupScript(this.GetType(), "", q, true);
@@ -178,7 +179,7 @@ namespace Project_Management_Information_System1._0
             da.Fill(dt);
             int Total = 1;
             if (dt.Rows.Count>0)
-                Total = Convert.ToInt32(dt.Rows[0][0].ToString()) + 1;            
+                Total = (int)Convert.ToDecimal(dt.Rows[0][0], System.Globalization.CultureInfo.InvariantCulture) + 1;            
             C.Close();
             Response.Redirect("Statement_M.aspx?=n-" + Total.ToString() );
         }
@@ -313,28 +314,28 @@ namespace Project_Management_Information_System1._0
             if (dt.Rows.Count > 0)
             {
                 DataRow ds = dt.Rows[0];
-                txtIPC.InnerHtml = ds["IPC"].ToString();
-                txtIPD.InnerHtml = ds["IPD"].ToString();
-                txtIPN.InnerHtml = ds["IPN"].ToString();
+                txtIPC.InnerHtml = HttpUtility.HtmlEncode(ds["IPC"].ToString());
+                txtIPD.InnerHtml = HttpUtility.HtmlEncode(ds["IPD"].ToString());
+                txtIPN.InnerHtml = HttpUtility.HtmlEncode(ds["IPN"].ToString());
                 txtIPR.InnerHtml = Convert.ToDecimal(ds["IPR"]).ToString("0,0");
                 txtIPE.InnerHtml = Convert.ToDecimal(ds["IPE"]).ToString("0,0");
-                txtCSC.InnerHtml = ds["CSC"].ToString();
-                txtCSD.InnerHtml = ds["CSD"].ToString();
-                txtCSN.InnerHtml = ds["CSN"].ToString();
+                txtCSC.InnerHtml = HttpUtility.HtmlEncode(ds["CSC"].ToString());
+                txtCSD.InnerHtml = HttpUtility.HtmlEncode(ds["CSD"].ToString());
+                txtCSN.InnerHtml = HttpUtility.HtmlEncode(ds["CSN"].ToString());
                 txtCSR.InnerHtml = Convert.ToDecimal(ds["CSR"]).ToString("0,0");
                 txtCSE.InnerHtml = Convert.ToDecimal(ds["CSE"]).ToString("0,0");
                 txtCClaimRial.InnerHtml = Convert.ToDecimal(ds["CSRC"]).ToString("0,0");
                 txtCClaimEuro.InnerHtml = Convert.ToDecimal(ds["CSEC"]).ToString("0,0");
-                txtCCC.InnerHtml = ds["CCC"].ToString();
-                txtCCD.InnerHtml = ds["CCD"].ToString();
-                txtCCN.InnerHtml = ds["CCN"].ToString();
+                txtCCC.InnerHtml = HttpUtility.HtmlEncode(ds["CCC"].ToString());
+                txtCCD.InnerHtml = HttpUtility.HtmlEncode(ds["CCD"].ToString());
+                txtCCN.InnerHtml = HttpUtility.HtmlEncode(ds["CCN"].ToString());
                 txtCCR.InnerHtml = Convert.ToDecimal(ds["CCR"]).ToString("0,0");
                 txtCCE.InnerHtml = Convert.ToDecimal(ds["CCE"]).ToString("0,0");
                 txtCConConfirmRial.InnerHtml = Convert.ToDecimal(ds["CCRC"]).ToString("0,0");
                 txtCConConfirmEuro.InnerHtml = Convert.ToDecimal(ds["CCEC"]).ToString("0,0");
-                txtTCC.InnerHtml = ds["TCC"].ToString();
-                txtTCD.InnerHtml = ds["TCD"].ToString();
-                txtTCN.InnerHtml = ds["TCN"].ToString();
+                txtTCC.InnerHtml = HttpUtility.HtmlEncode(ds["TCC"].ToString());
+                txtTCD.InnerHtml = HttpUtility.HtmlEncode(ds["TCD"].ToString());
+                txtTCN.InnerHtml = HttpUtility.HtmlEncode(ds["TCN"].ToString());
                 txtTCR.InnerHtml = Convert.ToDecimal(ds["TCR"]).ToString("0,0");
                 txtTCE.InnerHtml = Convert.ToDecimal(ds["TCE"]).ToString("0,0");
                 txtCTMConfirmRial.InnerHtml = Convert.ToDecimal(ds["TCRC"]).ToString("0,0");
@@ -416,6 +417,7 @@ namespace Project_Management_Information_System1._0
             da.SelectCommand.Parameters.AddWithValue("@To", f);
             dt = new DataTable();
             da.Fill(dt);
+            C.Close();
 
             Random rnd = new Random(Convert.ToInt32(DateTime.Now.Ticks.ToString().Substring(6, 9)));
 
@@ -493,7 +495,7 @@ namespace Project_Management_Information_System1._0
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 DataRow ds = dt.Rows[i];
-                labels += "\"" + ds[0].ToString() + "\",";
+                labels += "\"" + HttpUtility.JavaScriptStringEncode(ds[0].ToString()) + "\",";
                 barChartDataEPDH11 += ds[6].ToString() + ", ";
                 barChartDataRCDH1 += ds[8].ToString() + ", ";
                 if (Convert.ToDecimal(ds[12].ToString()) > 0)
