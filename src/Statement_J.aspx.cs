@@ -378,7 +378,7 @@ namespace Project_Management_Information_System1._0
                 }
                 else
                 {
-                    Response.Redirect("Statement_J.aspx?=n-" + txtSNumber.Value);
+                    Response.Redirect("Statement_J.aspx?=n-" + HttpUtility.UrlEncode(currentStatementCode));
                     ClearForm();
                 }
             }
@@ -537,28 +537,28 @@ namespace Project_Management_Information_System1._0
 
             NavContent = "<table width=\"300px\"><tr><td style=\"text-align:left;\">ادعایی </td><td style=\"background-color:" + hc.Substring(1, hc.Length - 2) + "; width:20px;\">   </td>";
 
-            string CSSRN = "{lable: \"ادعایی\", type:\"line\", fillColor: " + fc + ", strokeColor: " + sc + ", pointStrokeColor: " + bc + ", pointHighlightFill: " + hc + ", pointHighlightStroke: " + hc + ", data: [";
+            string CSSRN = "{label: \"ادعایی\", type:\"line\", fillColor: " + fc + ", strokeColor: " + sc + ", pointStrokeColor: " + bc + ", pointHighlightFill: " + hc + ", pointHighlightStroke: " + hc + ", data: [";
 
             fc = "\"rgba(" + RGB[0] + "," + RGB[1] + "," + RGB[2] + ",0.5)\"";
             sc = "\"rgba(" + RGB[0] + "," + RGB[1] + "," + RGB[2] + ",0.8)\"";
             bc = "\"rgba(" + RGB[0] + "," + RGB[1] + "," + RGB[2] + ",0.75)\"";
             hc = "\"rgba(" + RGB[0] + "," + RGB[1] + "," + RGB[2] + ",1)\"";
 
-            string CSSPN = "{lable: \"ادعایی\", type:\"line\", fillColor: " + fc + ", strokeColor: " + sc + ", pointStrokeColor: " + bc + ", pointHighlightFill: " + hc + ", pointHighlightStroke: " + hc + ", data: [";
+            string CSSPN = "{label: \"ادعایی\", type:\"line\", fillColor: " + fc + ", strokeColor: " + sc + ", pointStrokeColor: " + bc + ", pointHighlightFill: " + hc + ", pointHighlightStroke: " + hc + ", data: [";
 
             fc = "\"rgba(" + RGB[0] + "," + RGB[1] + "," + RGB[2] + ",0.5)\"";
             sc = "\"rgba(" + RGB[0] + "," + RGB[1] + "," + RGB[2] + ",0.8)\"";
             bc = "\"rgba(" + RGB[0] + "," + RGB[1] + "," + RGB[2] + ",0.75)\"";
             hc = "\"rgba(" + RGB[0] + "," + RGB[1] + "," + RGB[2] + ",1)\"";
 
-            string CSBN = "{lable: \"ادعایی\", type:\"bar\", fillColor: " + fc + ", strokeColor: " + sc + ", pointStrokeColor: " + bc + ", pointHighlightFill: " + hc + ", pointHighlightStroke: " + hc + ", data: [";
+            string CSBN = "{label: \"ادعایی\", type:\"bar\", fillColor: " + fc + ", strokeColor: " + sc + ", pointStrokeColor: " + bc + ", pointHighlightFill: " + hc + ", pointHighlightStroke: " + hc + ", data: [";
 
             fc = "\"rgba(" + RGB[0] + "," + RGB[1] + "," + RGB[2] + ",0.5)\"";
             sc = "\"rgba(" + RGB[0] + "," + RGB[1] + "," + RGB[2] + ",0.8)\"";
             bc = "\"rgba(" + RGB[0] + "," + RGB[1] + "," + RGB[2] + ",0.75)\"";
             hc = "\"rgba(" + RGB[0] + "," + RGB[1] + "," + RGB[2] + ",1)\"";
 
-            string CSPBN = "{lable: \"ادعایی\", type:\"bar\", fillColor: " + fc + ", strokeColor: " + sc + ", pointStrokeColor: " + bc + ", pointHighlightFill: " + hc + ", pointHighlightStroke: " + hc + ", data: [";
+            string CSPBN = "{label: \"ادعایی\", type:\"bar\", fillColor: " + fc + ", strokeColor: " + sc + ", pointStrokeColor: " + bc + ", pointHighlightFill: " + hc + ", pointHighlightStroke: " + hc + ", data: [";
 
             RGB = new int[3] { r.Next(80), r.Next(80), r.Next(80) };
 
@@ -700,7 +700,7 @@ namespace Project_Management_Information_System1._0
                 if (Request.QueryString[0][0] != 'n')
                 {
                     LoadStatement(Request.QueryString[0].ToString());
-                    nScript = " TToggle('ifa01','pb01'); TToggle('ifa02','pb02'); TToggle('ifa02','pb02'); noty({text:'صورت وضعیت شماره " + HttpUtility.JavaScriptStringEncode(txtSNumber.Value) + " با موفقیت بارگزاری شد.',layout:'top', type:'success'});";
+                    nScript = " TToggle('ifa01','pb01'); TToggle('ifa02','pb02'); noty({text:'صورت وضعیت شماره " + HttpUtility.JavaScriptStringEncode(txtSNumber.Value) + " با موفقیت بارگزاری شد.',layout:'top', type:'success'});";
                 }
                 else
                 {

@@ -278,7 +278,7 @@ namespace Project_Management_Information_System1._0
                 }
                 else
                 {
-                    Response.Redirect("Statement_M.aspx?=n-" + txtSNumber.Value);
+                    Response.Redirect("Statement_M.aspx?=n-" + HttpUtility.UrlEncode(n));
                     ClearForm();
                 }
             }
@@ -432,22 +432,22 @@ namespace Project_Management_Information_System1._0
             string pointColor = "\"rgba(" + c[0] + "," + c[1] + "," + c[2] + ",0.75)\"";
             string firstcolor = "\"rgba(" + c[0] + "," + c[1] + "," + c[2] + ",1)\"";
             NavContent = "<table width=\"300px\"><tr><td style=\"text-align:left;\">Claimed </td><td style=\"background-color:" + firstcolor.Substring(1, firstcolor.Length - 2) + "; width:20px;\">   </td>";
-            string barChartDataRCDH1 = "{lable: \"Claimed\", type:\"line\", fillColor: " + fillColor + ", strokeColor: " + strokeColor + ", pointStrokeColor: " + pointColor + ", pointHighlightFill: " + firstcolor + ", pointHighlightStroke: " + firstcolor + ", data: [";
+            string barChartDataRCDH1 = "{label: \"Claimed\", type:\"line\", fillColor: " + fillColor + ", strokeColor: " + strokeColor + ", pointStrokeColor: " + pointColor + ", pointHighlightFill: " + firstcolor + ", pointHighlightStroke: " + firstcolor + ", data: [";
             fillColor = "\"rgba(" + c[0] + "," + c[1] + "," + c[2] + ",0.5)\"";
             strokeColor = "\"rgba(" + c[0] + "," + c[1] + "," + c[2] + ",0.8)\"";
             pointColor = "\"rgba(" + c[0] + "," + c[1] + "," + c[2] + ",0.75)\"";
             firstcolor = "\"rgba(" + c[0] + "," + c[1] + "," + c[2] + ",1)\"";
-            string barChartDataEPDH1 = "{lable: \"Claimed\", type:\"line\", fillColor: " + fillColor + ", strokeColor: " + strokeColor + ", pointStrokeColor: " + pointColor + ", pointHighlightFill: " + firstcolor + ", pointHighlightStroke: " + firstcolor + ", data: [";
+            string barChartDataEPDH1 = "{label: \"Claimed\", type:\"line\", fillColor: " + fillColor + ", strokeColor: " + strokeColor + ", pointStrokeColor: " + pointColor + ", pointHighlightFill: " + firstcolor + ", pointHighlightStroke: " + firstcolor + ", data: [";
             fillColor = "\"rgba(" + c[0] + "," + c[1] + "," + c[2] + ",0.5)\"";
             strokeColor = "\"rgba(" + c[0] + "," + c[1] + "," + c[2] + ",0.8)\"";
             pointColor = "\"rgba(" + c[0] + "," + c[1] + "," + c[2] + ",0.75)\"";
             firstcolor = "\"rgba(" + c[0] + "," + c[1] + "," + c[2] + ",1)\"";
-            string barChartDataEPDH11 = "{lable: \"Claimed\", type:\"bar\", fillColor: " + fillColor + ", strokeColor: " + strokeColor + ", pointStrokeColor: " + pointColor + ", pointHighlightFill: " + firstcolor + ", pointHighlightStroke: " + firstcolor + ", data: [";
+            string barChartDataEPDH11 = "{label: \"Claimed\", type:\"bar\", fillColor: " + fillColor + ", strokeColor: " + strokeColor + ", pointStrokeColor: " + pointColor + ", pointHighlightFill: " + firstcolor + ", pointHighlightStroke: " + firstcolor + ", data: [";
             fillColor = "\"rgba(" + c[0] + "," + c[1] + "," + c[2] + ",0.5)\"";
             strokeColor = "\"rgba(" + c[0] + "," + c[1] + "," + c[2] + ",0.8)\"";
             pointColor = "\"rgba(" + c[0] + "," + c[1] + "," + c[2] + ",0.75)\"";
             firstcolor = "\"rgba(" + c[0] + "," + c[1] + "," + c[2] + ",1)\"";
-            string barChartDataRPDH1 = "{lable: \"Claimed\", type:\"bar\", fillColor: " + fillColor + ", strokeColor: " + strokeColor + ", pointStrokeColor: " + pointColor + ", pointHighlightFill: " + firstcolor + ", pointHighlightStroke: " + firstcolor + ", data: [";
+            string barChartDataRPDH1 = "{label: \"Claimed\", type:\"bar\", fillColor: " + fillColor + ", strokeColor: " + strokeColor + ", pointStrokeColor: " + pointColor + ", pointHighlightFill: " + firstcolor + ", pointHighlightStroke: " + firstcolor + ", data: [";
             c = new int[] { rnd.Next(80), rnd.Next(80), rnd.Next(80) };
             fillColor = "\"rgba(" + c[0] + "," + c[1] + "," + c[2] + ",0.5)\"";
             strokeColor = "\"rgba(" + c[0] + "," + c[1] + "," + c[2] + ",0.8)\"";
@@ -557,7 +557,7 @@ namespace Project_Management_Information_System1._0
                 if (Request.QueryString[0][0] != 'n')
                 {
                     LoadStatement(Request.QueryString[0].ToString());
-                    q3 = " TToggle('ifa01','pb01'); TToggle('ifa02','pb02'); TToggle('ifa02','pb02'); noty({text:'Statement No. #" + HttpUtility.JavaScriptStringEncode(txtSNumber.Value) + " loaded successfully.',layout:'top', type:'success'});";
+                    q3 = " TToggle('ifa01','pb01'); TToggle('ifa02','pb02'); noty({text:'Statement No. #" + HttpUtility.JavaScriptStringEncode(txtSNumber.Value) + " loaded successfully.',layout:'top', type:'success'});";
                 }
                 else
                 {
