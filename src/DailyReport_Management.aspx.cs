@@ -96,7 +96,7 @@ namespace Project_Management_Information_System1._0
             DateTime newDT = DateTime.Now.AddDays(-1);
             DateTime databaseDT = new DateTime(newDT.Year, newDT.Month, newDT.Day);
 
-            RndGen = new Random((int)System.DateTime.Now.Ticks / 10000000);
+            RndGen = new Random(Guid.NewGuid().GetHashCode());
 
             if (Session["SI"] == null)
             {
@@ -269,6 +269,7 @@ namespace Project_Management_Information_System1._0
 
         protected void btnVerify_Click(object sender, EventArgs e)
         {
+            if (SI.DailyReport > Access_Type.Read_Only) return;
             string[] parts = txtDRDate.Value.Split('/');
             DateTime myDate = new DateTime(Convert.ToInt32(parts[0]), Convert.ToInt32(parts[1]), Convert.ToInt32(parts[2]));
             Confirmation(myDate.Ticks.ToString(), (Enum_Stations)Convert.ToInt32(dpStationList.SelectedValue));

@@ -28,7 +28,7 @@ namespace Project_Management_Information_System1._0
                 FileInfo Templatefile = new FileInfo(HttpContext.Current.Server.MapPath(FileAddress));
                 File.Copy(HttpContext.Current.Server.MapPath(FileAddress), HttpContext.Current.Server.MapPath(@"Reports//Download Excel//" + FN + ".xlsx"));
                 FileInfo existingFile = new FileInfo(HttpContext.Current.Server.MapPath(@"Reports//Download Excel//" + FN + ".xlsx"));
-                ExcelPackage ep = new ExcelPackage(existingFile);
+                using ExcelPackage ep = new ExcelPackage(existingFile);
                 ExcelWorksheet ws = ep.Workbook.Worksheets["گزارش"];
 
                 HR_Class hr = new HR_Class(TDate);

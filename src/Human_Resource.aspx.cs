@@ -103,7 +103,7 @@ namespace Project_Management_Information_System1._0
                 Log_Class.Log(SI.User_Name, DateTime.Now, Parts_enum.HumanResource,
                 Activity_enum.EnterPart);
             }
-            SqlConnection db = new SqlConnection(DB_BaseClass.ConnectionStringStr);
+            using SqlConnection db = new SqlConnection(DB_BaseClass.ConnectionStringStr);
             db.Open();
             RPContent = "";
 
@@ -115,7 +115,7 @@ namespace Project_Management_Information_System1._0
 
             for (int i = 0; i < Sedt.Rows.Count; i++)
             {
-                RPContent = RPContent + "<tr><td>" + (i + 1).ToString() + "</td><td>Report - Date " + Sedt.Rows[i][1].ToString() + "</td>";
+                RPContent = RPContent + "<tr><td>" + (i + 1).ToString() + "</td><td>Report - Date " + HttpUtility.HtmlEncode(Sedt.Rows[i][1].ToString()) + "</td>";
                 RPContent = RPContent + "<td><a href=\"#\" class=\"glyphicon glyphicon-pencil\" onclick=\"javascript:RP_Det('" + Sedt.Rows[i][0].ToString() + "');\" /></td>";
                 RPContent = RPContent + "<td><a href=\"#\" class=\"glyphicon glyphicon-trash\" onclick=\"javascript:RP_Del('" + Sedt.Rows[i][0].ToString() + "');\" /></td></tr>";
             }
@@ -150,7 +150,7 @@ namespace Project_Management_Information_System1._0
                 try
                 {
                     TextBox txt = (TextBox)CItem;
-                    if (txt.Text == "")
+                    if (txt.Text == "" || (txt != txtTDate && !int.TryParse(txt.Text, out _)))
                     {
                         NotFilled = true;
                         break;
@@ -289,8 +289,8 @@ namespace Project_Management_Information_System1._0
             Labels1.Add("T3");
             Labels1.Add("T4");
             CRasmi.BgColor = "#F7464A";
-            CGharardadi.BgColor = "#46BFBD";
-            CVazife.BgColor = "#FDB45C";
+            CGharardadi.BgColor = "#FDB45C";
+            CVazife.BgColor = "#46BFBD";
             CSati.BgColor = "#9B9BFF";
 
             ChartJS_Class CG1 = new ChartJS_Class(Labels1, Dss1, Chart_Type.Pie);
@@ -325,10 +325,10 @@ namespace Project_Management_Information_System1._0
             Labels2.Add("Master");
             Labels2.Add("PhD");
             CCycle.BgColor = "#F7464A";
-            CDiplom.BgColor = "#46BFBD";
-            CBachelor.BgColor = "#FDB45C";
-            Cmaster.BgColor = "#64508C";
-            CPhD.BgColor = "#9B9BFF";
+            CDiplom.BgColor = "#FDB45C";
+            CBachelor.BgColor = "#46BFBD";
+            Cmaster.BgColor = "#9B9BFF";
+            CPhD.BgColor = "#64508C";
 
             ChartJS_Class CG2 = new ChartJS_Class(Labels2, Dss2, Chart_Type.Pie);
             String ScriptOut2 = CG2.GenerateChartJS();
@@ -423,9 +423,9 @@ namespace Project_Management_Information_System1._0
                         Labels.Add(IM.TDate);
                     }
                     ds.Backgroundcolor = new List<string>();
-                    ds.Backgroundcolor.Add("#F7464A");
+                    ds.Backgroundcolor.Add("#9B9BFF");
                     ds1.Backgroundcolor = new List<string>();
-                    ds1.Backgroundcolor.Add("#46BFBD");
+                    ds1.Backgroundcolor.Add("#FDB45C");
                     ds2.Backgroundcolor = new List<string>();
                     ds2.Backgroundcolor.Add("#64508C");
                     ds3.Backgroundcolor = new List<string>();
@@ -433,9 +433,9 @@ namespace Project_Management_Information_System1._0
                     ds4.Backgroundcolor = new List<string>();
                     ds4.Backgroundcolor.Add("#F7464A");
                     ds.Hovercolor = new List<string>();
-                    ds.Hovercolor.Add("#FF5A5E");
+                    ds.Hovercolor.Add("#9B9BFF");
                     ds1.Hovercolor = new List<string>();
-                    ds1.Hovercolor.Add("#46BFBD");
+                    ds1.Hovercolor.Add("#FDB45C");
                     ds2.Hovercolor = new List<string>();
                     ds2.Hovercolor.Add("#64508C");
                     ds3.Hovercolor = new List<string>();
@@ -482,7 +482,7 @@ namespace Project_Management_Information_System1._0
                     ds2.Backgroundcolor = new List<string>();
                     ds2.Backgroundcolor.Add("#64508C");
                     ds3.Backgroundcolor = new List<string>();
-                    ds3.Backgroundcolor.Add("#46BFBD");
+                    ds3.Backgroundcolor.Add("#FDB45C");
                     ds.Hovercolor = new List<string>();
                     ds.Hovercolor.Add("#FF5A5E");
                     ds1.Hovercolor = new List<string>();
@@ -490,7 +490,7 @@ namespace Project_Management_Information_System1._0
                     ds2.Hovercolor = new List<string>();
                     ds2.Hovercolor.Add("#64508C");
                     ds3.Hovercolor = new List<string>();
-                    ds3.Hovercolor.Add("#46BFBD");
+                    ds3.Hovercolor.Add("#FDB45C");
                     Dss = new List<DataSets>();
                     Dss.Add(ds);
                     Dss.Add(ds1);

@@ -92,7 +92,7 @@ namespace Project_Management_Information_System1._0
                 ClientScript.RegisterStartupScript(GetType(), "", "$('.fa-chevron-up').click();", true);
             }
 
-            SqlConnection Con = new SqlConnection(DB_BaseClass.ConnectionStringStr);
+            using SqlConnection Con = new SqlConnection(DB_BaseClass.ConnectionStringStr);
             Con.Open();
             RPContent = "";
             string SQLQ = "SELECT [User_Code],[User_Name],[F_Name],[L_Name],[Department],[AccLvl] FROM [dbo].[Users] ORDER BY AccLvl";
@@ -173,7 +173,7 @@ namespace Project_Management_Information_System1._0
                     break;
             }
 
-            SqlConnection Con = new SqlConnection(DB_BaseClass.ConnectionStringStr);
+            using SqlConnection Con = new SqlConnection(DB_BaseClass.ConnectionStringStr);
             Con.Open();
             LogContent = "";
             string SQLQ = @"SELECT F.F_Name + ' ' + F.L_Name, T.[User_Name],[TDate],[LPart],[LActvt],[LogStr]

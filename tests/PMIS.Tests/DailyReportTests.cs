@@ -109,6 +109,21 @@ namespace PMIS.Tests
         }
 
         [Fact]
+        public void ReportsSavedOneAfterAnotherKeepItemIdsOfTheirOwn()
+        {
+            DateTime day = Day();
+            try
+            {
+                var bs = Enumerable.Range(1, 4).Select(s => { var b = new Browser(Site).Login(); b.Get(Url(day, s)); return b; }).ToList();
+                foreach (var b in bs)
+                    b.PostBack("$" + P + "btnSaveForm");
+                // 44 items for each of the four stations
+                Assert.Equal("176", Site.Scalar("SELECT COUNT(DISTINCT Item_ID) FROM DR_Items WHERE DR_ID = @p0", day.Ticks.ToString()).ToString());
+            }
+            finally { Clean(day); }
+        }
+
+        [Fact]
         public void FutureDayWarnsAndStationUserSeesOnlyHisStation()
         {
             var b = new Browser(Site).Login();
@@ -128,6 +143,10 @@ namespace PMIS.Tests
                 b.PostBack("$" + P + "btnSaveForm", (P + "txtHRGH", "2"), (P + "dpDRWeather", "4"), (P + "dpStationList", "7"));
                 Assert.Equal("1", Site.Scalar("SELECT DR_Status FROM DR_Station WHERE DR_ID = @p0 AND Station_ID = 6", day.Ticks.ToString()).ToString());
                 Assert.Equal("1", Site.Scalar("SELECT Weather FROM DailyReport WHERE DR_ID = @p0", day.Ticks.ToString()).ToString());
+                // Confirming is the manager's: his verify leaves the report registered.
+                b.Get(Url(day, 6));
+                b.PostBack("$" + P + "btnVerify");
+                Assert.Equal("1", Site.Scalar("SELECT DR_Status FROM DR_Station WHERE DR_ID = @p0 AND Station_ID = 6", day.Ticks.ToString()).ToString());
             }
             finally
             {

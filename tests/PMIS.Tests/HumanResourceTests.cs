@@ -69,6 +69,14 @@ namespace PMIS.Tests
         }
 
         [Fact]
+        public void ListShowsAMarkedUpDateAsText()
+        {
+            string code = AddReport("<b>x</b>", DateTime.Now, 1);
+            try { Assert.Contains("Report - Date &lt;b&gt;x&lt;/b&gt;</td>", Open().Html); }
+            finally { Site.Query("DELETE FROM Human_Resource WHERE Code = @p0", code); }
+        }
+
+        [Fact]
         public void AnEmptyFieldSavesNothing()
         {
             string tDate = "2990/" + new Random().Next(10000, 99999);
