@@ -38,7 +38,7 @@ namespace Project_Management_Information_System1._0
                 + string.Join(",", d.data.Select(v => v.ToString(CultureInfo.InvariantCulture))) + "],backgroundColor:"
                 + (d.Backgroundcolor != null && d.Backgroundcolor.Count == 1 ? "'" + d.Backgroundcolor[0] + "'" : Strings(d.Backgroundcolor))
                 + ",hoverBackgroundColor:" + Strings(d.Hovercolor) + "}"));
-            return "type:'" + (Type == Chart_Type.doughnut ? "doughnut" : Type.ToString().ToLower()) + "',data:{labels:" + Strings(Labels) + ",datasets:[" + sets + "]}"
+            return "type:'" + Type.ToString().ToLower() + "',data:{labels:" + Strings(Labels) + ",datasets:[" + sets + "]}"
                 + (string.IsNullOrEmpty(Extra) ? "" : "," + Extra);
         }
     }

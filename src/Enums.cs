@@ -25,7 +25,7 @@ public enum Table_Names { WBS, Users, Human_Resource, Eqs_Items, Virtual_Tours, 
 
 namespace Project_Management_Information_System1._0
 {
-    public enum Chart_Type { doughnut, Pie, Bar, Doghoo = doughnut }
+    public enum Chart_Type { doughnut, Pie, Bar }
     public enum HR_Report_Types { Projects, Education, Position }
     public enum Enum_Stations
     {

@@ -522,7 +522,7 @@ namespace Project_Management_Information_System1._0
 
             DataSets DS11 = new DataSets();
 
-            DS11.ChartType = Chart_Type.Doghoo;
+            DS11.ChartType = Chart_Type.doughnut;
 
             DS11.Label = "Project";
 
@@ -530,7 +530,7 @@ namespace Project_Management_Information_System1._0
 
             DataSets DS12 = new DataSets();
 
-            DS12.ChartType = Chart_Type.Doghoo;
+            DS12.ChartType = Chart_Type.doughnut;
 
             DS12.Label = "Owner";
 
@@ -538,7 +538,7 @@ namespace Project_Management_Information_System1._0
 
             DataSets DS13 = new DataSets();
 
-            DS13.ChartType = Chart_Type.Doghoo;
+            DS13.ChartType = Chart_Type.doughnut;
 
             DS13.Label = "Type";
 
@@ -704,19 +704,19 @@ namespace Project_Management_Information_System1._0
 
 
 
-            CJS1 = new ChartJS_Class(L1, DS1, Chart_Type.Doghoo, "");
+            CJS1 = new ChartJS_Class(L1, DS1, Chart_Type.doughnut, "");
 
 
 
             string MyChartProject = CJS1.GenerateChartJS();
 
-            CJS1 = new ChartJS_Class(L2, DS2, Chart_Type.Doghoo, "");
+            CJS1 = new ChartJS_Class(L2, DS2, Chart_Type.doughnut, "");
 
             string MyChartMalek = CJS1.GenerateChartJS();
 
 
 
-            CJS1 = new ChartJS_Class(L3, DS3, Chart_Type.Doghoo, "");
+            CJS1 = new ChartJS_Class(L3, DS3, Chart_Type.doughnut, "");
 
             string MyChartType = CJS1.GenerateChartJS();
 
