@@ -6,7 +6,7 @@ public enum Access_Type
     // to reading; the remaining names all mean "no access".
     ReadWrite = 1, Reader_Group = 1, Read_Only = 1,
     Station = 2, View = 2,
-    ReportOperator = 3, DisAccess = 3, Inaccessible = 3, NoAccess = 3, No_Access = 3, N = 3
+    ReportOperator = 3, DisAccess = 3, Inaccessible = 3, NoAccess = 3, No_Access = 3
 }
 
 public enum Parts_enum

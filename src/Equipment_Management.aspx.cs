@@ -104,7 +104,7 @@ namespace Project_Management_Information_System1._0
 
 
 
-                if (SI.Equipment == Access_Type.N)
+                if (SI.Equipment == Access_Type.NoAccess)
 
                 {
 
