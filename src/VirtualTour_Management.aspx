@@ -24,7 +24,7 @@
             <input id="txtCreatTitle1" runat="server" class="form-control" placeholder="عنوان" />
             <textarea id="txtCreatDescription1" runat="server" class="form-control" placeholder="توضیحات"></textarea>
             <asp:FileUpload ID="flFile" runat="server" />
-            <asp:Button ID="btnMMM" runat="server" Text="ایجاد" CssClass="btn btn-primary" OnClick="btnMMM_Click" />
+            <asp:Button ID="btnCreate" runat="server" Text="ایجاد" CssClass="btn btn-primary" OnClick="btnCreate_Click" />
         </div>
         <div class="col-md-7" id="divSetting" style="<%= IsSetting ? "" : "display:none" %>">
             <img id="imgPic" runat="server" style="width:100%;" />

@@ -37,7 +37,7 @@ namespace Project_Management_Information_System1._0
         protected HtmlInputText txtTargetPosID;
         protected HtmlInputText txtmouseleft1;
         protected HtmlInputText txtmousetop1;
-        protected Button btnMMM;
+        protected Button btnCreate;
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -160,7 +160,7 @@ namespace Project_Management_Information_System1._0
             return (ListN);
         }
 
-        protected void btnMMM_Click(object sender, EventArgs e)
+        protected void btnCreate_Click(object sender, EventArgs e)
         {
             VirtualTourClass VTC = new VirtualTourClass();
             VTC.VT_ID = DateTime.Now.Ticks.ToString();

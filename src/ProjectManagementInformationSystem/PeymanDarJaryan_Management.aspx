@@ -8,7 +8,7 @@
 <body>
     <form id="form1" runat="server">
         <asp:TextBox ID="txtYear" runat="server" />
-        <asp:Button ID="BtnImport" runat="server" Text="بارگذاری" OnClick="btntt_Click" />
+        <asp:Button ID="BtnImport" runat="server" Text="بارگذاری" OnClick="BtnImport_Click" />
         <div id="ResultContainer" runat="server">
             <asp:Table ID="ProgressTable" runat="server" />
         </div>

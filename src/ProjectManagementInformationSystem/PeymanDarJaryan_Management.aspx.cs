@@ -68,7 +68,7 @@ namespace ProjectManagementInformationSystem
             conn.Close();
         }
 
-        protected void btntt_Click(object sender, EventArgs e)
+        protected void BtnImport_Click(object sender, EventArgs e)
         {
             string Year = txtYear.Text;
 

@@ -4,7 +4,7 @@
     <div class="row">
         <div class="col-md-6 form-inline">
             <h4>پیشرفت فیزیکی</h4>
-            <asp:DropDownList ID="dpPhDates" runat="server" CssClass="form-control" AutoPostBack="true" OnSelectedIndexChanged="dpPhDates_Changed1" />
+            <asp:DropDownList ID="dpPhDates" runat="server" CssClass="form-control" AutoPostBack="true" OnSelectedIndexChanged="dpPhDates_Changed" />
             <asp:DropDownList ID="dpPhType" runat="server" CssClass="form-control" />
             برنامه ای <asp:TextBox ID="txtPhSch" runat="server" CssClass="form-control" />
             واقعی <asp:TextBox ID="txtPhActual" runat="server" CssClass="form-control" />

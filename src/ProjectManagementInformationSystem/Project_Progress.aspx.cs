@@ -109,7 +109,7 @@ namespace ProjectManagementInformationSystem
 
         }
 
-        protected void dpPhDates_Changed1(object sender, EventArgs e)
+        protected void dpPhDates_Changed(object sender, EventArgs e)
         {
             string sCode = dpPhDates.SelectedValue;
 
