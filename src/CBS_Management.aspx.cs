@@ -72,7 +72,7 @@ namespace Project_Management_Information_System1._0
                 // Columns are read by position, so the WBS table's column order must match this
                 // constructor, and column 2 must parse as an integer.
                 WBS_Class x = new WBS_Class( item[0].ToString(), item[1].ToString(), Convert.ToInt32(item[2].ToString()), item[3].ToString(), item[4].ToString(), item[5].ToString());
-                x.q = item[6].ToString();
+                x.CBS_Count = item[6].ToString();
                 WBS_List.Add(x);
             }
             WBS_List = WBS_List.OrderBy(x => x.WBS_ID).ToList();
@@ -80,7 +80,7 @@ namespace Project_Management_Information_System1._0
             {
                 ListItem l = new ListItem(item.Description + "--" + item.WBS_ID, item.WBS_ID);
                 // Items with exactly one linked CBS row are still listed but cannot be selected.
-                if (item.q == "1") l.Enabled = false;
+                if (item.CBS_Count == "1") l.Enabled = false;
                 lstItems.Items.Add(l);
             }
 

@@ -8,7 +8,7 @@ namespace Project_Management_Information_System1._0
     public class HR_Class : DB_BaseClass
     {
         public string Code, User_Code, TDate;
-        public int Line2, Line3, Data1, Rasmi, Gharardaadi, Vazife, Saati, Edu_PhD, Edu_Master, Edu_Bachelor, Edu_Diploma, Edu_Cycle;
+        public int Line2, Line3, LineOther, Rasmi, Gharardaadi, Vazife, Saati, Edu_PhD, Edu_Master, Edu_Bachelor, Edu_Diploma, Edu_Cycle;
         public HR_Class() { }
 
         /// <summary>The report with this code; the counts stay 0 when there is none.</summary>
@@ -39,7 +39,7 @@ namespace Project_Management_Information_System1._0
             TDate = R["TDate"].ToString();
             Line2 = Convert.ToInt32(R["Line2"]);
             Line3 = Convert.ToInt32(R["Line3"]);
-            Data1 = Convert.ToInt32(R["Data1"]);
+            LineOther = Convert.ToInt32(R["Data1"]);
             Rasmi = Convert.ToInt32(R["Rasmi"]);
             Gharardaadi = Convert.ToInt32(R["Gharardaadi"]);
             Vazife = Convert.ToInt32(R["Vazife"]);

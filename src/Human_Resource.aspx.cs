@@ -173,7 +173,7 @@ namespace Project_Management_Information_System1._0
             HRitem.TDate = txtTDate.Text;
             HRitem.Line2 = Convert.ToInt32(txtLine2.Text);
             HRitem.Line3 = Convert.ToInt32(txtLine3.Text);
-            HRitem.Data1 = Convert.ToInt32(txtOtherP.Text);
+            HRitem.LineOther = Convert.ToInt32(txtOtherP.Text);
             HRitem.Rasmi = Convert.ToInt32(txtRasmi.Text);
             HRitem.Gharardaadi = Convert.ToInt32(txtGharardaadi.Text);
             HRitem.Vazife = Convert.ToInt32(txtVazife.Text);
@@ -188,7 +188,7 @@ namespace Project_Management_Information_System1._0
                 HRitem.Line3.ToString(), HRitem.Line2.ToString(), HRitem.Rasmi.ToString(),
                 HRitem.Gharardaadi.ToString(), HRitem.Vazife.ToString(), HRitem.Saati.ToString(),
                 HRitem.Edu_PhD.ToString(), HRitem.Edu_Master.ToString(), HRitem.Edu_Bachelor.ToString(),
-                HRitem.Edu_Diploma.ToString(), HRitem.Edu_Cycle.ToString(), HRitem.Data1.ToString() });
+                HRitem.Edu_Diploma.ToString(), HRitem.Edu_Cycle.ToString(), HRitem.LineOther.ToString() });
             Log_Class.Log(SI.User_Name, DateTime.Now, Parts_enum.HumanResource, Activity_enum.Save);
             Response.Redirect("Human_Resource.aspx");
         }
@@ -201,14 +201,14 @@ namespace Project_Management_Information_System1._0
         protected void MakeReport()
         {
             HR_Class HRI = new HR_Class(dpRPList1.SelectedValue);
-            double Total_Projects = (HRI.Line2 + HRI.Line3 + HRI.Data1);
+            double Total_Projects = (HRI.Line2 + HRI.Line3 + HRI.LineOther);
             //progress
             lblLine2C.InnerHtml = HRI.Line2.ToString();
             lblLine2R.InnerHtml = ((double)(HRI.Line2 * 100d) / Total_Projects).ToString("0.0") + "%";
             lblLine3C.InnerHtml = HRI.Line3.ToString();
             lblLine3R.InnerHtml = ((double)(HRI.Line3 * 100d) / Total_Projects).ToString("0.0") + "%";
-            lblLineOtherC.InnerHtml = HRI.Data1.ToString();
-            lblLineOtherR.InnerHtml = ((double)(HRI.Data1 * 100d) / Total_Projects).ToString("0.0") + "%";
+            lblLineOtherC.InnerHtml = HRI.LineOther.ToString();
+            lblLineOtherR.InnerHtml = ((double)(HRI.LineOther * 100d) / Total_Projects).ToString("0.0") + "%";
             lblProjTC.InnerHtml = Total_Projects.ToString("0");
             //OZv
             lblRasC.InnerHtml = HRI.Rasmi.ToString();
@@ -245,7 +245,7 @@ namespace Project_Management_Information_System1._0
             ds.data = new List<decimal>();
             ds.data.Add(HRI.Line2);
             ds.data.Add(HRI.Line3);
-            ds.data.Add(HRI.Data1);
+            ds.data.Add(HRI.LineOther);
             ds.Backgroundcolor = new List<string>();
             ds.Backgroundcolor.Add("#F7464A");
             ds.Backgroundcolor.Add("#FDB45C");
@@ -374,7 +374,7 @@ namespace Project_Management_Information_System1._0
                     {
                         ds.data.Add(IM.Line2);
                         ds1.data.Add(IM.Line3);
-                        ds2.data.Add(IM.Data1);
+                        ds2.data.Add(IM.LineOther);
                         Labels.Add(IM.TDate);
                     }
                     ds.Backgroundcolor = new List<string>();

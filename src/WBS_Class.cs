@@ -8,7 +8,7 @@ namespace Project_Management_Information_System1._0
     /// </summary>
     public class WBS_Class : DB_BaseClass
     {
-        public string WBS_ID, Description, q;
+        public string WBS_ID, Description, CBS_Count;
         public int WBS_Level;
 
         public WBS_Class() { }
