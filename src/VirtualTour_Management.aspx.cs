@@ -101,13 +101,13 @@ namespace Project_Management_Information_System1._0
                     }
                     else if (mode == "default") {
                         VirtualTourClass VTC = new VirtualTourClass(id);
-                        using (SqlConnection sqlSQL008 = new SqlConnection(DB_BaseClass.ConnectionStringStr))
+                        using (SqlConnection conn = new SqlConnection(DB_BaseClass.ConnectionStringStr))
                         {
-                            sqlSQL008.Open();
-                            string SQLstring008 = "UPDATE [dbo].[VirtualTours] SET [IsDefault] = 0 WHERE Station_ID = " + ((int)VTC.VT_Station).ToString();
-                            SqlCommand sqlcmd008 = new SqlCommand(SQLstring008, sqlSQL008);
-                            int res008 = sqlcmd008.ExecuteNonQuery();
-                            sqlSQL008.Close();
+                            conn.Open();
+                            string SQLStr = "UPDATE [dbo].[VirtualTours] SET [IsDefault] = 0 WHERE Station_ID = " + ((int)VTC.VT_Station).ToString();
+                            SqlCommand cmd = new SqlCommand(SQLStr, conn);
+                            cmd.ExecuteNonQuery();
+                            conn.Close();
                         }
                         VTC.IsDefault = 1;
                         VTC.AddUpdate(Table_Names.Virtual_Tours, new string[]{
@@ -180,23 +180,23 @@ namespace Project_Management_Information_System1._0
                 VTC.VT_PosID = VTC.VT_ID;
             }
             else //init vtposition and vt_posID for a tour to make a new position
-            using (SqlConnection sqlSQL007 = new SqlConnection(DB_BaseClass.ConnectionStringStr))
+            using (SqlConnection conn = new SqlConnection(DB_BaseClass.ConnectionStringStr))
             {
-                sqlSQL007.Open();
-                string SQLString007 = "SELECT VT_Position FROM [dbo].[VirtualTours] WHERE VT_PosID = @VT_PosID";
-                SqlDataAdapter sqlcmd007 = new SqlDataAdapter(SQLString007, sqlSQL007);
-                sqlcmd007.SelectCommand.Parameters.AddWithValue("@VT_PosID", txtTargetPosID.Value);
-                DataTable sqltbl007 = new DataTable();
-                sqlcmd007.Fill(sqltbl007);
-                if (sqltbl007.Rows.Count > 0)
+                conn.Open();
+                string SQLStr = "SELECT VT_Position FROM [dbo].[VirtualTours] WHERE VT_PosID = @VT_PosID";
+                SqlDataAdapter da = new SqlDataAdapter(SQLStr, conn);
+                da.SelectCommand.Parameters.AddWithValue("@VT_PosID", txtTargetPosID.Value);
+                DataTable dt = new DataTable();
+                da.Fill(dt);
+                if (dt.Rows.Count > 0)
                 {
-                    string[] tmpv = sqltbl007.Rows[0][0].ToString().Split('!');
+                    string[] tmpv = dt.Rows[0][0].ToString().Split('!');
                     VTC.VT_Position = new decimal[2];
                     VTC.VT_Position[0] = Convert.ToDecimal(tmpv[0]);
                     VTC.VT_Position[1] = Convert.ToDecimal(tmpv[1]);
                     VTC.VT_PosID = txtTargetPosID.Value;
                 }
-                sqlSQL007.Close();
+                conn.Close();
             }
             System.Drawing.Image image = System.Drawing.Image.FromStream(flFile.PostedFile.InputStream);
             flFile.PostedFile.InputStream.Position = 0;
@@ -270,9 +270,9 @@ namespace Project_Management_Information_System1._0
                 Double xRatio = (double)img.Width / maxWidth;
                 Double yRatio = (double)img.Height / maxHeight;
                 Double ratio = Math.Max(xRatio, yRatio);
-                int nnx = (int)Math.Floor(img.Width / ratio);
-                int nny = (int)Math.Floor(img.Height / ratio);
-                Bitmap cpy = new Bitmap(nnx, nny, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                int newWidth = (int)Math.Floor(img.Width / ratio);
+                int newHeight = (int)Math.Floor(img.Height / ratio);
+                Bitmap cpy = new Bitmap(newWidth, newHeight, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                 using (Graphics gr = Graphics.FromImage(cpy))
                 {
                     gr.Clear(Color.Transparent);
@@ -281,7 +281,7 @@ namespace Project_Management_Information_System1._0
                     gr.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 
                     gr.DrawImage(img,
-                        new Rectangle(0, 0, nnx, nny),
+                        new Rectangle(0, 0, newWidth, newHeight),
                         new Rectangle(0, 0, img.Width, img.Height),
                         GraphicsUnit.Pixel);
                 }
