@@ -24,9 +24,9 @@ namespace Project_Management_Information_System1._0
             // The sheet is looked up by exact name, including the trailing space.
             ExcelWorksheet ews = ep.Workbook.Worksheets["بدهی ها "];
 
-            using SqlConnection cs = new SqlConnection(DB_BaseClass.ConnectionStringStr);
+            using SqlConnection conn = new SqlConnection(DB_BaseClass.ConnectionStringStr);
 
-            cs.Open();
+            conn.Open();
             string str;
             // Rows 3 to 26 of columns B and C are imported, except rows 12, 18, 22 and 23.
             for (int j = 3; j <= 26; j++)
@@ -37,17 +37,17 @@ namespace Project_Management_Information_System1._0
                     // B. If no title matches, the subquery yields NULL. An empty amount in C is 0.
                     str = @"INSERT INTO [dbo].[Debts] ([Code],[TDate],[MCode],[Cost])
                              VALUES(@Code, @TDate, (SELECT TOP 1 F.MCode FROM  [dbo].Debt_Items F WHERE F.MTitle = @MTitle), @Cost)";
-                    SqlCommand Ms = new SqlCommand(str, cs);
+                    SqlCommand cmd = new SqlCommand(str, conn);
                     // Each row's Code is the current tick count as text.
-                    Ms.Parameters.Add(new SqlParameter("@Code", DateTime.Now.Ticks.ToString()));
-                    Ms.Parameters.Add(new SqlParameter("@TDate", ews.Cells["E1"].Value.ToString()));
-                    Ms.Parameters.Add(new SqlParameter("@MTitle", Convert.ToString(ews.Cells["B" + j].Value)));
-                    Ms.Parameters.Add(new SqlParameter("@Cost", (ews.Cells["C" + j].Value ?? 0).ToString()));
-                    Ms.ExecuteNonQuery();
+                    cmd.Parameters.Add(new SqlParameter("@Code", DateTime.Now.Ticks.ToString()));
+                    cmd.Parameters.Add(new SqlParameter("@TDate", ews.Cells["E1"].Value.ToString()));
+                    cmd.Parameters.Add(new SqlParameter("@MTitle", Convert.ToString(ews.Cells["B" + j].Value)));
+                    cmd.Parameters.Add(new SqlParameter("@Cost", (ews.Cells["C" + j].Value ?? 0).ToString()));
+                    cmd.ExecuteNonQuery();
                 }
             }
 
-            cs.Close();
+            conn.Close();
         }
     }
 }

@@ -20,12 +20,11 @@ namespace Project_Management_Information_System1._0
         public static string HR_Periodic(string TDate)
         {
             string FileAddress = @"Excel_Templates\HR_Periodic_Template.xlsx";
-            string br = "0";
+            string result = "0";
             try
             {
                 // DeleteUselessFiles parses this tick-based name to decide how old the file is.
                 string FN = DateTime.Now.Ticks.ToString();
-                FileInfo Templatefile = new FileInfo(HttpContext.Current.Server.MapPath(FileAddress));
                 File.Copy(HttpContext.Current.Server.MapPath(FileAddress), HttpContext.Current.Server.MapPath(@"Reports//Download Excel//" + FN + ".xlsx"));
                 FileInfo existingFile = new FileInfo(HttpContext.Current.Server.MapPath(@"Reports//Download Excel//" + FN + ".xlsx"));
                 using ExcelPackage ep = new ExcelPackage(existingFile);
@@ -68,18 +67,18 @@ namespace Project_Management_Information_System1._0
 
 
                     ep.Save();
-                    br = FN;
+                    result = FN;
                 }
                 catch (Exception)
                 {
-                    br = "-2";
+                    result = "-2";
                 }
             }
             catch (Exception)
             {
-                br = "-1";
+                result = "-1";
             }
-            return br;
+            return result;
         }
         /// <summary>
         /// Deletes reports whose tick-count name is more than five minutes old. A file whose name

@@ -513,10 +513,10 @@ namespace Project_Management_Information_System1._0
 
         protected void btnGotoExcel1_Click(object sender, EventArgs e)
         {
-            String RR = Excel_Template_Filler.HR_Periodic(dpRPList1.SelectedValue);
-            if (RR[0] != '-')
+            String Result = Excel_Template_Filler.HR_Periodic(dpRPList1.SelectedValue);
+            if (Result[0] != '-')
             {
-                DownloadFile("Reports/Download Excel/" + RR + ".xlsx");
+                DownloadFile("Reports/Download Excel/" + Result + ".xlsx");
             }
         }
 

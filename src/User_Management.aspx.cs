@@ -201,8 +201,8 @@ namespace Project_Management_Information_System1._0
             }
             this.DataBind();
 
-            string XX = " TToggle('ifa01','pb01'); TToggle('ifa02','pb02');";
-            ClientScript.RegisterStartupScript(this.GetType(), "", XX, true);
+            string JSTR = " TToggle('ifa01','pb01'); TToggle('ifa02','pb02');";
+            ClientScript.RegisterStartupScript(this.GetType(), "", JSTR, true);
         }
 
         protected void btnNewUser_Click(object sender, EventArgs e)

@@ -35,8 +35,8 @@ namespace Project_Management_Information_System1._0
             DataTable tblWBSTable = new DataTable();
             using SqlConnection PMIS_Connection = new SqlConnection(DB_BaseClass.ConnectionStringStr);
             PMIS_Connection.Open();
-            string insertCommand = "SELECT * FROM [dbo].[WBS] M ORDER BY WBS_Level, WBS_ID";
-            SqlCommand cmd = new SqlCommand(insertCommand, PMIS_Connection);
+            string selectCommand = "SELECT * FROM [dbo].[WBS] M ORDER BY WBS_Level, WBS_ID";
+            SqlCommand cmd = new SqlCommand(selectCommand, PMIS_Connection);
             SqlDataAdapter da = new SqlDataAdapter(cmd);
             da.Fill(tblWBSTable);
             string WBS_ID = "var WBS_ID = new Array(";
