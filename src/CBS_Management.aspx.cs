@@ -86,9 +86,7 @@ namespace Project_Management_Information_System1._0
 
             FileInfo existingFile = new FileInfo("C:\\Users\\jdoe\\Desktop\\940331.xlsx");
             using ExcelPackage ep = new ExcelPackage(existingFile);
-            ExcelWorkbook wb = ep.Workbook;
-            ExcelWorksheets wses = wb.Worksheets;
-            ExcelWorksheet ws = wses["معین "];
+            ExcelWorksheet ws = ep.Workbook.Worksheets["معین "];
             Dictionary<string, string> MoEn = new Dictionary<string, string>();
 
             // Reads rows 3 through 1568 of column B. An empty cell reads as an empty text.
@@ -104,17 +102,16 @@ namespace Project_Management_Information_System1._0
                     // everything after the tenth character is the name. For example, "123456789
                     // Cash" gives key "123456789" and name "Cash". On duplicate keys the first
                     // entry wins.
-                    string s1 = txt.Substring(0, 9);
-                    string s2 = txt.Remove(0, 10);
-                    if (!MoEn.ContainsKey(s1))
+                    string code = txt.Substring(0, 9);
+                    string name = txt.Remove(0, 10);
+                    if (!MoEn.ContainsKey(code))
                     {
-                        MoEn.Add(s1, s2);
-                        ListItem l = new ListItem(txt, s1);
+                        MoEn.Add(code, name);
+                        ListItem l = new ListItem(txt, code);
                         lstFin.Items.Add(l);
                     }
                 }
             }
-            return;
         }
 
 
