@@ -34,23 +34,23 @@ namespace Project_Management_Information_System1._0
             DataTable dt = new DataTable();
             da.Fill(dt);
             STMListContent = ""; 
-            foreach (DataRow ds in dt.Rows)
+            foreach (DataRow dr in dt.Rows)
             {
-                string Status = "";
-                string Zmn = "";
-                if (ds[1].ToString()==""){Status = "default\">-"; Zmn = "-";}
-                else if (ds[2].ToString() == "") { Status = "default\">In progress"; Zmn = ds[1].ToString(); }
-                else if (ds[3].ToString() == "") { Status = "primary\">Sent to Consultant"; Zmn = ds[2].ToString(); }
-                else if (ds[4].ToString() == "") { Status = "info\">Confirmed by Consultant"; Zmn = ds[3].ToString(); }
-                else { Status = "success\">Confirmed by Employer"; Zmn = ds[4].ToString(); }
-                STMListContent += "<tr><td valign=\"middle\">" + HttpUtility.HtmlEncode(ds[0].ToString())+ 
-                                "</td><td><span style=\"font-size:12pt;\" class=\"label label-" + Status+ "</span></td>" + 
-                                "<td>" + HttpUtility.HtmlEncode(Zmn) + "</td><td>" + HttpUtility.HtmlEncode(ds[5].ToString()) + "</td>" + 
-                                ( SI.Statement_M > Access_Type.Reader_Group ? "" : "<td><a class=\"glyphicon glyphicon-pencil\" href=\"Statement_M.aspx?=" + HttpUtility.UrlEncode(ds[0].ToString()) + "\"></a></td>" ) +  "</tr>";
+                string label = "";
+                string progress = "";
+                if (dr[1].ToString()==""){label = "default\">-"; progress = "-";}
+                else if (dr[2].ToString() == "") { label = "default\">In progress"; progress = dr[1].ToString(); }
+                else if (dr[3].ToString() == "") { label = "primary\">Sent to Consultant"; progress = dr[2].ToString(); }
+                else if (dr[4].ToString() == "") { label = "info\">Confirmed by Consultant"; progress = dr[3].ToString(); }
+                else { label = "success\">Confirmed by Employer"; progress = dr[4].ToString(); }
+                STMListContent += "<tr><td valign=\"middle\">" + HttpUtility.HtmlEncode(dr[0].ToString())+ 
+                                "</td><td><span style=\"font-size:12pt;\" class=\"label label-" + label+ "</span></td>" + 
+                                "<td>" + HttpUtility.HtmlEncode(progress) + "</td><td>" + HttpUtility.HtmlEncode(dr[5].ToString()) + "</td>" + 
+                                ( SI.Statement_M > Access_Type.Reader_Group ? "" : "<td><a class=\"glyphicon glyphicon-pencil\" href=\"Statement_M.aspx?=" + HttpUtility.UrlEncode(dr[0].ToString()) + "\"></a></td>" ) +  "</tr>";
             }
             C.Close();
 
-            string q = "";
+            string nScript = "";
             if (!Page.IsPostBack)
             {
                 LoadReports("1","0");
@@ -60,14 +60,14 @@ namespace Project_Management_Information_System1._0
                     if (Request.QueryString[0][0] != 'n')
                     {
                         LoadStatement(Request.QueryString[0].ToString());
-                        q = " TToggle('ifa01','pb01'); TToggle('ifa02','pb02'); noty({text:'Statement No. #" + HttpUtility.JavaScriptStringEncode(txtSNumber.Value) + " Loaded Successfully.',layout:'top', type:'success'});";
+                        nScript = " TToggle('ifa01','pb01'); TToggle('ifa02','pb02'); noty({text:'Statement No. #" + HttpUtility.JavaScriptStringEncode(txtSNumber.Value) + " Loaded Successfully.',layout:'top', type:'success'});";
                     }
                     else
                     {
                         txtSNumber.Value = Request.QueryString[0].ToString().Split('-')[1];
-                        q = " TToggle('ifa01','pb01'); noty({text:'You can submit the Statement No. #" + HttpUtility.JavaScriptStringEncode(Request.QueryString[0].ToString().Split('-')[1]) + ".',layout:'top', type:'information'});";
+                        nScript = " TToggle('ifa01','pb01'); noty({text:'You can submit the Statement No. #" + HttpUtility.JavaScriptStringEncode(Request.QueryString[0].ToString().Split('-')[1]) + ".',layout:'top', type:'information'});";
                     }
-                    ClientScript.RegisterStartupScript(this.GetType(), "", q, true);
+                    ClientScript.RegisterStartupScript(this.GetType(), "", nScript, true);
                 }
             }
         }
@@ -151,21 +151,21 @@ namespace Project_Management_Information_System1._0
                     S.AddUpdate(); // Actually does Add or Update        
                     ClearForm();
                     Log_Class.Log(SI.User_Name, DateTime.Now, Parts_enum.Statements, Activity_enum.Add);
-                    string q = "noty({text:'اطلاعات صورت وضعیت شماره " + HttpUtility.JavaScriptStringEncode(txtSNumber.Value) + " با موفقیت ثبت شد.',layout:'top', type:'success'});";
-                    ClientScript.RegisterStartupScript(this.GetType(), "", q, true);
+                    string nScript = "noty({text:'اطلاعات صورت وضعیت شماره " + HttpUtility.JavaScriptStringEncode(txtSNumber.Value) + " با موفقیت ثبت شد.',layout:'top', type:'success'});";
+                    ClientScript.RegisterStartupScript(this.GetType(), "", nScript, true);
                     Response.Redirect("Statement_M.aspx");
 
                 }
                 else
                 {
-                    string q = "noty({text:'لطفا شماره صحیح برای صورت وضعیت وارد کنید',layout:'top', type:'warning'});";
-                    ClientScript.RegisterStartupScript(this.GetType(), "", q, true);
+                    string nScript = "noty({text:'لطفا شماره صحیح برای صورت وضعیت وارد کنید',layout:'top', type:'warning'});";
+                    ClientScript.RegisterStartupScript(this.GetType(), "", nScript, true);
                 }
             }
             catch (Exception)
             {
-                string q = "noty({text:'اشکالی در ثبت اطلاعات وجود دارد.',layout:'top', type:'danger'});";
-                ClientScript.RegisterStartupScript(this.GetType(), "", q, true);
+                string nScript = "noty({text:'اشکالی در ثبت اطلاعات وجود دارد.',layout:'top', type:'danger'});";
+                ClientScript.RegisterStartupScript(this.GetType(), "", nScript, true);
             }
         }
 
@@ -224,7 +224,7 @@ namespace Project_Management_Information_System1._0
             if (n != "")
             {
                 Statement_Main S = Statement_Main.LoadStatement(n);
-                string Code = ""; string Date = "";
+                string label = ""; string progress = "";
                 if (S != null)
                 {
                     txtSNumber.Value = n;
@@ -236,7 +236,7 @@ namespace Project_Management_Information_System1._0
                     txtIP_Euro_C.Value = S.In_Progress_Euro_C.ToString("0,0");
                     txtIP_Date1.Value = S.In_Progress_Date;
                     txtIP_N.Value = S.In_Progress_Number;
-                    if (S.In_Progress_Date != "") { Date = S.In_Progress_Date; Code = "در دست تهیه"; }
+                    if (S.In_Progress_Date != "") { progress = S.In_Progress_Date; label = "در دست تهیه"; }
 
                     txtCS_Rial1.Value = S.Consultant_Sent_Rial.ToString("0,0");
                     txtCS_Euro1.Value = S.Consultant_Sent_Euro.ToString("0,0");
@@ -244,7 +244,7 @@ namespace Project_Management_Information_System1._0
                     txtCS_Euro_C.Value = S.Consultant_Sent_Euro_C.ToString("0,0");
                     txtCS_Date1.Value = S.Consultant_Sent_Date;
                     txtCS_N.Value = S.Consultant_Sent_Number;
-                    if (S.Consultant_Sent_Date != "") { Date = S.Consultant_Sent_Date; Code = "ارائه به مشاور"; }
+                    if (S.Consultant_Sent_Date != "") { progress = S.Consultant_Sent_Date; label = "ارائه به مشاور"; }
 
                     txtCC_Rial1.Value = S.Consultant_Confirmed_Rial.ToString("0,0");
                     txtCC_Euro1.Value = S.Consultant_Confirmed_Euro.ToString("0,0");
@@ -252,7 +252,7 @@ namespace Project_Management_Information_System1._0
                     txtCC_Euro_C.Value = S.Consultant_Confirmed_Euro_C.ToString("0,0");
                     txtCC_Date1.Value = S.Consultant_Confirmed_Date;
                     txtCC_N.Value = S.Consultant_Confirmed_Number;
-                    if (S.Consultant_Confirmed_Date != "") { Date = S.Consultant_Confirmed_Date; Code = "تائید مشاور"; }
+                    if (S.Consultant_Confirmed_Date != "") { progress = S.Consultant_Confirmed_Date; label = "تائید مشاور"; }
 
                     txtTC_Rial1.Value = S.TaskMaster_Confirmed_Rial.ToString("0,0");
                     txtTC_Euro1.Value = S.TaskMaster_Confirmed_Euro.ToString("0,0");
@@ -260,7 +260,7 @@ namespace Project_Management_Information_System1._0
                     txtTC_Euro_C.Value = S.TaskMaster_Confirmed_Euro_C.ToString("0,0");
                     txtTC_Date1.Value = S.TaskMaster_Confirmed_Date;
                     txtTC_N.Value = S.TaskMaster_Confirmed_Number;
-                    if (S.TaskMaster_Confirmed_Date != "") { Date = S.TaskMaster_Confirmed_Date; Code = "تائید کارفرما"; }
+                    if (S.TaskMaster_Confirmed_Date != "") { progress = S.TaskMaster_Confirmed_Date; label = "تائید کارفرما"; }
 
 
                     txtPaidRial.Value = S.STMD.Received_Rial.ToString("0,0");
@@ -289,7 +289,7 @@ namespace Project_Management_Information_System1._0
         }
 
 
-        protected void LoadReports(string s, string f)
+        protected void LoadReports(string startStatement, string endStatement)
         {
             SqlConnection C = new SqlConnection(DB_BaseClass.ConnectionStringStr);
             C.Open();
@@ -313,60 +313,60 @@ namespace Project_Management_Information_System1._0
             int Last = 0;
             if (dt.Rows.Count > 0)
             {
-                DataRow ds = dt.Rows[0];
-                txtIPC.InnerHtml = HttpUtility.HtmlEncode(ds["IPC"].ToString());
-                txtIPD.InnerHtml = HttpUtility.HtmlEncode(ds["IPD"].ToString());
-                txtIPN.InnerHtml = HttpUtility.HtmlEncode(ds["IPN"].ToString());
-                txtIPR.InnerHtml = Convert.ToDecimal(ds["IPR"]).ToString("0,0");
-                txtIPE.InnerHtml = Convert.ToDecimal(ds["IPE"]).ToString("0,0");
-                txtCSC.InnerHtml = HttpUtility.HtmlEncode(ds["CSC"].ToString());
-                txtCSD.InnerHtml = HttpUtility.HtmlEncode(ds["CSD"].ToString());
-                txtCSN.InnerHtml = HttpUtility.HtmlEncode(ds["CSN"].ToString());
-                txtCSR.InnerHtml = Convert.ToDecimal(ds["CSR"]).ToString("0,0");
-                txtCSE.InnerHtml = Convert.ToDecimal(ds["CSE"]).ToString("0,0");
-                txtCClaimRial.InnerHtml = Convert.ToDecimal(ds["CSRC"]).ToString("0,0");
-                txtCClaimEuro.InnerHtml = Convert.ToDecimal(ds["CSEC"]).ToString("0,0");
-                txtCCC.InnerHtml = HttpUtility.HtmlEncode(ds["CCC"].ToString());
-                txtCCD.InnerHtml = HttpUtility.HtmlEncode(ds["CCD"].ToString());
-                txtCCN.InnerHtml = HttpUtility.HtmlEncode(ds["CCN"].ToString());
-                txtCCR.InnerHtml = Convert.ToDecimal(ds["CCR"]).ToString("0,0");
-                txtCCE.InnerHtml = Convert.ToDecimal(ds["CCE"]).ToString("0,0");
-                txtCConConfirmRial.InnerHtml = Convert.ToDecimal(ds["CCRC"]).ToString("0,0");
-                txtCConConfirmEuro.InnerHtml = Convert.ToDecimal(ds["CCEC"]).ToString("0,0");
-                txtTCC.InnerHtml = HttpUtility.HtmlEncode(ds["TCC"].ToString());
-                txtTCD.InnerHtml = HttpUtility.HtmlEncode(ds["TCD"].ToString());
-                txtTCN.InnerHtml = HttpUtility.HtmlEncode(ds["TCN"].ToString());
-                txtTCR.InnerHtml = Convert.ToDecimal(ds["TCR"]).ToString("0,0");
-                txtTCE.InnerHtml = Convert.ToDecimal(ds["TCE"]).ToString("0,0");
-                txtCTMConfirmRial.InnerHtml = Convert.ToDecimal(ds["TCRC"]).ToString("0,0");
-                txtCTMConfirmEuro.InnerHtml = Convert.ToDecimal(ds["TCEC"]).ToString("0,0");
+                DataRow dr = dt.Rows[0];
+                txtIPC.InnerHtml = HttpUtility.HtmlEncode(dr["IPC"].ToString());
+                txtIPD.InnerHtml = HttpUtility.HtmlEncode(dr["IPD"].ToString());
+                txtIPN.InnerHtml = HttpUtility.HtmlEncode(dr["IPN"].ToString());
+                txtIPR.InnerHtml = Convert.ToDecimal(dr["IPR"]).ToString("0,0");
+                txtIPE.InnerHtml = Convert.ToDecimal(dr["IPE"]).ToString("0,0");
+                txtCSC.InnerHtml = HttpUtility.HtmlEncode(dr["CSC"].ToString());
+                txtCSD.InnerHtml = HttpUtility.HtmlEncode(dr["CSD"].ToString());
+                txtCSN.InnerHtml = HttpUtility.HtmlEncode(dr["CSN"].ToString());
+                txtCSR.InnerHtml = Convert.ToDecimal(dr["CSR"]).ToString("0,0");
+                txtCSE.InnerHtml = Convert.ToDecimal(dr["CSE"]).ToString("0,0");
+                txtCClaimRial.InnerHtml = Convert.ToDecimal(dr["CSRC"]).ToString("0,0");
+                txtCClaimEuro.InnerHtml = Convert.ToDecimal(dr["CSEC"]).ToString("0,0");
+                txtCCC.InnerHtml = HttpUtility.HtmlEncode(dr["CCC"].ToString());
+                txtCCD.InnerHtml = HttpUtility.HtmlEncode(dr["CCD"].ToString());
+                txtCCN.InnerHtml = HttpUtility.HtmlEncode(dr["CCN"].ToString());
+                txtCCR.InnerHtml = Convert.ToDecimal(dr["CCR"]).ToString("0,0");
+                txtCCE.InnerHtml = Convert.ToDecimal(dr["CCE"]).ToString("0,0");
+                txtCConConfirmRial.InnerHtml = Convert.ToDecimal(dr["CCRC"]).ToString("0,0");
+                txtCConConfirmEuro.InnerHtml = Convert.ToDecimal(dr["CCEC"]).ToString("0,0");
+                txtTCC.InnerHtml = HttpUtility.HtmlEncode(dr["TCC"].ToString());
+                txtTCD.InnerHtml = HttpUtility.HtmlEncode(dr["TCD"].ToString());
+                txtTCN.InnerHtml = HttpUtility.HtmlEncode(dr["TCN"].ToString());
+                txtTCR.InnerHtml = Convert.ToDecimal(dr["TCR"]).ToString("0,0");
+                txtTCE.InnerHtml = Convert.ToDecimal(dr["TCE"]).ToString("0,0");
+                txtCTMConfirmRial.InnerHtml = Convert.ToDecimal(dr["TCRC"]).ToString("0,0");
+                txtCTMConfirmEuro.InnerHtml = Convert.ToDecimal(dr["TCEC"]).ToString("0,0");
                 int csc, ccc, tcc;
-                int.TryParse(ds["CSC"].ToString(), out csc);
-                int.TryParse(ds["CCC"].ToString(), out ccc);
-                int.TryParse(ds["TCC"].ToString(), out tcc);
+                int.TryParse(dr["CSC"].ToString(), out csc);
+                int.TryParse(dr["CCC"].ToString(), out ccc);
+                int.TryParse(dr["TCC"].ToString(), out tcc);
                 Last = Math.Max(csc, Math.Max(ccc, tcc));
             }
 
 
-            if (f == "0")
+            if (endStatement == "0")
             {
                 qry = "SELECT T.Code FROM [dbo].[Statement_Main] T ORDER BY T.Statement_Date";
                 da = new SqlDataAdapter(qry, C);
                 dt = new DataTable();
                 da.Fill(dt);
-                foreach (DataRow ds in dt.Rows)
+                foreach (DataRow dr in dt.Rows)
                 {
-                    dpStdFrom.Items.Add(ds[0].ToString());
-                    dpStdTo.Items.Add(ds[0].ToString());
+                    dpStdFrom.Items.Add(dr[0].ToString());
+                    dpStdTo.Items.Add(dr[0].ToString());
                 }
                 dpStdFrom.SelectedIndex = 0;
                 dpStdTo.SelectedIndex = dpStdTo.Items.Count - 1;                
             }
 
 
-            if (f != "0")
+            if (endStatement != "0")
             {
-                if (s == "1")
+                if (startStatement == "1")
                 {
                     qry = @"SELECT T.Code ,T.Statement_Date
                           ,[In_Progress_Rial],[In_Progress_Euro],[In_Progress_Rial_C],[In_Progress_Euro_C]      
@@ -413,8 +413,8 @@ namespace Project_Management_Information_System1._0
             }
             
             da = new SqlDataAdapter(qry, C);
-            da.SelectCommand.Parameters.AddWithValue("@From", s);
-            da.SelectCommand.Parameters.AddWithValue("@To", f);
+            da.SelectCommand.Parameters.AddWithValue("@From", startStatement);
+            da.SelectCommand.Parameters.AddWithValue("@To", endStatement);
             dt = new DataTable();
             da.Fill(dt);
             C.Close();
@@ -494,33 +494,33 @@ namespace Project_Management_Information_System1._0
             string barChartDataRPDH3 = "{label: \"Confirmed by Employer\", type:\"bar\", fillColor: " + fillColor + ", strokeColor: " + strokeColor + ", pointStrokeColor: " + pointColor + ", pointHighlightFill: " + firstcolor + ", pointHighlightStroke: " + firstcolor + ", data: [";
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                DataRow ds = dt.Rows[i];
-                labels += "\"" + HttpUtility.JavaScriptStringEncode(ds[0].ToString()) + "\",";
-                barChartDataEPDH11 += ds[6].ToString() + ", ";
-                barChartDataRCDH1 += ds[8].ToString() + ", ";
-                if (Convert.ToDecimal(ds[12].ToString()) > 0)
+                DataRow dr = dt.Rows[i];
+                labels += "\"" + HttpUtility.JavaScriptStringEncode(dr[0].ToString()) + "\",";
+                barChartDataEPDH11 += dr[6].ToString() + ", ";
+                barChartDataRCDH1 += dr[8].ToString() + ", ";
+                if (Convert.ToDecimal(dr[12].ToString()) > 0)
                 {
-                    barChartDataEPDH21 += ds[10].ToString() + ", ";
-                    barChartDataRCDH2 += ds[12].ToString() + ", ";
+                    barChartDataEPDH21 += dr[10].ToString() + ", ";
+                    barChartDataRCDH2 += dr[12].ToString() + ", ";
                 }
-                if (Convert.ToDecimal(ds[16].ToString()) > 0)
+                if (Convert.ToDecimal(dr[16].ToString()) > 0)
                 {
-                    barChartDataEPDH31 += ds[14].ToString() + ", ";
-                    barChartDataRCDH3 += ds[16].ToString() + ", ";
+                    barChartDataEPDH31 += dr[14].ToString() + ", ";
+                    barChartDataRCDH3 += dr[16].ToString() + ", ";
                 }
-                barChartDataRPDH1 += ds[7].ToString() + ",";
-                barChartDataEPDH1 += ds[9].ToString() + ",";
-                if (Convert.ToDecimal(ds[13].ToString()) != 0)
+                barChartDataRPDH1 += dr[7].ToString() + ",";
+                barChartDataEPDH1 += dr[9].ToString() + ",";
+                if (Convert.ToDecimal(dr[13].ToString()) != 0)
                 {
-                    barChartDataRPDH2 += ds[11].ToString() + ",";
-                    if (Convert.ToDecimal(ds[13].ToString()) != 0)
-                        barChartDataEPDH2 += ds[13].ToString() + ",";
+                    barChartDataRPDH2 += dr[11].ToString() + ",";
+                    if (Convert.ToDecimal(dr[13].ToString()) != 0)
+                        barChartDataEPDH2 += dr[13].ToString() + ",";
                 }
-                if (Convert.ToDecimal(ds[17].ToString()) != 0)
+                if (Convert.ToDecimal(dr[17].ToString()) != 0)
                 {
-                    barChartDataRPDH3 += ds[15].ToString() + ",";
-                    if (Convert.ToDecimal(ds[17].ToString()) !=0 )
-                        barChartDataEPDH3 += ds[17].ToString() + ",";
+                    barChartDataRPDH3 += dr[15].ToString() + ",";
+                    if (Convert.ToDecimal(dr[17].ToString()) !=0 )
+                        barChartDataEPDH3 += dr[17].ToString() + ",";
                 }
             }
             labels = labels.Remove(labels.Length - 1); labels += ", ''], \n";
@@ -541,8 +541,8 @@ namespace Project_Management_Information_System1._0
             barChartDataEC += labels + " datasets: [ " + barChartDataEPDH1 + barChartDataEPDH2 + barChartDataEPDH3 + "] }; ";
             barChartDataEP += labels + " datasets: [ " + barChartDataRPDH1 + barChartDataRPDH2 + barChartDataRPDH3 + "] }; ";
 
-            string q2 = barChartDataRC + barChartDataRP + barChartDataEC + barChartDataEP;
-            q2 += @" window.onload = function () { 
+            string chartconfig = barChartDataRC + barChartDataRP + barChartDataEC + barChartDataEP;
+            chartconfig += @" window.onload = function () { 
                                 var ctxRC = document.getElementById('canvasSTRC').getContext('2d'); 
                                 var ctxRP = document.getElementById('canvasSTRP').getContext('2d'); 
                                 var ctxEC = document.getElementById('canvasSTEC').getContext('2d'); 
@@ -550,27 +550,27 @@ namespace Project_Management_Information_System1._0
             string Parameters1 = "{scaleBeginAtZero: false, datasetFill: false, scaleLabel: \"<%=(value/1000000000).format()%>\", responsive: false, multiTooltipTemplate: \"<%= (value).format() %>\",pointDot : true, datasetStrokeWidth : 1, pointHitDetectionRadius: 1}";
             string Parameters2 = "{scaleBeginAtZero: false,barStrokeWidth : 2, datasetFill: false, scaleLabel: \"<%=(value/1000000000).format()%>\", responsive: false, multiTooltipTemplate: \"<%= (value).format() %>\", pointHitDetectionRadius: 5}";
             string Parameters3 = "{scaleBeginAtZero: false, datasetFill: false, scaleLabel: \"<%=(value/1000).format()%>\", responsive: false, multiTooltipTemplate: \"<%= (value).format() %>\",pointDot : true, pointHitDetectionRadius: 1}";
-            string q3 = " TToggle('ifa01','pb01'); TToggle('ifa02','pb02');";
+            string nScript = " TToggle('ifa01','pb01'); TToggle('ifa02','pb02');";
             Log_Class.Log(SI.User_Name, DateTime.Now, Parts_enum.Statements, Activity_enum.Show);
             if (Request.QueryString.HasKeys())
             {
                 if (Request.QueryString[0][0] != 'n')
                 {
                     LoadStatement(Request.QueryString[0].ToString());
-                    q3 = " TToggle('ifa01','pb01'); TToggle('ifa02','pb02'); noty({text:'Statement No. #" + HttpUtility.JavaScriptStringEncode(txtSNumber.Value) + " loaded successfully.',layout:'top', type:'success'});";
+                    nScript = " TToggle('ifa01','pb01'); TToggle('ifa02','pb02'); noty({text:'Statement No. #" + HttpUtility.JavaScriptStringEncode(txtSNumber.Value) + " loaded successfully.',layout:'top', type:'success'});";
                 }
                 else
                 {
                     txtSNumber.Value = Request.QueryString[0].ToString().Split('-')[1];
-                    q3 = " TToggle('ifa01','pb01'); noty({text:'You can submit statement No. #" + HttpUtility.JavaScriptStringEncode(Request.QueryString[0].ToString().Split('-')[1]) + ".',layout:'top', type:'information'});";
+                    nScript = " TToggle('ifa01','pb01'); noty({text:'You can submit statement No. #" + HttpUtility.JavaScriptStringEncode(Request.QueryString[0].ToString().Split('-')[1]) + ".',layout:'top', type:'information'});";
                 }
             }
-            q2 += " var myBarRC = new Chart(ctxRC).Overlay(barChartDataRC, " + Parameters1 + " ); " +
+            chartconfig += " var myBarRC = new Chart(ctxRC).Overlay(barChartDataRC, " + Parameters1 + " ); " +
                                     " var myBarRP = new Chart(ctxRP).Overlay(barChartDataRP," + Parameters2 + "); " +
                                     " var myBarEC = new Chart(ctxEC).Overlay(barChartDataEC, " + Parameters3 + " ); " +
-                                    " var myBarEP = new Chart(ctxEP).Overlay(barChartDataEP," + Parameters3 + "); " + q3 + "};";
-            q2 = q2.Replace("data: ]", "data: []").Replace("labels: ,", "labels: [,"); // an empty series or range keeps its brackets
-            ClientScript.RegisterStartupScript(this.GetType(), "", q2, true);
+                                    " var myBarEP = new Chart(ctxEP).Overlay(barChartDataEP," + Parameters3 + "); " + nScript + "};";
+            chartconfig = chartconfig.Replace("data: ]", "data: []").Replace("labels: ,", "labels: [,"); // an empty series or range keeps its brackets
+            ClientScript.RegisterStartupScript(this.GetType(), "", chartconfig, true);
         }
     }
 }
