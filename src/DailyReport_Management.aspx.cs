@@ -330,7 +330,7 @@ namespace Project_Management_Information_System1._0
             if (registeredStations == 20) btnsregister.Disabled = false;
             else
             {
-                btndocomplete.Disabled = true; ;
+                btndocomplete.Disabled = true;
                 btnsregister.Disabled = true;
             }
             if (confirmedStations == 20) btnsconfirm.Disabled = false;
@@ -477,7 +477,7 @@ namespace Project_Management_Information_System1._0
             mDRS.myEquipments.EQ_Cum.Add(-1);
 
 
-            if ((int)mStation < 16)
+            if (mStation < Enum_Stations.Tunnel1)
             {
                 mDRS.myConstruction.Con_ID.Add(DailyReport_Comp.GeneratRandomStr(RndGen, 10));
                 mDRS.myConstruction.Con_Type.Add(Enum_Con_Type.CO1);
@@ -654,7 +654,7 @@ namespace Project_Management_Information_System1._0
                 mDRS.myElectrical.Elec_Cum.Add(-1);
                 mDRS.myElectrical.Elec_Total.Add(-1);
             }
-            else if ((int)mStation >= 16)
+            else if (mStation >= Enum_Stations.Tunnel1)
             {
                 mDRS.myConstruction.Con_ID.Add(DailyReport_Comp.GeneratRandomStr(RndGen, 10));
                 mDRS.myConstruction.Con_Type.Add(Enum_Con_Type.CO12);
@@ -731,7 +731,7 @@ namespace Project_Management_Information_System1._0
             txtEqPompKafkesh.Value = DRS.myEquipments.EQ_Today[DRS.myEquipments.EQ_Type.IndexOf(Enum_EQ_Type.EQ12)].ToString();
             txtEqGhaleb.Value = DRS.myEquipments.EQ_Today[DRS.myEquipments.EQ_Type.IndexOf(Enum_EQ_Type.EQ13)].ToString();
 
-            if ((int)DRS.myStations < 16)
+            if (DRS.myStations < Enum_Stations.Tunnel1)
             {
                 txtConKhakbardari.Value = DRS.myConstruction.Con_Today[DRS.myConstruction.Con_Type.IndexOf(Enum_Con_Type.CO1)].ToString();
                 txtConBetonMegr.Value = DRS.myConstruction.Con_Today[DRS.myConstruction.Con_Type.IndexOf(Enum_Con_Type.CO2)].ToString();
@@ -768,7 +768,7 @@ namespace Project_Management_Information_System1._0
                     txtElecLoole.Value = DRS.myElectrical.Elec_Today[DRS.myElectrical.Elec_Type.IndexOf(Enum_Elec_Type.Elec4)].ToString();
                 }
             }
-            else if ((int)DRS.myStations >= 16)
+            else if (DRS.myStations >= Enum_Stations.Tunnel1)
             {
                 txtMTBM.Value = DRS.myConstruction.Con_Today[DRS.myConstruction.Con_Type.IndexOf(Enum_Con_Type.CO12)].ToString();
                 txtMCage.Value = DRS.myConstruction.Con_Today[DRS.myConstruction.Con_Type.IndexOf(Enum_Con_Type.CO13)].ToString();

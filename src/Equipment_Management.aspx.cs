@@ -188,7 +188,7 @@ namespace Project_Management_Information_System1._0
 
                 string Sel = Request.QueryString["q"].ToString();
 
-                string mod = Request.QueryString["m"].ToString(); ;
+                string mod = Request.QueryString["m"].ToString();
 
 
 
@@ -228,7 +228,6 @@ namespace Project_Management_Information_System1._0
 
 
 
-            DateTime tm = new DateTime(RD.Ticks);
 
 
 
@@ -330,7 +329,7 @@ namespace Project_Management_Information_System1._0
 
 
 
-                dpReportListDate.Items.FindByText("" + tm.Year + "/" + tm.Month.ToString("d2") + "/" + tm.Day.ToString("d2")).Selected = true;
+                dpReportListDate.Items.FindByText("" + RD.Year + "/" + RD.Month.ToString("d2") + "/" + RD.Day.ToString("d2")).Selected = true;
 
 
 
@@ -344,9 +343,9 @@ namespace Project_Management_Information_System1._0
 
 
 
-                dpReportListDate.Items.Add(tm.Year + "/" + tm.Month.ToString("d2")
+                dpReportListDate.Items.Add(RD.Year + "/" + RD.Month.ToString("d2")
 
-                + "/" + tm.Day.ToString("d2"));
+                + "/" + RD.Day.ToString("d2"));
 
 
 
@@ -378,11 +377,10 @@ namespace Project_Management_Information_System1._0
 
 
 
-            DateTime tm = new DateTime(RD.Ticks);
 
             //Load Reports
 
-            List<Equipments_Class> Eqs = Equipments_Class.LoadEq(tm.Ticks.ToString());
+            List<Equipments_Class> Eqs = Equipments_Class.LoadEq(RD.Ticks.ToString());
 
 
 
@@ -796,11 +794,10 @@ namespace Project_Management_Information_System1._0
 
 
 
-            DateTime tm = new DateTime(RD.Ticks);
 
 
 
-            Response.Redirect("Equipment_Management.aspx?=" + tm.Ticks);
+            Response.Redirect("Equipment_Management.aspx?=" + RD.Ticks);
 
 
 
@@ -820,11 +817,10 @@ namespace Project_Management_Information_System1._0
 
 
 
-            DateTime tm = new DateTime(RD.Ticks);
 
 
 
-            Response.Redirect("Equipment_Management.aspx?=" + tm.Ticks);
+            Response.Redirect("Equipment_Management.aspx?=" + RD.Ticks);
 
         }
 

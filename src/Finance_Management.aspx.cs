@@ -64,7 +64,6 @@ namespace Project_Management_Information_System1._0
 
             string bg = "";
             string br = "";
-            string hv = "";
 
             Random rnd = new Random(Convert.ToInt32(DateTime.Now.Ticks.ToString().Substring(6, 9)));
 
@@ -76,10 +75,9 @@ namespace Project_Management_Information_System1._0
             
             for (int i = 0; i < cost.Count; i++)
             {
-                cl = new int[] { rnd.Next((int)(255)), rnd.Next((int)(255)), rnd.Next((int)(255)) };
+                cl = new int[] { rnd.Next(255), rnd.Next(255), rnd.Next(255) };
                 bg = "rgba(" + cl[0] + "," + cl[1] + "," + cl[2] + ",0.5)";
                 br = "rgba(" + cl[0] + "," + cl[1] + "," + cl[2] + ",0.8)";
-                hv = "rgba(" + cl[0] + "," + cl[1] + "," + cl[2] + ",0.5)";
 
                 tbHeader = tbHeader + "<th>" + cost[i].ITitle + "</th>";
                 tbCost = tbCost + "<td>" + cost[i].ICost.ToString("0,0") + "</td>";
@@ -104,7 +102,6 @@ namespace Project_Management_Information_System1._0
             ChartJS_Class chart = new ChartJS_Class(lbCost01,ds, Chart_Type.doughnut, "animation:{animateScale: true}");
             String ChartJS = chart.GenerateChartJS(); 
             
-            decimal CostTotal = cost.First(x => x.ICode == "T").ICost;
              
             String ScriptJS = "window.onload = function () {var ctx = document.getElementById('canvasCost01').getContext('2d'); var myCost01 = new Chart(canvasCost01, {" + ChartJS + "}); TToggle('ifa02','pb02'); TToggle('ifa03','pb03'); TToggle('ifa04','pb04'); TToggle('ifa05','pb05');};";
 
@@ -124,7 +121,6 @@ namespace Project_Management_Information_System1._0
 
             string bg = "";
             string br = "";
-            string hv = "";
 
             Random rnd = new Random(Convert.ToInt32(DateTime.Now.Ticks.ToString().Substring(6, 9)));
 
@@ -136,10 +132,9 @@ namespace Project_Management_Information_System1._0
 
             foreach (Debt_Items d in debt)
             {
-                cl = new int[] { rnd.Next((int)(255)), rnd.Next((int)(255)), rnd.Next((int)(255)) };
+                cl = new int[] { rnd.Next(255), rnd.Next(255), rnd.Next(255) };
                 bg = "rgba(" + cl[0] + "," + cl[1] + "," + cl[2] + ",0.5)";
                 br = "rgba(" + cl[0] + "," + cl[1] + "," + cl[2] + ",0.8)";
-                hv = "rgba(" + cl[0] + "," + cl[1] + "," + cl[2] + ",0.5)";
 
                 tbHeader = tbHeader + "<th>" + d.MTitle + "</th>";
                 tbCost = tbCost + "<td>" + d.Cost.ToString("0,0") + "</td>";
@@ -164,7 +159,6 @@ namespace Project_Management_Information_System1._0
             tbCost = tbCost + "</tr>";
             tbseperator = tbseperator + "</tr>";
             TBDebtContent = tbHeader + "<tbody>" + tbseperator + tbCost + "</tbody>";
-            decimal CostTotal = debt.Sum(x => x.Cost);
 
             String ScriptJS = "window.onload = function () {var ctx = document.getElementById('canvasDebt01').getContext('2d'); var myCost01 = new Chart(canvasDebt01, {" + ChartJS + "}); TToggle('ifa02','pb02'); TToggle('ifa03','pb03'); TToggle('ifa04','pb04'); TToggle('ifa05','pb05');};";
             Log_Class.Log(SessionInfo.User_Name, DateTime.Now, Parts_enum.FinanceAndAccounting, Activity_enum.Update);

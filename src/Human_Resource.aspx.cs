@@ -184,7 +184,7 @@ namespace Project_Management_Information_System1._0
             HRitem.Edu_Diploma = Convert.ToInt32(txtEdu_Diploma.Text);
             HRitem.Edu_Cycle = Convert.ToInt32(txtEdu_Cycle.Text);
             HRitem.Insert(Table_Names.Human_Resource, new string[]{ HRitem.Code, HRitem.User_Code,
-                HRitem.TDate.ToString(),
+                HRitem.TDate,
                 HRitem.Line3.ToString(), HRitem.Line2.ToString(), HRitem.Rasmi.ToString(),
                 HRitem.Gharardaadi.ToString(), HRitem.Vazife.ToString(), HRitem.Saati.ToString(),
                 HRitem.Edu_PhD.ToString(), HRitem.Edu_Master.ToString(), HRitem.Edu_Bachelor.ToString(),
@@ -204,33 +204,33 @@ namespace Project_Management_Information_System1._0
             double Total_Projects = (HRI.Line2 + HRI.Line3 + HRI.LineOther);
             //progress
             lblLine2C.InnerHtml = HRI.Line2.ToString();
-            lblLine2R.InnerHtml = ((double)(HRI.Line2 * 100d) / Total_Projects).ToString("0.0") + "%";
+            lblLine2R.InnerHtml = (HRI.Line2 * 100d / Total_Projects).ToString("0.0") + "%";
             lblLine3C.InnerHtml = HRI.Line3.ToString();
-            lblLine3R.InnerHtml = ((double)(HRI.Line3 * 100d) / Total_Projects).ToString("0.0") + "%";
+            lblLine3R.InnerHtml = (HRI.Line3 * 100d / Total_Projects).ToString("0.0") + "%";
             lblLineOtherC.InnerHtml = HRI.LineOther.ToString();
-            lblLineOtherR.InnerHtml = ((double)(HRI.LineOther * 100d) / Total_Projects).ToString("0.0") + "%";
+            lblLineOtherR.InnerHtml = (HRI.LineOther * 100d / Total_Projects).ToString("0.0") + "%";
             lblProjTC.InnerHtml = Total_Projects.ToString("0");
             //OZv
             lblRasC.InnerHtml = HRI.Rasmi.ToString();
-            lblRasR.InnerHtml = ((double)(HRI.Rasmi * 100d) / Total_Projects).ToString("0.0") + "%";
+            lblRasR.InnerHtml = (HRI.Rasmi * 100d / Total_Projects).ToString("0.0") + "%";
             lblGharC.InnerHtml = HRI.Gharardaadi.ToString();
-            lblGharR.InnerHtml = ((double)(HRI.Gharardaadi * 100d) / Total_Projects).ToString("0.0") + "%";
+            lblGharR.InnerHtml = (HRI.Gharardaadi * 100d / Total_Projects).ToString("0.0") + "%";
             lblVazC.InnerHtml = HRI.Vazife.ToString();
-            lblVazR.InnerHtml = ((double)(HRI.Vazife * 100d) / Total_Projects).ToString("0.0") + "%";
+            lblVazR.InnerHtml = (HRI.Vazife * 100d / Total_Projects).ToString("0.0") + "%";
             lblSatC.InnerHtml = HRI.Saati.ToString();
-            lblSatR.InnerHtml = ((double)(HRI.Saati * 100d) / Total_Projects).ToString("0.0") + "%";
+            lblSatR.InnerHtml = (HRI.Saati * 100d / Total_Projects).ToString("0.0") + "%";
             lblOzvTC.InnerHtml = Total_Projects.ToString("0");
             //Edu
             lblCyclC.InnerHtml = HRI.Edu_Cycle.ToString();
-            lblCyclR.InnerHtml = ((double)(HRI.Edu_Cycle * 100d) / Total_Projects).ToString("0.0") + "%";
+            lblCyclR.InnerHtml = (HRI.Edu_Cycle * 100d / Total_Projects).ToString("0.0") + "%";
             lblDipC.InnerHtml = HRI.Edu_Diploma.ToString();
-            lblDipR.InnerHtml = ((double)(HRI.Edu_Diploma * 100d) / Total_Projects).ToString("0.0") + "%";
+            lblDipR.InnerHtml = (HRI.Edu_Diploma * 100d / Total_Projects).ToString("0.0") + "%";
             lblBachC.InnerHtml = HRI.Edu_Bachelor.ToString();
-            lblBachR.InnerHtml = ((double)(HRI.Edu_Bachelor * 100d) / Total_Projects).ToString("0.0") + "%";
+            lblBachR.InnerHtml = (HRI.Edu_Bachelor * 100d / Total_Projects).ToString("0.0") + "%";
             lblMasterC.InnerHtml = HRI.Edu_Master.ToString();
-            lblMasterR.InnerHtml = ((double)(HRI.Edu_Master * 100d) / Total_Projects).ToString("0.0") + "%";
+            lblMasterR.InnerHtml = (HRI.Edu_Master * 100d / Total_Projects).ToString("0.0") + "%";
             lblPhDC.InnerHtml = HRI.Edu_PhD.ToString();
-            lblPhDR.InnerHtml = ((double)(HRI.Edu_PhD * 100d) / Total_Projects).ToString("0.0") + "%";
+            lblPhDR.InnerHtml = (HRI.Edu_PhD * 100d / Total_Projects).ToString("0.0") + "%";
             lblEduTC.InnerHtml = Total_Projects.ToString("0");
 
             List<DataSets> Dss = new List<DataSets>();

@@ -23,8 +23,7 @@ namespace Project_Management_Information_System1._0
 
         protected void btnLogin_Click(object sender, EventArgs e)
         {
-            Users_Class UC = new Users_Class();
-            UC = Users_Class.LoadUser(txtUserName.Text, txtPass.Text);
+            Users_Class UC = Users_Class.LoadUser(txtUserName.Text, txtPass.Text);
             if (UC.User_Code != null)
             {
                 LoadUserData(UC);

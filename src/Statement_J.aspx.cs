@@ -250,7 +250,7 @@ namespace Project_Management_Information_System1._0
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 string nScript = "noty({text:'اشکالی در ثبت اطلاعات وجود دارد.',layout:'top', type:'danger'});";
                 ClientScript.RegisterStartupScript(this.GetType(), "", nScript, true);

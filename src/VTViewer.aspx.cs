@@ -73,7 +73,7 @@ namespace Project_Management_Information_System1._0
                     foreach (VT_LinkClass VTLC in VTCs)
                     {
                         int y1 = (int)(Convert.ToInt32(picheight) * (double)VTLC.Coords[1] * 2.5);
-                        int x1 = (int)((decimal)(Convert.ToInt32(picwidth)) * VTLC.Coords[0]);
+                        int x1 = (int)(Convert.ToInt32(picwidth) * VTLC.Coords[0]);
                         int y2 = y1 + (int)VTLC.Coords[3];
                         int x2 = x1 + (int)VTLC.Coords[2];
                         LinksContent += "<area shape=\"rect\" coords=\"" + x1 + "," + y1 + "," + x2 + "," + y2 + "\" href=\"VTViewer.aspx?Id=" + HttpUtility.HtmlAttributeEncode(VTLC.Target_ID) + "\" alt=\"" + HttpUtility.HtmlAttributeEncode(VTLC.Description) + "\" class=\"thickbox\" />";

@@ -101,7 +101,7 @@ namespace ProjectManagementInformationSystem
             cmd.Parameters.Add(new SqlParameter("@Code", DateTime.Now.Ticks.ToString()));
             cmd.Parameters.Add(new SqlParameter("@RepTitle", txtTitle.Text));
             cmd.Parameters.Add(new SqlParameter("@RepItems", RepItems));
-            int i = cmd.ExecuteNonQuery();
+            cmd.ExecuteNonQuery();
             conn.Close();
         }
 
