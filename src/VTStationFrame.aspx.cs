@@ -23,9 +23,9 @@ namespace Project_Management_Information_System1._0
                 LinksOnMapContent = "";
                 foreach (VirtualTourClass VT in VTCs1)
                 {
-                    string lt = ((int)(VT.VT_Position[0] * 500) - 10).ToString();
-                    string ll = ((int)(VT.VT_Position[1] * 400) - 10).ToString();
-                    LinksOnMapContent += "<span onclick=\"javascript:VT_SetTarget1('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(VT.Title)) + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(VT.VT_PosID)) + "')\" style=\"position:absolute; cursor:pointer; z-index:10; left:" + lt + "px; top:" + ll + "px;\"><img id=\"C_" + HttpUtility.HtmlAttributeEncode(VT.VT_PosID) + "\" name=\"ExtantPos\" src=\"images/Camera.png\" style=\"width:25px; height:25px;\" ></img></span>";
+                    string left = ((int)(VT.VT_Position[0] * 500) - 10).ToString();
+                    string top = ((int)(VT.VT_Position[1] * 400) - 10).ToString();
+                    LinksOnMapContent += "<span onclick=\"javascript:VT_SetTarget1('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(VT.Title)) + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(VT.VT_PosID)) + "')\" style=\"position:absolute; cursor:pointer; z-index:10; left:" + left + "px; top:" + top + "px;\"><img id=\"C_" + HttpUtility.HtmlAttributeEncode(VT.VT_PosID) + "\" name=\"ExtantPos\" src=\"images/Camera.png\" style=\"width:25px; height:25px;\" ></img></span>";
                 }
 
             }

@@ -54,17 +54,17 @@ namespace Project_Management_Information_System1._0
                     NavigatorsContent = "";
                     foreach (VirtualTourClass VT in VTCs1)
                     {
-                        string lt = ((int)(VT.VT_Position[0] * 300) - 7).ToString();
-                        string ll = ((int)(VT.VT_Position[1] * 200) - 7).ToString();
+                        string left = ((int)(VT.VT_Position[0] * 300) - 7).ToString();
+                        string top = ((int)(VT.VT_Position[1] * 200) - 7).ToString();
                         if (VT.VT_ID == VTC.VT_ID)
                         {
-                            NavigatorsContent += "<a href=\"VTViewer.aspx?id=" + VT.VT_ID + "\" style=\"position:absolute; z-index:99999999; left:" + lt + "px; top:" + ll + "px;\"><img src=\"images/Camera.png\" style=\"width:25px; height:25px;\"></img></a>";
+                            NavigatorsContent += "<a href=\"VTViewer.aspx?id=" + VT.VT_ID + "\" style=\"position:absolute; z-index:99999999; left:" + left + "px; top:" + top + "px;\"><img src=\"images/Camera.png\" style=\"width:25px; height:25px;\"></img></a>";
                         }
                         else
                         {
-                            lt = ((int)(VT.VT_Position[0] * 300)-2).ToString();
-                            ll = ((int)(VT.VT_Position[1] * 200)-2).ToString();
-                            NavigatorsContent += "<a href=\"VTViewer.aspx?id=" + VT.VT_ID + "\" style=\"position:absolute; z-index:99999999; left:" + lt + "px; top:" + ll + "px;\"><img src=\"images/Camera.png\" style=\" width:14px; height:14px;\" ></img></a>";
+                            left = ((int)(VT.VT_Position[0] * 300)-2).ToString();
+                            top = ((int)(VT.VT_Position[1] * 200)-2).ToString();
+                            NavigatorsContent += "<a href=\"VTViewer.aspx?id=" + VT.VT_ID + "\" style=\"position:absolute; z-index:99999999; left:" + left + "px; top:" + top + "px;\"><img src=\"images/Camera.png\" style=\" width:14px; height:14px;\" ></img></a>";
                         }
                     }
 

@@ -78,12 +78,12 @@ namespace Project_Management_Information_System1._0
                         foreach (VirtualTourClass VT in VTCs1)
                         {
                             
-                            string lt = ((int)(VT.VT_Position[0] * 500) - 10).ToString();
-                            string ll = ((int)(VT.VT_Position[1] * 350) - 10).ToString();
+                            string left = ((int)(VT.VT_Position[0] * 500) - 10).ToString();
+                            string top = ((int)(VT.VT_Position[1] * 350) - 10).ToString();
                             if (VT.VT_ID == VTC.VT_ID)
-                                LinksOnMapContent += "<img src=\"images/Camera.png\" style=\"width:25px; height:25px;position:absolute; z-index:10; left:" + lt + "px; top:" + ll + "px;\"></img>";
+                                LinksOnMapContent += "<img src=\"images/Camera.png\" style=\"width:25px; height:25px;position:absolute; z-index:10; left:" + left + "px; top:" + top + "px;\"></img>";
                             else
-                                LinksOnMapContent += "<span onclick=\"javascript:VT_SetTarget('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(VT.Title)) + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(VT.VT_PosID)) + "')\" style=\"position:absolute; cursor:pointer; z-index:10; left:" + lt + "px; top:" + ll + "px;\"><img src=\"images/Camera.png\" style=\"width:15px; height:15px;\" ></img></span>";
+                                LinksOnMapContent += "<span onclick=\"javascript:VT_SetTarget('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(VT.Title)) + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(VT.VT_PosID)) + "')\" style=\"position:absolute; cursor:pointer; z-index:10; left:" + left + "px; top:" + top + "px;\"><img src=\"images/Camera.png\" style=\"width:15px; height:15px;\" ></img></span>";
                         }
                         List<VT_LinkClass> VTLCs1 = VT_LinkClass.LoadLinks(VTC.VT_ID);
                         ListOfLinksContent = "";
